@@ -1,0 +1,30 @@
+using System;
+using SystemException = System.SystemException;
+using System.Xml;
+
+namespace Mono.Xml
+{
+	internal class SmallXmlParserException : SystemException
+	{
+		private int line;
+		private int column;
+
+		public SmallXmlParserException(string msg, int line, int column) : base(string.Format("{0}. At ({1},{2})", msg, line, column))
+		{
+			this.line = line;
+			this.column = column;
+		}
+
+
+		public int Line
+		{
+			get { return line; }
+		}
+
+		public int Column
+		{
+			get { return column; }
+		}
+
+	}
+}
