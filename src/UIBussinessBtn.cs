@@ -1,5 +1,5 @@
 using UnityEngine;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 using PriroNex.Model;
 
 /// <summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.Events;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 
 /// <summary>
 /// Dialog with title, content, confirm and cancel labels plus optional product amounts.

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 using UnityEngine.Events;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 
 /// <summary>
 /// Match-start dialog with three choices, each showing its price or Free.

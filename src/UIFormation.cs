@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using PriroNex.Control;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 using PriroNex.Model;
 using PriroNex.Common;
 
@@ -313,7 +313,7 @@ public class UIFormation : UIBase {
 			m_pinst_change = pinst;
 
 			string ostr = string.Empty;
-			if(m_pinst_change.MyPosition != PlayerPositionEnum.None){
+			if(m_pinst_change.MyPosition != PositionTypeEnum.None){
 				ostr = Localization.Get("Position" + ((int)m_pinst_change.MyPosition).ToString());
 			}
 			string str = string.Format(Localization.Get("ConfirmChangePlayerToPos"), ostr, m_pinst_change.Name, Localization.Get("Position" + CurPos.ToString()));

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using PriroNex.Common;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 using PriroNex.Model;
 using PriroNex.Control;
 

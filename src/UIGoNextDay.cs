@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using PriroNex.Model;
 using PriroNex.Control;
 using PriroNex.Common;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 
 /// <summary>
 /// End-of-day summary. Income and outgoings from the tribe's money flows are added up, the players'

@@ -2,7 +2,7 @@ using UnityEngine;
 using PriroNex.Model;
 using PriroNex.Control;
 using PriroNex.Common;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 
 public class UIHome : UIBase 
 {

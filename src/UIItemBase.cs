@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 
 /// <summary>
 /// Base for list items, with optional icon and background widgets and the same three-second submit

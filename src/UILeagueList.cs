@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using PriroNex.Control;
 using PriroNex.Model;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 using PriroNex.Common;
 
 public class UILeagueList : UIBase 

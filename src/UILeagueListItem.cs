@@ -1,5 +1,5 @@
 using UnityEngine;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 
 /// <summary>
 /// One row of the league list; UILabelName and UISpriteBG are used here but declared on UIItemBase.

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using PriroNex;
 using PriroNex.Common;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 using PriroNex.Control;
 using PriroNex.Model;
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using PriroNex.Model;
 using PriroNex.Common;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 
 /// <summary>
 /// Mini-game flow: a cursor sweeps across result bars, stopping picks a bar, then a drag bar drives

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 using PriroNex;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 public class UIManger : MonoBehaviour {
 
 	#region ui base callback

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using PriroNex.Common;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 using PriroNex.Control;
 using PriroNex.Model;
 
@@ -412,11 +412,11 @@ public partial class UIMatchMain : UIBase
     bool bgofinish = false;
     if (mgdata != null)
     {
+      bool bshowhome = false;
+      bool bshowmomentum = false;
       if (mgdata.DataList != null)
       {
         bool bshowgame = false;
-        bool bshowhome = false;
-        bool bshowmomentum = false;
         for (int i = next_index; i < mgdata.DataList.Count; i++)
         {
           if (mgdata.DataList[i].TimeSecs == next_time)

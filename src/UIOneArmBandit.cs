@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using PriroNex.Common;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 using PriroNex.Control;
 using PriroNex.Model;
 /// <summary>
@@ -171,7 +171,7 @@ public class UIOneArmBandit : UIBase
                         UIGrid mygrid = ScrollList[i].GetComponentInChildren<UIGrid>();
                         if (null != mygrid)
                         {
-                            List<ItemsBySlotData> items_list = LocalDataManager.Instance.DataBank.GetItemsBySlot(i);
+                            List<ItemsBySlotData> items_list = LocalDataManager.Instance.DataBank.GetItemsBySlot(i, false);
                             if (null != items_list)
                             {
                                 // Seeded from the current millisecond, so the seed only takes
@@ -280,7 +280,7 @@ public class UIOneArmBandit : UIBase
                             PlayerInst inst = data.DataList[i];
                             if (null != inst)
                             {
-                                basic_sum_Data[inst.Position] = inst.GetBaseBP();
+                                basic_sum_Data[inst.Position] = inst.GetBaseBP(false);
                             }
 
                         }
@@ -296,7 +296,7 @@ public class UIOneArmBandit : UIBase
                             PlayerInst inst = data.DataList[i];
                             if (null != inst)
                             {
-                                ai_sum_Data[inst.Position] = inst.GetBaseBP();
+                                ai_sum_Data[inst.Position] = inst.GetBaseBP(false);
                             }
 
                         }

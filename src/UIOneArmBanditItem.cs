@@ -1,6 +1,6 @@
 using UnityEngine;
 using PriroNex.Common;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 using PriroNex.Control;
 using PriroNex.Model;
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using PriroNex.Common;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 using PriroNex.Control;
 using PriroNex.Model;
 
@@ -54,9 +54,9 @@ public class UIOneArmBanditdecisionItem : UIItemBase
                 string attribName =  Localization.Get(MySlotGroupData.MyEventType.ToString());
                 string persentstr = MySlotGroupData.EventPoint.ToString() + "%";
 
-                // Only None, the three listed attributes and All produce text; every other event
-                // type leaves the label empty.
-                if (MySlotGroupData.MyEventType == AttribTypeEnum.None ||
+                // Only the four attributes and All produce text; every other event type leaves the
+                // label empty.
+                if (MySlotGroupData.MyEventType == AttribTypeEnum.AttIntel ||
                     MySlotGroupData.MyEventType == AttribTypeEnum.AttGrowth ||
                     MySlotGroupData.MyEventType == AttribTypeEnum.AttReaction ||
                     MySlotGroupData.MyEventType == AttribTypeEnum.AttTeamwork   )

@@ -1,7 +1,7 @@
 using UnityEngine;
 using PriroNex.Control;
 using PriroNex.Common;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 using PriroNex.Model;
 
 /// <summary>
@@ -187,7 +187,7 @@ public class UIPlayerItem : UIItemBase
         }
         if (null != UILabelStarPlayer)
         {
-            UILabelStarPlayer.gameObject.SetActive(MyInst.Type == EPlayerTypeEnum.StarPlayer);
+            UILabelStarPlayer.gameObject.SetActive(MyInst.IsStar);
         }
         if (UILabelIntel != null)
         {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using PriroNex.Common;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 using PriroNex.Control;
 using PriroNex.Model;
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 using PriroNex.Model;
 using PriroNex.Control;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using PriroNex.Model;
 using PriroNex.Common;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 
 /// <summary>
 /// Prize wheel screen: charges gems for 1, 10 or 50 spins, turns the wheel to a single prize and

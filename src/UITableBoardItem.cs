@@ -2,7 +2,7 @@ using UnityEngine;
 
 using PriroNex.Model;
 using PriroNex.Common;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 
 /// <summary>
 /// One slot on the wheel, placed at its own angle around the root.

@@ -4,7 +4,7 @@ using UnityEngine;
 using PriroNex.Model;
 using PriroNex.Common;
 using PriroNex.Control;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 
 /// <summary>
 /// Team card: name, grade badge and the four team attribute values.

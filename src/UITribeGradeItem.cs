@@ -1,7 +1,7 @@
 using UnityEngine;
 
 using PriroNex.Model;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 
 /// <summary>
 /// One club grade row offering an upgrade, greyed out when it cannot be afforded.

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 using PriroNex.Model;
 using PriroNex.Common;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 
 /// <summary>
 /// Fans ranking of the top 50, scrolled so that the player's own row sits in the centre.

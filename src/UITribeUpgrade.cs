@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using PriroNex.Model;
 using PriroNex.Common;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 
 /// <summary>
 /// Lists the grades above the current one that the fan count already allows.

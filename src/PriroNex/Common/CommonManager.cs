@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using LocalData;
+using static PriroNex.Common.LocalData;
 using System.IO;
 using ZeroFormatter;
 using System.Text.RegularExpressions;

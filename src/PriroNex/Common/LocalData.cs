@@ -536,6 +536,8 @@ namespace PriroNex.Common
 			AttReaction = 1,
 			AttGrowth = 2,
 			AttTeamwork = 3,
+			All = 4,
+			WeakPoint = 5,
 		}
 
 		[ZeroFormattable]

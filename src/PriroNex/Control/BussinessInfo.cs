@@ -5,7 +5,7 @@ using ZyGames.Framework.Game.Cache;
 using ZyGames.Framework.Model;
 using ZyGames.Framework.Game.Lang;
 using PriroNex.Common;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 using PriroNex.Model;
 
 namespace PriroNex.Control

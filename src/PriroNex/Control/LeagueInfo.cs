@@ -6,7 +6,7 @@ using ZyGames.Framework.Game.Cache;
 using ZyGames.Framework.Model;
 using ZyGames.Framework.Game.Lang;
 using PriroNex.Common;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 using PriroNex.Model;
 using ZyGames.Framework.Common.Log;
 
@@ -111,7 +111,7 @@ namespace PriroNex.Control
                             Name = leaguedata.Name,
                             CurRound = 0,
                             StartDay = (triben.Day == 6 ? triben.TotalDay + 1 : triben.TotalDay), //当前周日开始，下周日结束，需跳过当前周赛
-                            Type = LeagueModeEnum.Mode1,
+                            Type = (int)LeagueModeEnum.Mode1,
                             State = (int)LeagueStateEnum.Start,
                             Matches = new CacheList<int>()
                         };

@@ -4,7 +4,7 @@ using ZyGames.Framework.Cache.Generic;
 using PriroNex.Model;
 using System.Diagnostics;
 using PriroNex.Common;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 using ZyGames.Framework.Common.Log;
 using ZyGames.Framework.Collection;
 
@@ -132,7 +132,7 @@ namespace PriroNex.Control {
             if (match == null || !CommonManager.Instance.IsServer || cdata == null) {
                 return result;
             }
-            match.State = MatchStateEnum.State_Stop;
+            match.State = (int)MatchStateEnum.State_Stop;
             int nrandomseed = CommonManager.Instance.CurDateTime.Millisecond + match.ID;
             int nsteamindex = 0;
             if (match.TeamList[1] == teaminstid) {

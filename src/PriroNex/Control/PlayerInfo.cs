@@ -1,5 +1,5 @@
 using PriroNex.Common;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 using PriroNex.Model;
 using System;
 using System.Collections.Generic;

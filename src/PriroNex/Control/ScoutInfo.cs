@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using ZyGames.Framework.Cache.Generic;
 using PriroNex.Model;
 using PriroNex.Common;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 
 namespace PriroNex.Control
 {

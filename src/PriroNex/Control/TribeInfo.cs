@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ZyGames.Framework.Cache.Generic;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 using PriroNex.Common;
 using PriroNex.Model;
 using PriroNex.BLL.Middleware;
@@ -593,7 +593,7 @@ namespace PriroNex.Control
                                             break;
                                         }
                                     }
-                                    else if (sdata.MyType == StoryTriggerEnum.LeagueFinished)
+                                    else if (sdata.MyType == StoryTriggerEnum.LeagueRank)
                                     {
 
                                         LeagueInst linst = LeagueInfo.Instance.GetInst(tribeinstid, tribe.LeagueInstID);

@@ -10,7 +10,7 @@ using ZyGames.Framework.RPC.Sockets;
 using ZyGames.Framework.Cache.Generic;
 using ZyGames.Framework.Game.Lang;
 using PriroNex.Common;
-using PriroNex.Common.LocalData;
+using static PriroNex.Common.LocalData;
 using PriroNex.Model;
 
 namespace PriroNex.Control

@@ -188,7 +188,7 @@ namespace ZeroFormatter.DynamicObjectSegments
     /// <summary>
     /// Stores an ActionType as a four-byte integer with a fixed length of 4.
     /// </summary>
-    public class ActionTypeFormatter<TTypeResolver> : Formatter<TTypeResolver, ActionType> where TTypeResolver : ITypeResolver, new()
+    public class ActionTypeFormatter<TTypeResolver> : Formatter<TTypeResolver, ActionTypeEnum> where TTypeResolver : ITypeResolver, new()
     {
         public ActionTypeFormatter()
         {
@@ -197,21 +197,21 @@ namespace ZeroFormatter.DynamicObjectSegments
         {
             return 4;
         }
-        public override int Serialize(ref byte[] bytes, int offset, ActionType value)
+        public override int Serialize(ref byte[] bytes, int offset, ActionTypeEnum value)
         {
             return BinaryUtil.WriteInt32(ref bytes, offset, (int) value);
         }
-        public override ActionType Deserialize(ref byte[] bytes, int offset, DirtyTracker tracker, out int byteSize)
+        public override ActionTypeEnum Deserialize(ref byte[] bytes, int offset, DirtyTracker tracker, out int byteSize)
         {
             byteSize = 4;
-            return (ActionType)BinaryUtil.ReadInt32(ref bytes, offset);
+            return (ActionTypeEnum)BinaryUtil.ReadInt32(ref bytes, offset);
         }
     }
 
     /// <summary>
-    /// This is the optional form of ActionType. It uses five bytes, with the flag first.
+    /// This is the optional form of ActionTypeEnum. It uses five bytes, with the flag first.
     /// </summary>
-    public class NullableActionTypeFormatter<TTypeResolver> : Formatter<TTypeResolver, ActionType?> where TTypeResolver : ITypeResolver, new()
+    public class NullableActionTypeFormatter<TTypeResolver> : Formatter<TTypeResolver, ActionTypeEnum?> where TTypeResolver : ITypeResolver, new()
     {
         public NullableActionTypeFormatter()
         {
@@ -220,7 +220,7 @@ namespace ZeroFormatter.DynamicObjectSegments
         {
             return 5;
         }
-        public override int Serialize(ref byte[] bytes, int offset, ActionType? value)
+        public override int Serialize(ref byte[] bytes, int offset, ActionTypeEnum? value)
         {
             BinaryUtil.WriteBoolean(ref bytes, offset, value.HasValue);
             if (value.HasValue)
@@ -234,13 +234,13 @@ namespace ZeroFormatter.DynamicObjectSegments
             }
             return 5;
         }
-        public override ActionType? Deserialize(ref byte[] bytes, int offset, DirtyTracker tracker, out int byteSize)
+        public override ActionTypeEnum? Deserialize(ref byte[] bytes, int offset, DirtyTracker tracker, out int byteSize)
         {
             // Callers advance five bytes even when the result is null.
             byteSize = 5;
             var hasValue = BinaryUtil.ReadBoolean(ref bytes, offset);
             if (!hasValue) return null;
-            return (ActionType)BinaryUtil.ReadInt32(ref bytes, offset + 5 - 4);
+            return (ActionTypeEnum)BinaryUtil.ReadInt32(ref bytes, offset + 5 - 4);
         }
     }
 

@@ -1,0 +1,41 @@
+using PriroNex.Control;
+using ZyGames.Framework.Common.Serialization;
+using PriroNex.Model;
+
+/// <summary>
+/// Renames the club; caches the club.
+/// </summary>
+public class Action11018 : GameAction
+{
+    private ActionResult actionResult;
+
+    public Action11018() : base(11018)
+    {
+    }
+
+    protected override void SendParameter(NetWriter writer, ActionParam actionParam)
+    {
+        writer.writeInt32("tribeinstid", actionParam.Get<int>("tribeinstid"));
+        writer.writeString("tname", actionParam.Get<string>("tname"));
+    }
+
+    protected override void DecodePackage(NetReader reader)
+    {
+        actionResult = new ActionResult();
+        actionResult.GameInstID = GameInstID;
+
+        bool ret = bool.Parse(reader.readString());
+        actionResult["ret"] = ret;
+        if (ret)
+        {
+            TribeInst inst = ProtoBufUtils.Deserialize<TribeInst>(reader.readBytes());
+            actionResult.SetValue(inst);
+            TribeInfo.Instance.UpdateInst(inst);
+        }
+    }
+
+    public override ActionResult GetResponseData()
+    {
+        return actionResult;
+    }
+}

@@ -1,0 +1,48 @@
+using PriroNex.Control;
+using ZyGames.Framework.Common.Serialization;
+using PriroNex.Model;
+
+/// <summary>
+/// Ends the little game of a match; caches each progress step.
+/// </summary>
+public class Action14008 : GameAction
+{
+    private ActionResult actionResult;
+
+    public Action14008() : base(14008)
+    {
+    }
+
+    protected override void SendParameter(NetWriter writer, ActionParam actionParam)
+    {
+        writer.writeInt32("leagueinstid", actionParam.Get<int>("leagueinstid"));
+        writer.writeInt32("matchinstid", actionParam.Get<int>("matchinstid"));
+        writer.writeInt32("teaminstid", actionParam.Get<int>("teaminstid"));
+    }
+
+    protected override void DecodePackage(NetReader reader)
+    {
+        actionResult = new ActionResult();
+        actionResult.GameInstID = GameInstID;
+
+        bool ret = bool.Parse(reader.readString());
+        actionResult["ret"] = ret;
+        if (ret)
+        {
+            MatchProgInstData inst = ProtoBufUtils.Deserialize<MatchProgInstData>(reader.readBytes());
+            actionResult.SetValue(inst);
+            if (inst != null && inst.DataList != null)
+            {
+                for (int i = 0; i < inst.DataList.Count; i++)
+                {
+                    MatchProgInfo.Instance.UpdateInst(inst.DataList[i]);
+                }
+            }
+        }
+    }
+
+    public override ActionResult GetResponseData()
+    {
+        return actionResult;
+    }
+}

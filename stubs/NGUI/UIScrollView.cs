@@ -1,0 +1,14 @@
+// Stand-in for NGUI's UIScrollView: there are no scroll bars to update, so UpdateScrollbars does
+// nothing; the enums are kept for the serializer code.
+using UnityEngine;
+
+public class UIScrollView : MonoBehaviour
+{
+    public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
+    public enum DragEffect { None, Momentum, MomentumAndSpring }
+    public enum ShowCondition { Always, OnlyIfNeeded, WhenDragging }
+
+    public void UpdateScrollbars(bool recalculateBounds)
+    {
+    }
+}

@@ -1,0 +1,85 @@
+// Stand-in for the engine's Application and SystemInfo. The platform is this machine's own player
+// (LinuxPlayer), never an editor value, so no purchase step is skipped as in the editor. The system
+// language is fixed to Chinese, as on a Chinese device. Frame rate, background settings and Quit
+// are kept as state (Engine.QuitRequested tells the host).
+using System.IO;
+
+namespace UnityEngine
+{
+    public enum RuntimePlatform
+    {
+        OSXEditor = 0,
+        OSXPlayer = 1,
+        WindowsPlayer = 2,
+        WindowsEditor = 7,
+        IPhonePlayer = 8,
+        Android = 11,
+        LinuxPlayer = 13,
+        LinuxEditor = 16
+    }
+
+    public enum SystemLanguage
+    {
+        Chinese = 6,
+        English = 10,
+        ChineseSimplified = 40,
+        ChineseTraditional = 41,
+        Unknown = 42
+    }
+
+    public enum ThreadPriority
+    {
+        Low = 0,
+        BelowNormal = 1,
+        Normal = 2,
+        High = 4
+    }
+
+    public static class Application
+    {
+        public static RuntimePlatform platform
+        {
+            get { return RuntimePlatform.LinuxPlayer; }
+        }
+
+        public static SystemLanguage systemLanguage
+        {
+            get { return SystemLanguage.Chinese; }
+        }
+
+        /// <summary>A writable folder (Engine.PersistentDataPath), made if missing.</summary>
+        public static string persistentDataPath
+        {
+            get
+            {
+                string p = Engine.PersistentDataPath;
+                Directory.CreateDirectory(p);
+                return p;
+            }
+        }
+
+        /// <summary>AppContext.BaseDirectory/StreamingAssets.</summary>
+        public static string streamingAssetsPath
+        {
+            get { return Path.Combine(System.AppContext.BaseDirectory, "StreamingAssets"); }
+        }
+
+        public static int targetFrameRate { get; set; } = -1;
+        public static bool runInBackground { get; set; }
+        public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.Normal;
+
+        public static void Quit()
+        {
+            Engine.QuitRequested = true;
+        }
+    }
+
+    public static class SystemInfo
+    {
+        /// <summary>Stable on one machine; Engine.DeviceUniqueIdentifier overrides it.</summary>
+        public static string deviceUniqueIdentifier
+        {
+            get { return Engine.DeviceUniqueIdentifier; }
+        }
+    }
+}

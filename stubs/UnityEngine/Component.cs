@@ -1,0 +1,125 @@
+// Stand-in for the engine's Component and Behaviour: a component belongs to one GameObject and
+// forwards the component lookups to it; a Behaviour can be enabled or disabled. A component made
+// with `new` and never attached compares equal to null, as in the engine.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        internal GameObject m_GameObject;
+        internal bool m_Awoken;
+        internal bool m_Started;
+
+        public GameObject gameObject
+        {
+            get { return m_GameObject; }
+        }
+
+        public Transform transform
+        {
+            get { return ReferenceEquals(m_GameObject, null) ? null : m_GameObject.transform; }
+        }
+
+        internal override bool IsAliveInternal()
+        {
+            return !m_Destroyed && !ReferenceEquals(m_GameObject, null);
+        }
+
+        internal override string GetNameInternal()
+        {
+            return ReferenceEquals(m_GameObject, null) ? base.GetNameInternal() : m_GameObject.name;
+        }
+
+        internal override void SetNameInternal(string value)
+        {
+            if (ReferenceEquals(m_GameObject, null)) base.SetNameInternal(value);
+            else m_GameObject.name = value;
+        }
+
+        /// <summary>Copies the engine-side state (not the script fields) of a component being cloned
+        /// by Instantiate.</summary>
+        internal virtual void CopyEngineState(Component source)
+        {
+        }
+
+        public T GetComponent<T>()
+        {
+            return m_GameObject.GetComponent<T>();
+        }
+
+        public Component GetComponent(Type type)
+        {
+            return m_GameObject.GetComponent(type);
+        }
+
+        public T[] GetComponents<T>()
+        {
+            return m_GameObject.GetComponents<T>();
+        }
+
+        public void GetComponents<T>(List<T> results)
+        {
+            m_GameObject.GetComponents(results);
+        }
+
+        public T GetComponentInChildren<T>()
+        {
+            return m_GameObject.GetComponentInChildren<T>();
+        }
+
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            return m_GameObject.GetComponentInChildren<T>(includeInactive);
+        }
+
+        public T[] GetComponentsInChildren<T>()
+        {
+            return m_GameObject.GetComponentsInChildren<T>();
+        }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            return m_GameObject.GetComponentsInChildren<T>(includeInactive);
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            return m_GameObject.GetComponentInParent<T>();
+        }
+
+        public void SendMessage(string methodName)
+        {
+            m_GameObject.SendMessage(methodName);
+        }
+
+        public void SendMessage(string methodName, object value)
+        {
+            m_GameObject.SendMessage(methodName, value);
+        }
+    }
+
+    public class Behaviour : Component
+    {
+        private bool m_Enabled = true;
+
+        /// <summary>Enabled behaviours on objects active in the hierarchy get Start/Update/LateUpdate.</summary>
+        public bool enabled
+        {
+            get { return m_Enabled; }
+            set { m_Enabled = value; }
+        }
+
+        public bool isActiveAndEnabled
+        {
+            get { return m_Enabled && !ReferenceEquals(m_GameObject, null) && m_GameObject.activeInHierarchy; }
+        }
+
+        internal override void CopyEngineState(Component source)
+        {
+            base.CopyEngineState(source);
+            m_Enabled = ((Behaviour)source).m_Enabled;
+        }
+    }
+}

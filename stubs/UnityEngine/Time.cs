@@ -1,0 +1,23 @@
+// Stand-in for the engine's Time: the game clock, advanced only by Engine.Step (the host steps it
+// in real time, tests step a simulated clock). There is no time scale, so the unscaled values equal
+// the scaled ones.
+namespace UnityEngine
+{
+    public static class Time
+    {
+        internal static double s_Clock;
+        internal static float s_DeltaTime;
+        internal static int s_FrameCount;
+
+        /// <summary>Seconds of game time since the engine started (or was last reset).</summary>
+        public static float time { get { return (float)s_Clock; } }
+
+        /// <summary>Seconds the current frame advanced the clock by.</summary>
+        public static float deltaTime { get { return s_DeltaTime; } }
+
+        public static float unscaledTime { get { return (float)s_Clock; } }
+        public static float unscaledDeltaTime { get { return s_DeltaTime; } }
+        public static float realtimeSinceStartup { get { return (float)s_Clock; } }
+        public static int frameCount { get { return s_FrameCount; } }
+    }
+}
