@@ -7,7 +7,8 @@
 //   1001  token -> user -> club: the first login (or the first after the club was deleted) makes
 //         the club with TribeInfo.CreateTribeInst and records it in the user's GameUser.
 //   1004  a page of TribeRankHelper.GetRankList for the rank type asked, and the caller's place.
-//   1005  an order id; 1006 answers unpaid (nothing granted): billing is not rebuilt.
+//   1005  an order id; 1006 answers unpaid (nothing granted): billing is not rebuilt; nor does
+//         11013 sell goods priced in real money.
 //   other the [SubmitMethod(ProtoID = id)] method of a PriroNex.Control class, called on its
 //         Instance with the fields as arguments by parameter name; its return value written as
 //         the Action reads it: int; bool as "true"/"false"; Dictionary<int,int> and List<int> as a
@@ -137,6 +138,16 @@ class GameService
             case 1006:
                 body.WriteInt(0);
                 return;
+            case 11013:
+                // Goods priced in real money are paid through the store, and billing is not
+                // rebuilt: they are never sold here (unpaid, nothing granted).
+                LocalData.GoodsData goods = LocalDataManager.Instance.DataBank.GoodsDB.GetDataByKey(IntField(fields, "goodsid"));
+                if (goods != null && goods.MyPriceType == LocalData.ProductTypeEnum.RMB)
+                {
+                    body.WriteInt(0);
+                    return;
+                }
+                break;
         }
 
         MethodInfo method;
