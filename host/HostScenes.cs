@@ -31,6 +31,7 @@ public static class HostScenes
     {
         ["Login.PrefabCommon"] = typeof(CommonLocal),
         ["Login.PrefabUIStoryOpenBoard"] = typeof(UIStoryOpenBoard),
+        ["StartTest.test"] = typeof(Test),
         ["Main.MyAvatarSpine"] = typeof(AvatarSpineController),
         ["UIStoryOpenBoard.MyAvatarSpineOne"] = typeof(AvatarSpineController),
         ["UIStoryOpenBoard.MyAvatarSpineTwo"] = typeof(AvatarSpineController),
@@ -208,11 +209,12 @@ public static class HostScenes
         s_Templates.Clear();
         Engine.RegisterScene("login", BuildLogin);
         Engine.RegisterScene("main", BuildMain);
+        Engine.RegisterScene("gendata", () => Root<GenData>("GenData"));
     }
 
     /// <summary>The login scene. Roots wake in this order: CommonLocal before Login (Login.Awake
     /// uses CommonLocal.Instance); AppStore, BGMusic and ShareManager keep themselves across
-    /// scenes; PayResult is the object native payment calls reach.</summary>
+    /// scenes; PayResult is the object native payment calls reach; StartTest starts the test bot.</summary>
     public static void BuildLogin()
     {
         GameObject layer = new GameObject("UILayer");
@@ -223,6 +225,8 @@ public static class HostScenes
         Root<BGMusic>("BGMusic", typeof(AudioSource));
         Root<ShareManager>("ShareManager");
         Root<Login>("Login", null, l => l.UILayer = layer);
+        // The test bot's button: its prefab holds Test, which plays as a new device.
+        Root<StartTest>("StartTest");
     }
 
     /// <summary>The main scene: UIManger wakes before Main (Main.Awake uses UIManger.Instance).</summary>

@@ -1,5 +1,6 @@
 // The start: does the engine's part for the game's scripts and nothing more. It runs the
-// [RuntimeInitializeOnLoadMethod] methods, registers the scenes (HostScenes), loads "login", then
+// [RuntimeInitializeOnLoadMethod] methods, registers the scenes (HostScenes), loads "login" (or the
+// scene named by its argument: "gendata", the data generator), then
 // runs frames in real time, about 30 a second (a frame's time step is capped at 1/3 s, as the
 // engine caps it), while a reader thread queues the lines typed on standard input (or read from a
 // file or pipe). One command runs between two frames:
@@ -30,7 +31,9 @@ static class Program
 
         Engine.RunInitializeOnLoadMethods(typeof(Login).Assembly);
         HostScenes.Register();
-        Engine.LoadScene("login");
+        // The test bot writes its log there (TestPrint); the game does not make the folder.
+        System.IO.Directory.CreateDirectory(System.IO.Path.Combine(Application.persistentDataPath, "Log"));
+        Engine.LoadScene(args.Length > 0 ? args[0] : "login");
 
         ConcurrentQueue<string> lines = new ConcurrentQueue<string>();
         Thread reader = new Thread(() =>

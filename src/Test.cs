@@ -205,6 +205,7 @@ public class Test : MonoBehaviour
         {
 			testData.ZhaoMuCount ++; 
 			TestPrint.Print(_path, "使用钻石立即完成本次招募：" + scoutInst.ID);
+			ScoutInfoParser.SubmitGetInst(AccountInfo.TribeInstID, scoutInst.ID, OnGoBack);
         }
         else
         {
