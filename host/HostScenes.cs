@@ -24,7 +24,7 @@ public static class HostScenes
 
     /// <summary>The component behind each prefab field; typeof(GameObject) is a template with
     /// none. Prefab fields that no code reads (PrefabUIPopCountdown, PrefabUICommonPopInfo,
-    /// PrefabUICommonPopInfoTwo, PrefabUIRankList, PrefabUICreateWork, PrefabAudioSource,
+    /// PrefabUICommonPopInfoTwo, PrefabUICreateWork, PrefabAudioSource,
     /// PrefabMiPushSDK) are left null. Screens with no class in src get a plain UIBase, since
     /// UIManger.CreateUI reads UIBase from what it makes.</summary>
     public static readonly Dictionary<string, Type> Prefabs = new Dictionary<string, Type>
@@ -63,6 +63,7 @@ public static class HostScenes
         ["UIManger.PrefabUIWorkBoard"] = typeof(UIBase),
         ["UIManger.PrefabUITribeInfo"] = typeof(UITribeInfo),
         ["UIManger.PrefabUIUpgradeTribe"] = typeof(UITribeUpgrade),
+        ["UIManger.PrefabUIRankList"] = typeof(UITribeRankList),
         ["UIManger.PrefabUILeagueReward"] = typeof(UILeagueReward),
         ["UIManger.PrefabUIChangeName"] = typeof(UITribeChangeName),
         ["UIManger.PrefabUILeagueList"] = typeof(UILeagueList),

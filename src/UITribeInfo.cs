@@ -4,7 +4,8 @@ using PriroNex.Model;
 
 /// <summary>
 /// The club's card: name, grade, money, diamonds, power and fans, shown again whenever the club
-/// cache takes a new copy of the player's club.
+/// cache takes a new copy of the player's club; from it the club is upgraded and the fan rank
+/// list is opened.
 /// </summary>
 public class UITribeInfo : UIBase
 {
@@ -26,6 +27,16 @@ public class UITribeInfo : UIBase
     {
         TribeInfo.OnTribeUpdateInst -= OnTribeUpdateInst;
         base.OnDestroy();
+    }
+
+    public void OnClickUpgrade()
+    {
+        UIManger.Instance.CreateMainUI(UIManger.Instance.PrefabUIUpgradeTribe);
+    }
+
+    public void OnClickRankList()
+    {
+        UIManger.Instance.CreateMainUI(UIManger.Instance.PrefabUIRankList);
     }
 
     void OnTribeUpdateInst(TribeInst inst)

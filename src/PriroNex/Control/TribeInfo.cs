@@ -682,6 +682,9 @@ namespace PriroNex.Control
                         {
                             int initvalue = CommonManager.Instance.CurDateTime.Millisecond+tribeinstid;
                             PlayerInst pinst = PlayerInfo.Instance.CreatePlayerInstByData(tribeinstid, tribe.TeamInstID, sdata.ResultValue);
+                            TeamInst teaminst = TeamInfo.Instance.GetInst(tribe.TeamInstID);
+                            teaminst.PlayerList.Add(pinst.ID);
+                            teaminst.TriggerNotify();
                             ret = new Dictionary<int, int>();
                             ret[(int)ProductTypeEnum.AddPlayer] = pinst.ID;
                         }
