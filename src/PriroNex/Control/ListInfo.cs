@@ -68,7 +68,7 @@ namespace PriroNex.Control
             if (CommonManager.Instance.IsServer)
             {
                 PlayerInst player = PlayerInfo.Instance.GetInst(teaminstid, playerinstid);
-                if (player.MyState == PlayerStateEnum.Normal)
+                if (player.MyState == PlayerStateEnum.Normal && PlayerInfo.Instance.ChangePlayerState(teaminstid, playerinstid, PlayerStateEnum.Listing))
                 {
                     int price = player.GetBaseListingPrice();
                     price = (int)Math.Ceiling((double)((1f + plus / 100f) * price));
@@ -80,8 +80,6 @@ namespace PriroNex.Control
                         Price = price
                     };
                     this.m_cache.Add(rs);
-
-                    PlayerInfo.Instance.ChangePlayerState(teaminstid, playerinstid, PlayerStateEnum.Listing);
                 }
             }
             return rs;
@@ -96,7 +94,7 @@ namespace PriroNex.Control
                 if (listInst != null)
                 {
                     PlayerInfo.Instance.ChangePlayerState(listInst.TeamInstID, playerinstid, PlayerStateEnum.Normal);
-                    DelelInst(playerinstid);
+                    rs = DelelInst(playerinstid);
                 }
             }
             return rs;
@@ -110,6 +108,14 @@ namespace PriroNex.Control
         public PlayerInstData GetListingPlayers(int minstar, int maxstar)
         {
             List<PlayerInst> result = new List<PlayerInst>();
+            foreach (ListInst inst in this.m_cache.FindAll(l => true))
+            {
+                PlayerInst player = PlayerInfo.Instance.GetInst(inst.TeamInstID, inst.ID);
+                if (player != null && player.Star >= minstar && player.Star <= maxstar)
+                {
+                    result.Add(player);
+                }
+            }
             PlayerInstData rs = new PlayerInstData() { TeamInstID = 0, DataList = result };
             return rs;
         }
