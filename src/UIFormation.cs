@@ -89,7 +89,7 @@ public class UIFormation : UIBase {
 			}
 		}
 
-		UpdateRootInfo();
+		PlayerInfoParser.SubmitGetPlayerListByTeam(MyTribe.TeamInstID, false, delegate(PlayerInstData pidata) { UpdateRootInfo(); });
 	}
 
 	void UpdateRootInfo(){

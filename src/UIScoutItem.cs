@@ -202,6 +202,7 @@ public class UIScoutItem : UIItemBase
     {
         if (MyInst != null)
         {
+            ScoutInfoParser.SubmitGetInst(AccountInfo.TribeInstID, MyInst.ID, OnGoBack);
         }
     }
 
