@@ -8,7 +8,8 @@
 // when it names a prefab, else a plain child; a List<> field gets Counts[] elements. Owner
 // back-references (fields typed UIBase, or a type above on the path) and art (textures, clips,
 // atlases, fonts, materials, shaders) stay null. Values the scene or prefab files hold that the
-// code reads are in Data; components the code looks for on the object a field names are in Also.
+// code reads are in Data; components the code looks for on the object a field names are in Also;
+// the animations of a Spine prefab's skeleton are in Skeletons.
 //
 // Table keys are "Type.Field" (the component's class or the class declaring the field) or a path
 // from the root component ("Main.MyTribInfo.DoEvent"); the path wins. No art, no layout.
@@ -153,6 +154,12 @@ public static class HostScenes
         ["Main.MyTribInfo.DoEvent"] = () => false,
         // One background sprite name for the league rows (CreateItems lists nothing without one).
         ["UILeagueList.BgList"] = () => new List<string> { "league_bg" },
+        // Dialogs and the shop and table pop-ups sit over a dark mask; a shop item's price shows
+        // no plus sign.
+        ["UIConfirmDlg.ShowMask"] = () => true,
+        ["UIBuyGoods.ShowMask"] = () => true,
+        ["UITableBoard.ShowMask"] = () => true,
+        ["UIGoodsItem.PriceItem.ShowPlus"] = () => false,
     };
 
     /// <summary>Components the code looks for on the object a field names, besides the field's
@@ -185,6 +192,13 @@ public static class HostScenes
         ["UIScoutBoard.BtnList"] = "MenuRoot",
         ["UIBussinessBoard.GridRoot"] = "MenuRoot",
         ["UIBussinessBoard.BtnList"] = "MenuRoot",
+    };
+
+    /// <summary>The animations (name, seconds) of the skeleton data a Spine prefab's
+    /// SkeletonAnimation names (no art).</summary>
+    public static readonly Dictionary<string, Dictionary<string, float>> Skeletons = new Dictionary<string, Dictionary<string, float>>
+    {
+        ["Main.MyAvatarSpine"] = new Dictionary<string, float> { ["Idle"] = 2f },
     };
 
     /// <summary>Concrete types for abstract field types.</summary>
@@ -260,6 +274,15 @@ public static class HostScenes
         {
             Component c = go.AddComponent(type);
             if (type.Assembly == s_Game) Fill(c, type.Name, new List<Type> { type });
+        }
+        Dictionary<string, float> animations;
+        if (Skeletons.TryGetValue(key, out animations))
+        {
+            Spine.SkeletonData data = new Spine.SkeletonData();
+            foreach (KeyValuePair<string, float> a in animations) data.Animations.Add(new Spine.Animation(a.Key, a.Value));
+            Spine.Unity.SkeletonDataAsset asset = ScriptableObject.CreateInstance<Spine.Unity.SkeletonDataAsset>();
+            asset.InitializeWithData(data);
+            go.GetComponent<Spine.Unity.SkeletonAnimation>().skeletonDataAsset = asset;
         }
         return go;
     }

@@ -191,6 +191,8 @@ public class AppStore : MonoBehaviour {
         byte[] Data = encoding.GetBytes(postData);
         CommonLocal.DebugLog(LogLevel.Log, "AppStore.GoOnSuccess, postData=" + (postData.ToString()));
         string ip_addr = "http://ios01.game.example/PayIAP.aspx";
+        if (!string.IsNullOrEmpty(CommonLocal.Instance.IAPurl))
+            ip_addr = CommonLocal.Instance.IAPurl;
         Uri url = new Uri(ip_addr);
         HttpWebRequest request = WebRequest.Create(url) as HttpWebRequest;
         request.Method = "POST";
