@@ -3,31 +3,20 @@
 
 public enum DCAccountType
 {
-    DC_Anonymous = 0,
     DC_Registered = 1
 }
 
 public enum DCGender
 {
-    DC_UNKNOWN = 0,
-    DC_MALE = 1,
-    DC_FEMALE = 2
 }
 
 public enum DCReportMode
 {
-    DC_DEFAULT = 1,
     DC_AFTER_LOGIN = 2
 }
 
 public enum DCTaskType
 {
-    DC_GuideLine = 1,
-    DC_MainLine = 2,
-    DC_BranchLine = 3,
-    DC_Daily = 4,
-    DC_Activity = 5,
-    DC_Other = 6
 }
 
 public class DCAgent

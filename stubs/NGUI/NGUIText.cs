@@ -5,8 +5,8 @@ using System.Text;
 
 public static class NGUIText
 {
-    public enum Alignment { Automatic, Left, Center, Right, Justified }
-    public enum SymbolStyle { None, Normal, Colored }
+    public enum Alignment { }
+    public enum SymbolStyle { }
 
     /// <summary>The text without its markup tags.</summary>
     public static string StripSymbols(string text)

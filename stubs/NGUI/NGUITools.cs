@@ -1,12 +1,10 @@
-// Stand-in for NGUI's NGUITools: the sound volume setting (kept as state; nothing plays here) and
-// RandomRange, an integer random number with both ends included.
+// Stand-in for NGUI's NGUITools: the sound volume setting (taken and dropped; nothing plays here)
+// and RandomRange, an integer random number with both ends included.
 using UnityEngine;
 
 public static class NGUITools
 {
-    private static float mVolume = 1f;
-
-    public static float soundVolume { get { return mVolume; } set { mVolume = value; } }
+    public static float soundVolume { set { } }
 
     public static int RandomRange(int min, int max)
     {

@@ -3,10 +3,10 @@ using UnityEngine;
 
 public abstract class UIBasicSprite : UIWidget
 {
-    public enum Type { Simple, Sliced, Tiled, Filled, Advanced }
-    public enum FillDirection { Horizontal, Vertical, Radial90, Radial180, Radial360 }
-    public enum AdvancedType { Invisible, Sliced, Tiled }
-    public enum Flip { Nothing, Horizontally, Vertically, Both }
+    public enum Type { }
+    public enum FillDirection { }
+    public enum AdvancedType { }
+    public enum Flip { }
 
     [SerializeField] private float mFillAmount = 1f;
 

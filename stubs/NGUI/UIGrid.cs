@@ -5,8 +5,8 @@ using UnityEngine;
 
 public class UIGrid : UIWidgetContainer
 {
-    public enum Arrangement { Horizontal, Vertical, CellSnap }
-    public enum Sorting { None, Alphabetic, Horizontal, Vertical, Custom }
+    public enum Arrangement { Horizontal, Vertical }
+    public enum Sorting { }
 
     public Arrangement arrangement = Arrangement.Horizontal;
     public float cellWidth = 200f;
@@ -17,7 +17,6 @@ public class UIGrid : UIWidgetContainer
     /// <summary>Asks for a relayout on the grid's next frame.</summary>
     public bool repositionNow
     {
-        get { return mReposition; }
         set { mReposition = value; }
     }
 

@@ -4,10 +4,10 @@ using UnityEngine;
 
 public class UIInput : MonoBehaviour
 {
-    public enum InputType { Standard, AutoCorrect, Password }
-    public enum KeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress }
-    public enum OnReturnKey { Default, Submit, NewLine }
-    public enum Validation { None, Integer, Float, Alphanumeric, Username, Name }
+    public enum InputType { }
+    public enum KeyboardType { }
+    public enum OnReturnKey { }
+    public enum Validation { }
 
     /// <summary>The most characters typing may enter; 0 for no limit.</summary>
     public int characterLimit;

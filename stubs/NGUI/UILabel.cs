@@ -4,9 +4,9 @@ using UnityEngine;
 
 public class UILabel : UIWidget
 {
-    public enum Effect { None, Shadow, Outline, Outline8 }
-    public enum Overflow { ShrinkContent, ClampContent, ResizeFreely, ResizeHeight }
-    public enum Crispness { Never, OnDesktop, Always }
+    public enum Effect { }
+    public enum Overflow { }
+    public enum Crispness { }
 
     [SerializeField] private string mText = "";
 

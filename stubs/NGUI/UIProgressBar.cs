@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UIProgressBar : UIWidgetContainer
 {
-    public enum FillDirection { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
+    public enum FillDirection { }
 
     [SerializeField] private float mValue = 1f;
 

@@ -4,9 +4,9 @@ using UnityEngine;
 
 public abstract class UIRect : MonoBehaviour
 {
-    public enum AnchorUpdate { OnEnable, OnUpdate, OnStart }
+    public enum AnchorUpdate { }
 
     public Transform cachedTransform { get { return transform; } }
 
-    public abstract float alpha { get; set; }
+    public abstract float alpha { set; }
 }

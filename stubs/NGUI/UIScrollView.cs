@@ -4,9 +4,9 @@ using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
 {
-    public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
-    public enum DragEffect { None, Momentum, MomentumAndSpring }
-    public enum ShowCondition { Always, OnlyIfNeeded, WhenDragging }
+    public enum Movement { }
+    public enum DragEffect { }
+    public enum ShowCondition { }
 
     public void UpdateScrollbars(bool recalculateBounds)
     {

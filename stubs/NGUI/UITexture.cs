@@ -6,7 +6,7 @@ public class UITexture : UIBasicSprite
 {
     [SerializeField] private Texture mTexture;
 
-    public Texture mainTexture { get { return mTexture; } set { mTexture = value; } }
+    public Texture mainTexture { set { mTexture = value; } }
 
     public override void MakePixelPerfect()
     {

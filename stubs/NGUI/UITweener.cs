@@ -9,7 +9,7 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Method { Linear, EaseIn, EaseOut, EaseInOut, BounceIn, BounceOut }
+    public enum Method { }
     public enum Style { Once, Loop, PingPong }
 
     /// <summary>The tween whose onFinished callbacks are running, null otherwise.</summary>

@@ -1,29 +1,27 @@
-// Stand-in for NGUI's UIWidget: keeps colour, alpha, depth, size and pivot as set; nothing is
-// drawn. isVisible is true while the widget is enabled and its object active.
+// Stand-in for NGUI's UIWidget: keeps colour (alpha is its a) and size as set; depth and pivot
+// are taken and dropped, nothing is drawn. isVisible is true while the widget is enabled and its
+// object active.
 using UnityEngine;
 
 public class UIWidget : UIRect
 {
-    public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
-    public enum AspectRatioSource { Free, BasedOnWidth, BasedOnHeight }
+    public enum Pivot { Center }
+    public enum AspectRatioSource { }
 
     [SerializeField] private Color mColor = Color.white;
-    [SerializeField] private Pivot mPivot = Pivot.Center;
     [SerializeField] private int mWidth = 100;
     [SerializeField] private int mHeight = 100;
-    [SerializeField] private int mDepth;
 
     public Color color { get { return mColor; } set { mColor = value; } }
 
     public override float alpha
     {
-        get { return mColor.a; }
         set { Color c = mColor; c.a = value; mColor = c; }
     }
 
-    public Pivot pivot { get { return mPivot; } set { mPivot = value; } }
+    public Pivot pivot { set { } }
 
-    public int depth { get { return mDepth; } set { mDepth = value; } }
+    public int depth { set { } }
 
     public int width { get { return mWidth; } set { mWidth = value; } }
 

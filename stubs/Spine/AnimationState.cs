@@ -29,32 +29,12 @@ namespace Spine
 
     public class EventData
     {
-        public EventData(string name)
-        {
-            if (name == null) throw new ArgumentNullException("name");
-            Name = name;
-        }
-
-        public string Name { get; private set; }
-        public int Int { get; set; }
-        public float Float { get; set; }
-        public string String { get; set; }
+        public string Name { get; }
     }
 
     public class Event
     {
-        public Event(float time, EventData data)
-        {
-            if (data == null) throw new ArgumentNullException("data");
-            Time = time;
-            Data = data;
-        }
-
-        public EventData Data { get; private set; }
-        public float Time { get; private set; }
-        public int Int { get; set; }
-        public float Float { get; set; }
-        public string String { get; set; }
+        public EventData Data { get; }
     }
 
     public class TrackEntry

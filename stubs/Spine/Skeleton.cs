@@ -1,7 +1,6 @@
 // Stand-in for the Spine runtime's skeleton model, without art: SkeletonData (bones, slots,
-// animations and a default skin, all given by name), the Skeleton posed from it (bones, slots with
-// their current attachment, a tint colour, FlipX), Skin and Attachment, and ExposedList (whose
-// Items array here always has exactly Count elements).
+// animations and a default skin), the Skeleton posed from it (bones, slots, a tint colour), Skin
+// and Attachment, and ExposedList (whose Items array here always has exactly Count elements).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,10 +13,6 @@ namespace Spine
         public int Count;
 
         public ExposedList()
-        {
-        }
-
-        public ExposedList(int capacity)
         {
         }
 
@@ -40,54 +35,24 @@ namespace Spine
 
     public class BoneData
     {
-        public BoneData(int index, string name, BoneData parent)
-        {
-            Index = index;
-            Name = name;
-            Parent = parent;
-        }
-
-        public int Index { get; private set; }
-        public string Name { get; private set; }
-        public BoneData Parent { get; private set; }
+        public string Name { get; }
     }
 
     public class SlotData
     {
-        public SlotData(int index, string name, BoneData boneData)
-        {
-            Index = index;
-            Name = name;
-            BoneData = boneData;
-        }
-
-        public int Index { get; private set; }
-        public string Name { get; private set; }
-        public BoneData BoneData { get; private set; }
+        public string Name { get; }
 
         /// <summary>The attachment the slot shows in the setup pose (looked up in the default skin).</summary>
-        public string AttachmentName { get; set; }
+        public string AttachmentName { get; }
     }
 
     public abstract class Attachment
     {
-        protected Attachment(string name)
-        {
-            Name = name;
-        }
-
-        public string Name { get; private set; }
+        public string Name { get; }
 
         public override string ToString()
         {
             return Name;
-        }
-    }
-
-    public class RegionAttachment : Attachment
-    {
-        public RegionAttachment(string name) : base(name)
-        {
         }
     }
 
@@ -102,11 +67,6 @@ namespace Spine
 
         public string Name { get; private set; }
 
-        public void AddAttachment(int slotIndex, string name, Attachment attachment)
-        {
-            attachments[new KeyValuePair<int, string>(slotIndex, name)] = attachment;
-        }
-
         public Attachment GetAttachment(int slotIndex, string name)
         {
             Attachment a;
@@ -116,18 +76,10 @@ namespace Spine
 
     public class SkeletonData
     {
-        public string Name { get; set; }
-        public ExposedList<BoneData> Bones { get; private set; } = new ExposedList<BoneData>();
-        public ExposedList<SlotData> Slots { get; private set; } = new ExposedList<SlotData>();
-        public ExposedList<Animation> Animations { get; private set; } = new ExposedList<Animation>();
-        public Skin DefaultSkin { get; set; } = new Skin("default");
-
-        public BoneData FindBone(string boneName)
-        {
-            foreach (var b in Bones)
-                if (b.Name == boneName) return b;
-            return null;
-        }
+        public ExposedList<BoneData> Bones { get; } = new ExposedList<BoneData>();
+        public ExposedList<SlotData> Slots { get; } = new ExposedList<SlotData>();
+        public ExposedList<Animation> Animations { get; } = new ExposedList<Animation>();
+        public Skin DefaultSkin { get; } = new Skin("default");
 
         public int FindSlotIndex(string slotName)
         {
@@ -146,16 +98,12 @@ namespace Spine
 
     public class Bone
     {
-        public Bone(BoneData data, Skeleton skeleton, Bone parent)
+        public Bone(BoneData data)
         {
             Data = data;
-            Skeleton = skeleton;
-            Parent = parent;
         }
 
         public BoneData Data { get; private set; }
-        public Skeleton Skeleton { get; private set; }
-        public Bone Parent { get; private set; }
 
         public override string ToString()
         {
@@ -165,16 +113,13 @@ namespace Spine
 
     public class Slot
     {
-        public Slot(SlotData data, Bone bone)
+        public Slot(SlotData data)
         {
             Data = data;
-            Bone = bone;
         }
 
         public SlotData Data { get; private set; }
-        public Bone Bone { get; private set; }
-        public Attachment Attachment { get; set; }
-        public float R = 1f, G = 1f, B = 1f, A = 1f;
+        public Attachment Attachment { set { } }
 
         public override string ToString()
         {
@@ -190,18 +135,17 @@ namespace Spine
             Data = data;
             Bones = new ExposedList<Bone>();
             foreach (var bd in data.Bones)
-                Bones.Add(new Bone(bd, this, bd.Parent == null ? null : Bones.Items[bd.Parent.Index]));
+                Bones.Add(new Bone(bd));
             Slots = new ExposedList<Slot>();
             foreach (var sd in data.Slots)
-                Slots.Add(new Slot(sd, sd.BoneData == null ? null : Bones.Items[sd.BoneData.Index]));
+                Slots.Add(new Slot(sd));
             SetSlotsToSetupPose();
         }
 
         public SkeletonData Data { get; private set; }
         public ExposedList<Bone> Bones { get; private set; }
         public ExposedList<Slot> Slots { get; private set; }
-        public bool FlipX { get; set; }
-        public bool FlipY { get; set; }
+        public bool FlipX { set { } }
         public float R = 1f, G = 1f, B = 1f, A = 1f;
 
         public Bone FindBone(string boneName)
@@ -228,7 +172,6 @@ namespace Spine
             for (int i = 0; i < Slots.Count; i++)
             {
                 var slot = Slots.Items[i];
-                slot.R = slot.G = slot.B = slot.A = 1f;
                 slot.Attachment = Data.DefaultSkin == null ? null : Data.DefaultSkin.GetAttachment(i, slot.Data.AttachmentName);
             }
         }

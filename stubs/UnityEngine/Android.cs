@@ -6,11 +6,6 @@ namespace UnityEngine
 {
     public class AndroidJavaObject
     {
-        public AndroidJavaObject(string className, params object[] args)
-        {
-            throw new PlatformNotSupportedException("AndroidJavaObject(" + className + "): the Android bridge exists only on Android.");
-        }
-
         internal AndroidJavaObject()
         {
         }

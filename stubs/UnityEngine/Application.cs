@@ -1,7 +1,7 @@
 // Stand-in for the engine's Application and SystemInfo. The platform is this machine's own player
 // (LinuxPlayer), never an editor value, so no purchase step is skipped as in the editor. The system
-// language is fixed to Chinese, as on a Chinese device. Frame rate, background settings and Quit
-// are kept as state (Engine.QuitRequested tells the host).
+// language is fixed to Chinese, as on a Chinese device. Frame rate and background settings are
+// taken and dropped; Quit is kept as state (Engine.QuitRequested tells the host).
 using System.IO;
 
 namespace UnityEngine
@@ -9,30 +9,20 @@ namespace UnityEngine
     public enum RuntimePlatform
     {
         OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
         WindowsEditor = 7,
         IPhonePlayer = 8,
         Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16
+        LinuxPlayer = 13
     }
 
     public enum SystemLanguage
     {
-        Chinese = 6,
-        English = 10,
-        ChineseSimplified = 40,
-        ChineseTraditional = 41,
-        Unknown = 42
+        Chinese = 6
     }
 
     public enum ThreadPriority
     {
-        Low = 0,
-        BelowNormal = 1,
-        Normal = 2,
-        High = 4
+        Low = 0
     }
 
     public static class Application
@@ -64,9 +54,9 @@ namespace UnityEngine
             get { return Path.Combine(System.AppContext.BaseDirectory, "StreamingAssets"); }
         }
 
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
-        public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.Normal;
+        public static int targetFrameRate { set { } }
+        public static bool runInBackground { set { } }
+        public static ThreadPriority backgroundLoadingPriority { set { } }
 
         public static void Quit()
         {

@@ -43,11 +43,6 @@ namespace UnityEngine
         {
             get { return m_IsDone; }
         }
-
-        public float progress
-        {
-            get { return m_IsDone ? 1f : 0f; }
-        }
     }
 
     /// <summary>A yield instruction that holds the coroutine while keepWaiting is true.</summary>

@@ -46,7 +46,6 @@ namespace UnityEngine
         private static bool s_InStep;
 
         private static string s_ResourcesPath;
-        private static string s_PersistentDataPath;
         private static string s_DeviceId;
         private static string s_DefaultDeviceId;
 
@@ -198,12 +197,10 @@ namespace UnityEngine
             set { s_ResourcesPath = value; }
         }
 
-        /// <summary>Application.persistentDataPath. Default AppContext.BaseDirectory/PersistentData;
-        /// set null to restore the default.</summary>
+        /// <summary>Application.persistentDataPath: AppContext.BaseDirectory/PersistentData.</summary>
         public static string PersistentDataPath
         {
-            get { return s_PersistentDataPath ?? Path.Combine(AppContext.BaseDirectory, "PersistentData"); }
-            set { s_PersistentDataPath = value; }
+            get { return Path.Combine(AppContext.BaseDirectory, "PersistentData"); }
         }
 
         /// <summary>SystemInfo.deviceUniqueIdentifier. Default: a hash of /etc/machine-id (or of the
@@ -220,7 +217,7 @@ namespace UnityEngine
         /// <summary>Destroys every object (OnDestroy runs on awoken scripts), forgets registered
         /// scenes, sceneLoaded handlers, pending loads, posted actions, coroutines and deferred
         /// destroys, and sets the clock back to zero. Path and device overrides and PlayerPrefs are
-        /// kept (PlayerPrefs.DeleteAll clears those).</summary>
+        /// kept.</summary>
         public static void Reset()
         {
             Action ignored;

@@ -1,10 +1,9 @@
 // Stand-in for the engine's GameObject: a named node holding a Transform and components, with its
 // own active flag. AddComponent runs Awake at once when the object is live and active in the
 // hierarchy (otherwise when it is first activated) and honours [RequireComponent]; GetComponent
-// lookups return subclasses; SendMessage calls a method by name on the object's scripts.
+// lookups return subclasses.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -16,10 +15,6 @@ namespace UnityEngine
         internal bool m_IsPrefabTemplate;
         private readonly Transform m_Transform;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -27,11 +22,6 @@ namespace UnityEngine
             m_Transform.m_GameObject = this;
             m_Components.Add(m_Transform);
             Engine.RegisterGameObject(this);
-        }
-
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (var t in components) AddComponent(t);
         }
 
         public Transform transform
@@ -88,9 +78,8 @@ namespace UnityEngine
             }
 
             foreach (RequireComponent rc in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var required in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (required != null && GetComponent(required) == null)
-                        AddComponent(required);
+                if (rc.m_Type0 != null && GetComponent(rc.m_Type0) == null)
+                    AddComponent(rc.m_Type0);
 
             var c = (Component)Activator.CreateInstance(componentType, true);
             AttachNew(c);
@@ -179,59 +168,6 @@ namespace UnityEngine
                 CollectInChildren(child.m_GameObject, includeInactive, list, firstOnly);
                 if (firstOnly && list.Count > 0) return;
             }
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (var t = m_Transform; t != null; t = t.parent)
-            {
-                if (!t.m_GameObject.activeInHierarchy) continue;
-                var c = t.m_GameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-
-            return default(T);
-        }
-
-        public void SendMessage(string methodName)
-        {
-            SendMessage(methodName, null);
-        }
-
-        /// <summary>Calls the method of that name (any access; without a parameter, or with one
-        /// when a value is given) on every script of this object; logs an error when none has it.</summary>
-        public void SendMessage(string methodName, object value)
-        {
-            bool received = false;
-            foreach (var c in m_Components.ToArray())
-            {
-                var mb = c as MonoBehaviour;
-                if (mb == null || mb.m_Destroyed) continue;
-                const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-                for (var t = mb.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-                {
-                    MethodInfo m = null;
-                    foreach (var cand in t.GetMethods(flags | BindingFlags.DeclaredOnly))
-                    {
-                        if (cand.Name != methodName) continue;
-                        var ps = cand.GetParameters();
-                        if (ps.Length == 0 || (ps.Length == 1 && (value == null
-                                ? !ps[0].ParameterType.IsValueType
-                                : ps[0].ParameterType.IsInstanceOfType(value))))
-                        {
-                            m = cand;
-                            if (ps.Length == (value == null ? 0 : 1)) break;
-                        }
-                    }
-
-                    if (m == null) continue;
-                    received = true;
-                    Engine.Invoke(mb, m, m.GetParameters().Length == 0 ? null : new[] { value });
-                    break;
-                }
-            }
-
-            if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
     }
 }

@@ -42,11 +42,6 @@ namespace UnityEngine
             return ReferenceEquals(o, null) || !o.IsAliveInternal();
         }
 
-        public int GetInstanceID()
-        {
-            return m_InstanceId;
-        }
-
         public static bool operator ==(Object x, Object y)
         {
             bool xNull = IsNull(x), yNull = IsNull(y);

@@ -13,21 +13,12 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value ?? string.Empty); }
 
-        public static int GetInt(string key) { return Get(key, 0); }
         public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
-        public static float GetFloat(string key) { return Get(key, 0f); }
         public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
         public static string GetString(string key) { return Get(key, string.Empty); }
-        public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
 
         public static void Save()
         {
-        }
-
-        /// <summary>Forgets every key (a test can start as a fresh install).</summary>
-        public static void DeleteAll()
-        {
-            lock (s_Values) s_Values.Clear();
         }
 
         private static void Set(string key, object value)

@@ -1,4 +1,4 @@
-// Stand-in for the engine's Random: a seedable generator (InitState) behind Range and value.
+// Stand-in for the engine's Random: a seedable generator (InitState) behind Range.
 namespace UnityEngine
 {
     public static class Random
@@ -14,17 +14,6 @@ namespace UnityEngine
         public static int Range(int min, int max)
         {
             return max <= min ? min : s_Rng.Next(min, max);
-        }
-
-        /// <summary>A float in [min, max].</summary>
-        public static float Range(float min, float max)
-        {
-            return min + (float)s_Rng.NextDouble() * (max - min);
-        }
-
-        public static float value
-        {
-            get { return (float)s_Rng.NextDouble(); }
         }
     }
 }

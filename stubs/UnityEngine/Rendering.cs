@@ -15,21 +15,13 @@ namespace UnityEngine
     {
         public Material(Shader shader)
         {
-            this.shader = shader;
         }
-
-        public Material(Material source)
-        {
-            shader = source == null ? null : source.shader;
-        }
-
-        public Shader shader { get; set; }
     }
 
     public class Texture : Object
     {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
+        public virtual int width { get; }
+        public virtual int height { get; }
     }
 
     public class Renderer : Component
@@ -42,7 +34,6 @@ namespace UnityEngine
         public Material material
         {
             get { return m_Material ?? (m_Material = new Material((Shader)null) { name = name + " (Instance)" }); }
-            set { m_Material = value; }
         }
 
         internal override void CopyEngineState(Component source)

@@ -1,21 +1,16 @@
-// Stand-in for the engine's Screen and Input: a fixed 720x1280 portrait screen whose orientation,
-// autorotation and sleep settings are kept as state; no key is ever pressed.
+// Stand-in for the engine's Screen and Input: a fixed 720x1280 portrait screen; its orientation,
+// autorotation and sleep settings are taken and dropped; no key is ever pressed.
 namespace UnityEngine
 {
     public struct Resolution
     {
         public int width { get; set; }
         public int height { get; set; }
-        public int refreshRate { get; set; }
     }
 
     public enum ScreenOrientation
     {
-        Portrait = 1,
-        PortraitUpsideDown = 2,
-        LandscapeLeft = 3,
-        LandscapeRight = 4,
-        AutoRotation = 5
+        Portrait = 1
     }
 
     public static class Screen
@@ -25,20 +20,19 @@ namespace UnityEngine
 
         public static Resolution currentResolution
         {
-            get { return new Resolution { width = width, height = height, refreshRate = 60 }; }
+            get { return new Resolution { width = width, height = height }; }
         }
 
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
-        public static bool autorotateToLandscapeLeft { get; set; }
-        public static bool autorotateToLandscapeRight { get; set; }
-        public static bool autorotateToPortrait { get; set; } = true;
-        public static bool autorotateToPortraitUpsideDown { get; set; }
-        public static int sleepTimeout { get; set; }
+        public static ScreenOrientation orientation { set { } }
+        public static bool autorotateToLandscapeLeft { set { } }
+        public static bool autorotateToLandscapeRight { set { } }
+        public static bool autorotateToPortrait { set { } }
+        public static bool autorotateToPortraitUpsideDown { set { } }
+        public static int sleepTimeout { set { } }
     }
 
     public enum KeyCode
     {
-        None = 0,
         Escape = 27
     }
 

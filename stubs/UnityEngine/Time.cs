@@ -1,6 +1,5 @@
 // Stand-in for the engine's Time: the game clock, advanced only by Engine.Step (the host steps it
-// in real time, tests step a simulated clock). There is no time scale, so the unscaled values equal
-// the scaled ones.
+// in real time, tests step a simulated clock).
 namespace UnityEngine
 {
     public static class Time
@@ -15,9 +14,6 @@ namespace UnityEngine
         /// <summary>Seconds the current frame advanced the clock by.</summary>
         public static float deltaTime { get { return s_DeltaTime; } }
 
-        public static float unscaledTime { get { return (float)s_Clock; } }
-        public static float unscaledDeltaTime { get { return s_DeltaTime; } }
-        public static float realtimeSinceStartup { get { return (float)s_Clock; } }
         public static int frameCount { get { return s_FrameCount; } }
     }
 }

@@ -44,11 +44,6 @@ namespace UnityEngine
             return m_Children[index];
         }
 
-        public void SetParent(Transform p)
-        {
-            SetParent(p, true);
-        }
-
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (ReferenceEquals(p, m_Parent)) return;
@@ -84,13 +79,11 @@ namespace UnityEngine
 
         public Vector3 localEulerAngles
         {
-            get { return new Vector3(Norm(m_LocalEuler.x), Norm(m_LocalEuler.y), Norm(m_LocalEuler.z)); }
             set { m_LocalEuler = value; }
         }
 
         public Vector3 localScale
         {
-            get { return m_LocalScale; }
             set { m_LocalScale = value; }
         }
 
@@ -136,12 +129,6 @@ namespace UnityEngine
         private static float Div(float a, float b)
         {
             return b == 0f ? 0f : a / b;
-        }
-
-        private static float Norm(float deg)
-        {
-            var r = deg % 360f;
-            return r < 0f ? r + 360f : r;
         }
 
         private static Vector3 Rotate(Vector3 v, Vector3 euler)

@@ -23,16 +23,6 @@ namespace UnityEngine
             Task.Run(() => Download());
         }
 
-        public string url
-        {
-            get { return m_Url; }
-        }
-
-        public bool isDone
-        {
-            get { return m_Done; }
-        }
-
         public override bool keepWaiting
         {
             get { return !m_Done; }

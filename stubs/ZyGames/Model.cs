@@ -26,10 +26,7 @@ namespace ZyGames.Framework.Model
     {
         public EntityTableAttribute(CacheType cacheType)
         {
-            CacheType = cacheType;
         }
-
-        public CacheType CacheType { get; private set; }
 
         public StorageType StorageType { get; set; }
     }

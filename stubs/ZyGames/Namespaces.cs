@@ -1,6 +1,5 @@
 // Stand-in for the server framework's other namespaces: the game's files import them but use no
 // type from them, so each holds one empty marker type that lets the import resolve.
-namespace ZyGames.Framework.Common { public static class CommonNamespace { } }
 namespace ZyGames.Framework.Common.IO { public static class IONamespace { } }
 namespace ZyGames.Framework.Common.Log { public static class LogNamespace { } }
 namespace ZyGames.Framework.Collection { public static class CollectionNamespace { } }

@@ -9,20 +9,12 @@ namespace Spine.Unity
     [AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
     public abstract class SpineAttributeBase : PropertyAttribute
     {
-        public string dataField = "";
-        public string startsWith = "";
-        public bool includeNone = true;
-        public bool fallbackToTextField = false;
     }
 
     public class SpineAnimation : SpineAttributeBase
     {
         public SpineAnimation(string startsWith = "", string dataField = "", bool includeNone = true, bool fallbackToTextField = false)
         {
-            this.startsWith = startsWith;
-            this.dataField = dataField;
-            this.includeNone = includeNone;
-            this.fallbackToTextField = fallbackToTextField;
         }
     }
 
@@ -30,46 +22,21 @@ namespace Spine.Unity
     {
         public SpineBone(string startsWith = "", string dataField = "", bool includeNone = true, bool fallbackToTextField = false)
         {
-            this.startsWith = startsWith;
-            this.dataField = dataField;
-            this.includeNone = includeNone;
-            this.fallbackToTextField = fallbackToTextField;
         }
     }
 
     public class SpineSlot : SpineAttributeBase
     {
-        public bool containsBoundingBoxes = false;
-
         public SpineSlot(string startsWith = "", string dataField = "", bool containsBoundingBoxes = false, bool includeNone = true, bool fallbackToTextField = false)
         {
-            this.startsWith = startsWith;
-            this.dataField = dataField;
-            this.containsBoundingBoxes = containsBoundingBoxes;
-            this.includeNone = includeNone;
-            this.fallbackToTextField = fallbackToTextField;
         }
     }
 
     public class SpineAttachment : SpineAttributeBase
     {
-        public bool returnAttachmentPath = false;
-        public bool currentSkinOnly = false;
-        public bool placeholdersOnly = false;
-        public string skinField = "";
-        public string slotField = "";
-
         public SpineAttachment(bool currentSkinOnly = true, bool returnAttachmentPath = false, bool placeholdersOnly = false, string slotField = "",
             string dataField = "", string skinField = "", bool includeNone = true, bool fallbackToTextField = false)
         {
-            this.currentSkinOnly = currentSkinOnly;
-            this.returnAttachmentPath = returnAttachmentPath;
-            this.placeholdersOnly = placeholdersOnly;
-            this.slotField = slotField;
-            this.dataField = dataField;
-            this.skinField = skinField;
-            this.includeNone = includeNone;
-            this.fallbackToTextField = fallbackToTextField;
         }
 
         /// <summary>The attachment named by the path in the asset's default skin, or null.</summary>

@@ -63,15 +63,6 @@ namespace Spine.Unity
     {
         [NonSerialized] public Spine.AnimationState state;
 
-        public Spine.AnimationState AnimationState
-        {
-            get
-            {
-                Initialize(false);
-                return state;
-            }
-        }
-
         public override void Initialize(bool overwrite)
         {
             if (valid && !overwrite) return;
@@ -96,9 +87,6 @@ namespace Spine.Unity
     {
         public enum MixMode
         {
-            AlwaysMix,
-            MixNext,
-            SpineStyle
         }
     }
 
@@ -107,8 +95,6 @@ namespace Spine.Unity
     {
         public enum Mode
         {
-            Follow,
-            Override
         }
     }
 
