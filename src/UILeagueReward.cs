@@ -27,15 +27,14 @@ public class UILeagueReward : UIBase {
 		MyInst = LeagueInfo.Instance.GetInst(MyTribe.ID, MyTribe.LeagueInstID);
 		MyData = LocalDataManager.Instance.DataBank.LeagueDB.GetDataByKey(MyInst.Grade);
 		
-		// lostAll stays true only if no listed team ranks above ours, meaning we are not beaten by
-		// anyone listed.
+		// lostAll stays true only if no listed team ranks below ours, meaning we are last.
 		bool lostAll = true;
 		LeagueRankInst tmpRank = LeagueRankInfo.Instance.GetInst(MyInst.ID, MyTribe.TeamInstID);
 		List<LeagueRankInst> tmpList = LeagueRankInfo.Instance.GetRankListByLeague(MyInst);
 		for (int i=0; i<tmpList.Count; ++i)
 		{
 			LeagueRankInst rank = tmpList[i];
-			if (rank.Rank < tmpRank.Rank)
+			if (rank.Rank > tmpRank.Rank)
 			{
 				lostAll = false;
 				break;

@@ -1,9 +1,13 @@
 namespace PriroNex.Control
 {
+    /// <summary>
+    /// Steps of the match simulation. The first half, which the client asks for, is the Start
+    /// step the simulation reads: it begins the match and stops it for the talk game.
+    /// </summary>
     public enum MatchProgStepEnum
     {
         Start,
-        FirstHalf,
+        FirstHalf = Start,
         SecondHalf,
         LittleGame,
         Skip,

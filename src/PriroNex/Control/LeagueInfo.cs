@@ -284,7 +284,7 @@ namespace PriroNex.Control
                                 for (int i = 0; i < ranklist.Count; i++)
                                 {
                                     LeagueRankInst r = ranklist[i];
-                                    if (r.Rank < rank.Rank)
+                                    if (r.Rank > rank.Rank)
                                     {
                                         canup = false;
                                         break;

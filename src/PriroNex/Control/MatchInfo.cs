@@ -178,7 +178,7 @@ namespace PriroNex.Control
                         }
                         else
                         {
-                            league.State = (int)MatchStateEnum.Start;
+                            matchinst.State = (int)MatchStateEnum.Prepare;
 
                             // 触发客户端重置
                             league.TriggerNotify();

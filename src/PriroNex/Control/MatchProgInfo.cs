@@ -143,24 +143,21 @@ namespace PriroNex.Control {
 
             List<MatchProgInst> progs = this.GetAllDataListByMatch(match);
             
-            if (step == MatchProgStepEnum.Start) {
+            if (step == MatchProgStepEnum.Start || step == MatchProgStepEnum.Skip) {
                 #region 清空相关数据
-                // Start wipes every stored event of this match before the totals are reset, so a
-                // restart begins from an empty history.
+                // Start (the first half) and Skip begin the match: every stored event of it is
+                // wiped before the totals and the morale are reset, so it begins from nothing.
                 if (progs != null && progs.Count > 0) {
                     for (int i = 0; i < progs.Count; i++) {
                         this.DeleteInst(match.ID, progs[i].ID);
                     }
                 }
                 match.Winner = 0;
-                // After these Clear calls the point and route lists are empty, yet later code
-                // indexes PointEco, PointKill, PointTower and Routes by team and slot, so they
-                // must be refilled before use.
-                match.PointEco.Clear();
-                match.PointKill.Clear();
-                match.PointTower.Clear();
+                match.PointEco = new CacheList<int>() { 0, 0 };
+                match.PointKill = new CacheList<int>() { 0, 0 };
+                match.PointTower = new CacheList<int>() { 0, 0 };
                 match.DeltaEco.Clear();
-                match.Routes.Clear();
+                match.Routes = new CacheList<int>() { 0, 0, 0, 0, 0, 0 };
                 match.PlayerKill.Clear();
                 match.FinalMomentum = 0.5f;
                 for (int i = 0; i < match.Momentums.Count; i++) {

@@ -33,21 +33,21 @@ namespace PriroNex.Model
     }
 
     /// <summary>
-    /// A match keeps one state from its creation until it is played out: the rules create it
-    /// Ready, the next-round matches are looked up as Wait, the talk screen starts it in Prepare,
-    /// StartMatch marks it Start and the simulation State_Stop, and EndMatch and EndMatchTalk
-    /// require Start again. Complete is written at its end, where the client reads End; Init is
-    /// never written.
+    /// A match is created Ready, which the next-round lookup reads as Wait and the talk screen as
+    /// Prepare: the slot machine and the first half run there, and StartMatch puts a match that is
+    /// played on screen back to Prepare. The first half (or the whole match when skipped) stops it
+    /// as State_Stop, read as Start by the talk game of the second half and by EndMatch. Complete
+    /// is written at its end, where the client reads End; Init is never written.
     /// </summary>
     public enum MatchStateEnum
     {
         Ready = 0,
         Wait = Ready,
         Prepare = Ready,
-        Start = Ready,
-        State_Stop = Ready,
-        Init = 1,
-        Complete = 2,
+        Start = 1,
+        State_Stop = Start,
+        Init = 2,
+        Complete = 3,
         End = Complete,
     }
 
