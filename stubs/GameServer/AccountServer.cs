@@ -35,24 +35,38 @@ class AccountServer
     /// <summary>
     /// The reply to the query string (without '?') of a request to the account URL.
     /// </summary>
-    internal string Handle(string query)
+    /// <summary>
+    /// The fields of a query or form signed as the client signs it: the MD5 of the text before
+    /// "&sign=" with the key after it. decode reads a name or value as sent (the game's form
+    /// escapes them, the account query does not).
+    /// </summary>
+    internal static Dictionary<string, string> ReadSigned(string text, Func<string, string> decode, out string signed, out bool sign_ok)
     {
-        string refusal = null;
-        int at = query.LastIndexOf("&sign=", StringComparison.Ordinal);
-        string signed = at < 0 ? query : query.Substring(0, at);
+        int at = text.LastIndexOf("&sign=", StringComparison.Ordinal);
+        signed = at < 0 ? text : text.Substring(0, at);
+        sign_ok = at >= 0 && string.Equals(text.Substring(at + 6), NetWriter.getMd5String(signed + SignKey), StringComparison.OrdinalIgnoreCase);
         Dictionary<string, string> fields = new Dictionary<string, string>();
         foreach (string pair in signed.Split('&'))
         {
             int eq = pair.IndexOf('=');
             if (eq > 0)
             {
-                fields[pair.Substring(0, eq)] = pair.Substring(eq + 1);
+                fields[decode(pair.Substring(0, eq))] = decode(pair.Substring(eq + 1));
             }
         }
+        return fields;
+    }
+
+    internal string Handle(string query)
+    {
+        string refusal = null;
+        string signed;
+        bool sign_ok;
+        Dictionary<string, string> fields = ReadSigned(query, s => s, out signed, out sign_ok);
         string handler, imei;
         fields.TryGetValue("Handler", out handler);
         fields.TryGetValue("IMEI", out imei);
-        if (at < 0 || !string.Equals(query.Substring(at + 6), NetWriter.getMd5String(signed + SignKey), StringComparison.OrdinalIgnoreCase))
+        if (!sign_ok)
         {
             refusal = "bad sign";
         }

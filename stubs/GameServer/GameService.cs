@@ -64,17 +64,8 @@ class GameService
     internal byte[] Handle(string request)
     {
         int action_id = 0;
-        int at = request.LastIndexOf("&sign=", StringComparison.Ordinal);
-        string signed = at < 0 ? request : request.Substring(0, at);
-        Dictionary<string, string> fields = new Dictionary<string, string>();
-        foreach (string pair in signed.Split('&'))
-        {
-            int eq = pair.IndexOf('=');
-            if (eq > 0)
-            {
-                fields[Uri.UnescapeDataString(pair.Substring(0, eq))] = Uri.UnescapeDataString(pair.Substring(eq + 1));
-            }
-        }
+        bool sign_ok;
+        Dictionary<string, string> fields = AccountServer.ReadSigned(request, Uri.UnescapeDataString, out _, out sign_ok);
         string log = string.Join(" ", fields.Where(f => f.Key != "actionId").Select(f => f.Key + "=" + f.Value));
         BodyWriter body = new BodyWriter();
         int status = 0;
@@ -86,7 +77,7 @@ class GameService
             {
                 throw new Refusal("no actionId");
             }
-            if (at < 0 || !string.Equals(request.Substring(at + 6), NetWriter.getMd5String(signed + AccountServer.SignKey), StringComparison.OrdinalIgnoreCase))
+            if (!sign_ok)
             {
                 throw new Refusal("bad sign");
             }
