@@ -3,6 +3,7 @@ using System.Linq;
 using PriroNex.Model;
 using UnityEngine;
 using Xunit;
+using static GameServerFixture;
 
 /// <summary>
 /// Business (from the main screen), work and the transfer list against the stand-in server.
@@ -19,11 +20,6 @@ public class BusinessTests
     static TribeInst Club()
     {
         return GameServerFixture.Reply<TribeInst>(cb => TribeInfoParser.SubmitGetInst(AccountInfo.TribeInstID, cb));
-    }
-
-    static void Click(string target, string method, string arg = null)
-    {
-        Assert.Null(HostCommands.Click(target, method, arg));
     }
 
     /// <summary>Runs frames until a screen of that class is open and its opening has ended.</summary>

@@ -6,6 +6,7 @@ using PriroNex.Common;
 using PriroNex.Model;
 using UnityEngine;
 using Xunit;
+using static GameServerFixture;
 
 /// <summary>
 /// The club's jobs from the start (host/): a new device through the login and main scenes on the
@@ -155,26 +156,9 @@ public class ClubTests : IDisposable
         return name;
     }
 
-    static void Click(string target, string method, string arg = null)
-    {
-        Assert.Null(HostCommands.Click(target, method, arg));
-    }
-
-    static T Active<T>() where T : Component
-    {
-        var list = HostCommands.Active(typeof(T).Name);
-        return list.Count > 0 ? (T)list[0] : null;
-    }
-
     /// <summary>Runs frames of 0.1 s of game time (with a pause for the replies) until done().</summary>
     static bool Run(Func<bool> done, double seconds = 60)
     {
-        Stopwatch watch = Stopwatch.StartNew();
-        while (!done() && watch.Elapsed.TotalSeconds < seconds)
-        {
-            Engine.Step(0.1f);
-            Thread.Sleep(2);
-        }
-        return done();
+        return StepUntil(done, seconds, 0.1f);
     }
 }

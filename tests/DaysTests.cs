@@ -6,6 +6,7 @@ using PriroNex.Model;
 using UnityEngine;
 using Xunit;
 using static GameServerFixture;
+using static GameServerFixture;
 using static PriroNex.Common.LocalData;
 
 /// <summary>
@@ -32,11 +33,6 @@ public class DaysTests
         HostScenes.Register();
         Engine.LoadScene("main");
         Assert.True(StepUntil(() => Active<UIHome>() != null));
-    }
-
-    static T Active<T>() where T : Component
-    {
-        return (T)HostCommands.Active(typeof(T).Name).FirstOrDefault();
     }
 
     static int Tribe

@@ -94,15 +94,31 @@ public sealed class GameServerFixture : IDisposable
     /// <summary>
     /// Runs frames until done() or the time is up; tells whether done() came true.
     /// </summary>
-    public static bool StepUntil(Func<bool> done, double seconds = 10)
+    public static bool StepUntil(Func<bool> done, double seconds = 10, float step = 0.02f)
     {
         Stopwatch watch = Stopwatch.StartNew();
         while (!done() && watch.Elapsed.TotalSeconds < seconds)
         {
-            Engine.Step(0.02f);
+            Engine.Step(step);
             Thread.Sleep(2);
         }
         return done();
+    }
+
+    /// <summary>
+    /// The first active component of that class on the engine stand-in, or null.
+    /// </summary>
+    public static T Active<T>() where T : Component
+    {
+        return (T)HostCommands.Active(typeof(T).Name).FirstOrDefault();
+    }
+
+    /// <summary>
+    /// Calls the method as the host's click command does; the host must find it.
+    /// </summary>
+    public static void Click(string target, string method, string arg = null)
+    {
+        Assert.Null(HostCommands.Click(target, method, arg));
     }
 
     /// <summary>

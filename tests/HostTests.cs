@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Threading;
 using UnityEngine;
 using Xunit;
+using static GameServerFixture;
 
 /// <summary>
 /// The start (host/): the login scene it builds runs on the engine stand-in against the stand-in
@@ -50,21 +51,9 @@ public class HostTests
         }
     }
 
-    static T Active<T>() where T : Component
-    {
-        var list = HostCommands.Active(typeof(T).Name);
-        return list.Count > 0 ? (T)list[0] : null;
-    }
-
     /// <summary>Runs frames of 0.1 s of game time (with a pause for the replies) until done().</summary>
     static bool Run(Func<bool> done)
     {
-        Stopwatch watch = Stopwatch.StartNew();
-        while (!done() && watch.Elapsed.TotalSeconds < 60)
-        {
-            Engine.Step(0.1f);
-            Thread.Sleep(2);
-        }
-        return done();
+        return StepUntil(done, 60, 0.1f);
     }
 }

@@ -3,6 +3,7 @@ using System.Linq;
 using PriroNex.Model;
 using UnityEngine;
 using Xunit;
+using static GameServerFixture;
 
 /// <summary>
 /// The league's screens in the main scene the host builds, against the stand-in servers: the
@@ -31,11 +32,6 @@ public class LeagueTests : IDisposable
     static bool Has(string screen)
     {
         return HostCommands.Active(screen).Count > 0;
-    }
-
-    static void Click(string target, string method)
-    {
-        Assert.Null(HostCommands.Click(target, method, null));
     }
 
     /// <summary>Runs frames of a third of a second of game time until done().</summary>

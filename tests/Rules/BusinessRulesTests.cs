@@ -14,11 +14,6 @@ public class BusinessRulesTests
         CommonManager.Instance.IsServer = true;
     }
 
-    static List<PlayerInst> Players(TribeInst tribe)
-    {
-        return PlayerInfo.Instance.GetPlayerListByTeam(tribe.TeamInstID, false).DataList;
-    }
-
     /// <summary>
     /// A business starts only with its power and its cost on hand.
     /// </summary>
@@ -46,7 +41,7 @@ public class BusinessRulesTests
     public void RunningJobIsNotFinishedEarlyWithoutItsDiamonds()
     {
         TribeInst tribe = RulesTests.NewClub();
-        List<PlayerInst> players = Players(tribe);
+        List<PlayerInst> players = RulesTests.Players(tribe);
         int intel = players[0].AttIntel;
         BussinessInst bussiness = BussinessInfo.Instance.CreateBussinessInst(tribe.ID, 1);
         WorkInst work = WorkInfo.Instance.CreateWorkInst(tribe.ID, 1, players[0].ID, players[1].ID);
@@ -86,7 +81,7 @@ public class BusinessRulesTests
     public void PlayerAtWorkOrOnTheListIsNotListedAgain()
     {
         TribeInst tribe = RulesTests.NewClub();
-        List<PlayerInst> players = Players(tribe);
+        List<PlayerInst> players = RulesTests.Players(tribe);
         int team = tribe.TeamInstID;
         Assert.Null(ListInfo.Instance.CreateListInst(team, players[4].ID, 0));
         Assert.Equal(PlayerStateEnum.Normal, players[4].MyState);

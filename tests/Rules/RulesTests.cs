@@ -30,6 +30,11 @@ public class RulesTests
         return TribeInfo.Instance.CreateTribeInst(++m_user, "");
     }
 
+    internal static List<PlayerInst> Players(TribeInst tribe)
+    {
+        return PlayerInfo.Instance.GetPlayerListByTeam(tribe.TeamInstID, false).DataList;
+    }
+
     internal static MatchInst PlayOwnMatch(TribeInst tribe)
     {
         LeagueInst league = TribeInfo.Instance.GetCurLeagueInst(tribe.ID);

@@ -15,11 +15,6 @@ public class SquadRulesTests
         CommonManager.Instance.IsServer = true;
     }
 
-    static List<PlayerInst> Players(TribeInst tribe)
-    {
-        return PlayerInfo.Instance.GetPlayerListByTeam(tribe.TeamInstID, false).DataList;
-    }
-
     /// <summary>Scout 1 (grade 1, ¥1000, power 1, stars 0..1): the players are found at once,
     /// random ones in its star range plus at times one from the player table.</summary>
     [Fact]
@@ -68,7 +63,7 @@ public class SquadRulesTests
         PlayerInst signed = ScoutInfo.Instance.SignPlayer(tribe.ID, scout.ID, pick.ID);
         Assert.Equal(tribe.TeamInstID, signed.TeamInstID);
         Assert.Equal(0, signed.Position);
-        Assert.Contains(Players(tribe), p => p.ID == pick.ID);
+        Assert.Contains(RulesTests.Players(tribe), p => p.ID == pick.ID);
         Assert.Equal(money - fee, tribe.Money);
         Assert.DoesNotContain(pick.ID, scout.PlayerList);
 
@@ -84,21 +79,21 @@ public class SquadRulesTests
     public void FiringCostsThreeSalariesOrASharePaysOne()
     {
         TribeInst tribe = RulesTests.NewClub();
-        PlayerInst top = Players(tribe).First(p => p.Position == 1);
+        PlayerInst top = RulesTests.Players(tribe).First(p => p.Position == 1);
         Assert.Equal(178, top.GetBaseSalary());
         tribe.Money = 533;
         Assert.Null(PlayerInfo.Instance.FirePlayer(tribe.TeamInstID, top.ID, true));
-        Assert.Equal(5, Players(tribe).Count);
+        Assert.Equal(5, RulesTests.Players(tribe).Count);
         Assert.Equal(533, tribe.Money);
 
         tribe.Money = 534;
         Assert.DoesNotContain(top.ID, PlayerInfo.Instance.FirePlayer(tribe.TeamInstID, top.ID, true).PlayerList);
         Assert.Equal(0, tribe.Money);
 
-        PlayerInst other = Players(tribe).First();
+        PlayerInst other = RulesTests.Players(tribe).First();
         PlayerInfo.Instance.FirePlayer(tribe.TeamInstID, other.ID, false);
         Assert.Equal(other.GetBaseSalary(), tribe.Money);
-        Assert.Equal(3, Players(tribe).Count);
+        Assert.Equal(3, RulesTests.Players(tribe).Count);
     }
 
     /// <summary>The moved player takes the slot and its occupant goes to the bench; a slot weighs
@@ -107,8 +102,8 @@ public class SquadRulesTests
     public void MovingToASlotBenchesItsOccupantAndTheSlotWeighsTheAttributes()
     {
         TribeInst tribe = RulesTests.NewClub();
-        PlayerInst top = Players(tribe).First(p => p.Position == 1);
-        PlayerInst jungle = Players(tribe).First(p => p.Position == 2);
+        PlayerInst top = RulesTests.Players(tribe).First(p => p.Position == 1);
+        PlayerInst jungle = RulesTests.Players(tribe).First(p => p.Position == 2);
         Assert.Equal(15 + 7 + 6 + 3, PlayerInfo.Instance.GetTotalAttribsByPosition(top, 1));
         Assert.Equal(12 + 8 + 4 + 5, PlayerInfo.Instance.GetTotalAttribsByPosition(top, 2));
 
@@ -116,6 +111,6 @@ public class SquadRulesTests
         Assert.Equal(new[] { jungle.ID, top.ID }, changed.DataList.Select(p => p.ID));
         Assert.Equal(2, top.Position);
         Assert.Equal(0, jungle.Position);
-        Assert.DoesNotContain(Players(tribe), p => p.Position == 1);
+        Assert.DoesNotContain(RulesTests.Players(tribe), p => p.Position == 1);
     }
 }
