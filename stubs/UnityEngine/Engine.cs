@@ -1,12 +1,14 @@
 // Stand-in for the engine's player loop and scene files. Not part of the engine's API: the host
 // program and the tests drive the stand-in through this class.
 //
-// One Step(dt) is one frame, in this order: the clock advances by dt; actions given to Post run;
-// a scene load asked for in an earlier frame takes effect (the old scene's live objects are
-// destroyed except DontDestroyOnLoad roots, the scene registered under that name is built, then
-// SceneManager.sceneLoaded is raised); Start runs on enabled scripts that have not started; Update;
-// coroutines waiting for a frame, for seconds of game time or for a download; LateUpdate;
-// coroutines waiting for the end of the frame; then the objects given to Destroy are destroyed.
+// One Step(dt) is one frame, in this order: the clock advances by dt; the objects given to Destroy
+// between frames (by the host's commands, as a tap in the last frame would) are destroyed; a scene
+// load asked for in an earlier frame takes effect (the old scene's live objects are destroyed
+// except DontDestroyOnLoad roots, the scene registered under that name is built, then
+// SceneManager.sceneLoaded is raised); Start runs on enabled scripts that have not started; actions
+// given to Post run; Update; coroutines waiting for a frame, for seconds of game time or for a
+// download; LateUpdate; coroutines waiting for the end of the frame; then the objects given to
+// Destroy are destroyed.
 //
 // Lifecycle methods (Awake, Start, Update, LateUpdate, OnDestroy) are found by name, without
 // parameters and at any access level, on the script's most-derived class that declares them. A
@@ -108,21 +110,7 @@ namespace UnityEngine
                 Time.s_DeltaTime = deltaSeconds;
                 Time.s_Clock += deltaSeconds;
 
-                int n = s_Posted.Count;
-                for (int i = 0; i < n; i++)
-                {
-                    Action a;
-                    if (!s_Posted.TryDequeue(out a)) break;
-                    try
-                    {
-                        a();
-                    }
-                    catch (Exception e)
-                    {
-                        Debug.LogException(e);
-                    }
-                }
-
+                ProcessDestroys();
                 if (s_PendingScene != null && s_PendingSceneFrame < Time.s_FrameCount) DoSceneLoad();
 
                 for (int pass = 0; pass < 8; pass++)
@@ -139,6 +127,21 @@ namespace UnityEngine
                     }
 
                     if (!any) break;
+                }
+
+                int n = s_Posted.Count;
+                for (int i = 0; i < n; i++)
+                {
+                    Action a;
+                    if (!s_Posted.TryDequeue(out a)) break;
+                    try
+                    {
+                        a();
+                    }
+                    catch (Exception e)
+                    {
+                        Debug.LogException(e);
+                    }
                 }
 
                 foreach (var mb in s_Behaviours.ToArray())
