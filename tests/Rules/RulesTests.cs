@@ -83,7 +83,8 @@ public class RulesTests
     }
 
     /// <summary>
-    /// A day passes only once its match is played; the week's end pays the salaries.
+    /// A day passes only once its match is played, also when asked at once, before the round's
+    /// other matches are done; the week's end pays the salaries.
     /// </summary>
     [Fact]
     public void DayPassesAfterItsMatchAndTheWeekPaysSalaries()
@@ -95,10 +96,7 @@ public class RulesTests
         for (int day = 0; day < 7; day++)
         {
             PlayOwnMatch(tribe);
-            LeagueInst league = LeagueInfo.Instance.GetInst(tribe.ID, tribe.LeagueInstID);
-            SpinWait.SpinUntil(() => league.MyState == LeagueStateEnum.AfterRound, 5000);
             int money = tribe.Money;
-            TribeInfo.Instance.GetCurLeagueInst(tribe.ID);
             TribeInfo.Instance.GoNextDay(tribe.ID);
             Assert.Equal(day + 1, tribe.TotalDay);
             if (day == 6)

@@ -85,7 +85,8 @@ namespace PriroNex.Model
 
     /// <summary>
     /// A round ends as Started, which the rules and the client read as AfterRound; the new-round
-    /// reset writes 0, so Start is 0; LockBeforeAfter is waited on and must not be 0.
+    /// reset writes 0, so Start is 0; while the round's other matches are played the league is
+    /// WaitFinish, which GetCurLeagueInst waits out as LockBeforeAfter.
     /// </summary>
     public enum LeagueStateEnum
     {
@@ -93,8 +94,8 @@ namespace PriroNex.Model
         Started = 1,
         AfterRound = Started,
         WaitFinish = 2,
+        LockBeforeAfter = WaitFinish,
         Finished = 3,
-        LockBeforeAfter = 4,
     }
 
     public enum WorkStateEnum
