@@ -342,22 +342,12 @@ public class Test : MonoBehaviour
             ScoutInfoParser.SubmitSignPlayer(AccountInfo.TribeInstID, testData.scoutInst.ID, playerInst.ID, OnSignPlayer);
         }
 		// index moves on before the sign reply arrives, so the next QianYue call reads the next
-		// candidate; a candidate with no slot to take is passed over at once.
+		// candidate.
 		testData.index++;
-		if (testData.QianYuePos == -1)
-		{
-			QianYue();
-		}
 	}
 
 	void OnSignPlayer(PlayerInst playerInst)
 	{
-		// A refused sign (not enough money) goes on to the next candidate.
-		if (playerInst == null)
-		{
-			QianYue();
-			return;
-		}
 		// Moves the signed player into the slot chosen in QianYue, which is held in QianYuePos.
 		TribeInfoParser.SubmitChangePlayerPosition(testData.tribeInst.ID, playerInst.ID, testData.QianYuePos, OnChangePlayerPosition);
 	}

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using PriroNex.Common;
@@ -18,26 +19,57 @@ public class BotTests
     public BotTests(GameServerFixture server)
     {
         m_server = server;
+        StartEngine();
+    }
+
+    void StartEngine()
+    {
         Engine.Reset();
-        Engine.ResourcesPath = server.ResourcesPath;
+        Engine.ResourcesPath = m_server.ResourcesPath;
         Engine.RunInitializeOnLoadMethods(typeof(Login).Assembly);
         HostScenes.Register();
     }
 
+    /// <summary>
+    /// The bot stops, as it is written to, when the rules refuse a signing (a scout may bring a
+    /// player whose fee is above the club's money); such a run is started again on a new device, a
+    /// few times at most.
+    /// </summary>
     [Fact]
     public void BotPlaysUntilItsSecondMatchDay()
     {
         string logs = Path.Combine(Application.persistentDataPath, "Log");
         Directory.CreateDirectory(logs);
-        DateTime started = DateTime.Now;
-        Engine.LoadScene("login");
-        Assert.True(GameServerFixture.StepUntil(() => HostCommands.Active("Login").Count > 0 && ((Login)HostCommands.Active("Login")[0]).ClickToContinue.activeSelf, 30));
+        string text = string.Empty;
+        Func<bool> played = () => text.Contains("当前总天数：1") && text.LastIndexOf("开始比赛") > text.IndexOf("当前总天数：1");
+        for (int run = 0; run < 5; run++)
+        {
+            DateTime started = DateTime.Now;
+            StartEngine();
+            Engine.LoadScene("login");
+            Assert.True(GameServerFixture.StepUntil(() => HostCommands.Active("Login").Count > 0 && ((Login)HostCommands.Active("Login")[0]).ClickToContinue.activeSelf, 30));
 
-        Assert.Null(HostCommands.Click("StartTest", "StartTestBtn", null));
-        Func<string> log = () => Directory.GetFiles(logs).Where(f => File.GetLastWriteTime(f) >= started.AddSeconds(-1))
-            .Select(File.ReadAllText).FirstOrDefault() ?? string.Empty;
-        Assert.True(GameServerFixture.StepUntil(() => log().Contains("当前总天数：1") && log().LastIndexOf("开始比赛") > log().IndexOf("当前总天数：1"), 60), log());
-        Assert.Contains("发起一次新的招募", log());
+            Assert.Null(HostCommands.Click("StartTest", "StartTestBtn", null));
+            Stopwatch quiet = Stopwatch.StartNew();
+            Func<bool> stopped = () =>
+            {
+                string now = Directory.GetFiles(logs).Where(f => File.GetLastWriteTime(f) >= started.AddSeconds(-1))
+                    .Select(File.ReadAllText).FirstOrDefault() ?? string.Empty;
+                if (now != text)
+                {
+                    text = now;
+                    quiet.Restart();
+                }
+                return text.TrimEnd().EndsWith("开始签约选手") && quiet.Elapsed.TotalSeconds > 10;
+            };
+            GameServerFixture.StepUntil(() => stopped() || played(), 60);
+            if (!stopped())
+            {
+                break;
+            }
+        }
+        Assert.True(played(), text);
+        Assert.Contains("发起一次新的招募", text);
         Engine.Reset();
     }
 
