@@ -173,11 +173,11 @@ public class UITableBoard : UIBase {
     }
 
     /// <summary>
-    /// Price is checked against gems before submitting; a missing goods row also falls through to
-    /// the not-enough-gems dialog.
+    /// Price is checked against gems before submitting, except for the free spin, which takes none;
+    /// a missing goods row also falls through to the not-enough-gems dialog.
     /// </summary>
     void DoClickRun(GoodsData gdata) {
-        if (gdata != null && MyTribe.Diamond >= gdata.Price)
+        if (gdata != null && (m_isfree || MyTribe.Diamond >= gdata.Price))
         {
 
             if (TryDoSubmit("OnClickRun"))

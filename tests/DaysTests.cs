@@ -91,6 +91,73 @@ public class DaysTests
         Assert.Equal(new[] { "+60", "+300" }, HostCommands.Active("UIGoodsItem").Select(i => ((UIGoodsItem)i).ProductItem.UILabelCount.text));
     }
 
+    /// <summary>
+    /// The free spin of a new day takes no diamonds: a club that has none gets it and its prize.
+    /// The day turns on a server of its own, whose clock ClockBetweenTwoDays sets.
+    /// </summary>
+    [Fact]
+    public void FreeRunOfANewDayNeedsNoDiamonds()
+    {
+        string clock = ClockBetweenTwoDays();
+        using (GameServerFixture server = new GameServerFixture(clock))
+        {
+            server.Client();
+            LoginNewDevice();
+            Reply<TribeInst>(cb => TribeInfoParser.SubmitChangeTribeName(Tribe, "club", cb));
+            foreach (int goods in new[] { 3, 1, 1 })
+            {
+                Reply<Dictionary<int, int>>(cb => TribeInfoParser.SubmitBuyGoods(Tribe, goods, cb));
+            }
+            Assert.Equal(0, Reply<TribeInst>(cb => TribeInfoParser.SubmitGetInst(Tribe, cb)).Diamond);
+            DateTime created = AccountInfo.MyTribe.LastLoginTime;
+            Assert.True(StepUntil(() =>
+            {
+                ValidToken(AccountInfo.Token);
+                return PriroNex.Common.CommonManager.Instance.CheckNotToday(created);
+            }, 30));
+
+            HostScenes.Register();
+            Engine.LoadScene("main");
+            Assert.True(StepUntil(() => Active<UITableBoard>() != null));
+            Assert.Null(HostCommands.Click("UITableBoard", "OnClickRun1", null));
+            Assert.True(StepUntil(() => Active<UIGetReward>() != null, 30));
+        }
+        File.Delete(clock);
+    }
+
+    /// <summary>
+    /// A tz file (TZif) whose clock goes back and forth between UTC-12 and UTC+14, 26 hours apart and
+    /// so always on two calendar days: in three seconds, then every ten seconds for ten minutes.
+    /// </summary>
+    static string ClockBetweenTwoDays()
+    {
+        MemoryStream file = new MemoryStream();
+        Action<int> put = value => file.Write(BitConverter.GetBytes(System.Net.IPAddress.HostToNetworkOrder(value)));
+        file.Write(System.Text.Encoding.ASCII.GetBytes("TZif"));
+        file.Write(new byte[16]);
+        foreach (int count in new[] { 0, 0, 0, 60, 2, 4 })
+        {
+            put(count);
+        }
+        long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        for (int i = 0; i < 60; i++)
+        {
+            put((int)(now + 3 + 10 * i));
+        }
+        for (int i = 0; i < 60; i++)
+        {
+            file.WriteByte((byte)((i + 1) % 2));
+        }
+        put(-12 * 3600);
+        file.Write(new byte[2]);
+        put(14 * 3600);
+        file.Write(new byte[2]);
+        file.Write(System.Text.Encoding.ASCII.GetBytes("TZ\0\0"));
+        string path = Path.Combine(Path.GetTempPath(), "clock-" + Guid.NewGuid().ToString("N"));
+        File.WriteAllBytes(path, file.ToArray());
+        return path;
+    }
+
     [Fact]
     public void ShopSellsForDiamondsAndPaymentsGrantNothingUnpaid()
     {

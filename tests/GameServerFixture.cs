@@ -27,7 +27,14 @@ public sealed class GameServerFixture : IDisposable
     readonly Process m_server;
     readonly ManualResetEventSlim m_ready = new ManualResetEventSlim();
 
-    public GameServerFixture()
+    public GameServerFixture() : this(null)
+    {
+    }
+
+    /// <summary>
+    /// timeZone: a tz file the server's local clock is read in (TZ), or null for this machine's.
+    /// </summary>
+    internal GameServerFixture(string timeZone)
     {
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
@@ -50,6 +57,10 @@ public sealed class GameServerFixture : IDisposable
         ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
         start.ArgumentList.Add(dll);
         start.ArgumentList.Add(ResourcesPath);
+        if (timeZone != null)
+        {
+            start.Environment["TZ"] = timeZone;
+        }
         m_server = Process.Start(start);
         m_server.OutputDataReceived += (sender, e) =>
         {
@@ -150,7 +161,7 @@ public sealed class GameServerFixture : IDisposable
     }
 
     /// <summary>
-    /// Sends 1001 as Login does and keeps what it answers in AccountInfo.
+    /// Sends 1001 as Login does and keeps what it answers in AccountInfo and the game clock.
     /// </summary>
     public static void ValidToken(string token)
     {
@@ -160,6 +171,6 @@ public sealed class GameServerFixture : IDisposable
         ActionResult result = Reply<ActionResult>(cb => Net.Instance.Send(1001, cb, args, true));
         AccountInfo.TribeInstID = (int)result["TribeInstID"];
         AccountInfo.SessionID = (string)result["SessionID"];
-        DateTime.Parse((string)result["CurTime"]);
+        CommonManager.Instance.CurDateTimeOA = DateTime.Parse((string)result["CurTime"]).ToOADate();
     }
 }
