@@ -45,7 +45,10 @@ public class BotTests
         for (int run = 0; run < 5; run++)
         {
             DateTime started = DateTime.Now;
-            StartEngine();
+            if (run > 0)
+            {
+                StartEngine();
+            }
             Engine.LoadScene("login");
             Assert.True(GameServerFixture.StepUntil(() => HostCommands.Active("Login").Count > 0 && ((Login)HostCommands.Active("Login")[0]).ClickToContinue.activeSelf, 30));
 
