@@ -5,6 +5,7 @@ using PriroNex.Common;
 using PriroNex.Control;
 using PriroNex.Model;
 using Xunit;
+using ZyGames.Framework.Cache.Generic;
 using static PriroNex.Common.LocalData;
 
 /// <summary>
@@ -90,6 +91,22 @@ public class LeagueRulesTests
             Assert.Equal(match.TeamList[strong], match.Winner);
             Assert.DoesNotContain(match.Momentums, float.IsNaN);
         }
+    }
+
+    /// <summary>
+    /// A match of no club (a league of tribe 0) is played and ends: its teams count it.
+    /// </summary>
+    [Fact]
+    public void MatchOfNoClubEnds()
+    {
+        TeamInst a = TeamInfo.Instance.CreateTeamInst(0, 0, 99, false);
+        TeamInst b = TeamInfo.Instance.CreateTeamInst(0, 0, 99, false);
+        LeagueInst league = new LeagueInst { ID = 1, TribeInstID = 0, Members = new CacheList<int> { a.ID, b.ID }, Matches = new CacheList<int>() };
+        LeagueInfo.Instance.UpdateInst(league);
+        MatchInst match = MatchInfo.Instance.CreateMatchInst(league, 0, a.ID, b.ID);
+        MatchInfo.Instance.StartMatch(league.ID, match.ID, 0, true);
+        Assert.Equal(MatchStateEnum.Complete, MatchInfo.Instance.EndMatch(league.ID, match.ID).MyState);
+        Assert.Equal(1, a.Total);
     }
 
     /// <summary>

@@ -208,7 +208,7 @@ namespace PriroNex.Control
                 {
                     int team_instid = matchinst.TeamList[i];
                     bool win = team_instid == matchinst.Winner;
-                    if (team_instid == tribe.TeamInstID)
+                    if (tribe != null && team_instid == tribe.TeamInstID)
                     {
                         is_self = true;
                     }
