@@ -110,6 +110,21 @@ public class LeagueRulesTests
     }
 
     /// <summary>
+    /// A member without an entry in the table is passed over when a match's point is added.
+    /// </summary>
+    [Fact]
+    public void PointIsAddedWhenAMemberHasNoEntry()
+    {
+        TribeInst tribe = RulesTests.NewClub();
+        LeagueInst league = LeagueInfo.Instance.GetInst(tribe.ID, tribe.LeagueInstID);
+        LeagueRankInfo.Instance.DelelInst(league.ID, league.Members[1]);
+        LeagueRankInfo.Instance.AddMatchPoint(league, tribe.TeamInstID, 1);
+        LeagueRankInst mine = LeagueRankInfo.Instance.GetInst(league.ID, tribe.TeamInstID);
+        Assert.Equal(1, mine.Point);
+        Assert.Equal(1, mine.Rank);
+    }
+
+    /// <summary>
     /// After each round every match of it is played and each team's place follows its points.
     /// </summary>
     [Fact]

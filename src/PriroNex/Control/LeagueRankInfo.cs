@@ -146,7 +146,10 @@ namespace PriroNex.Control
                     for (int i = 0; i < league.Members.Count; i++)
                     {
                         LeagueRankInst rrank = Instance.GetInst(league.ID, league.Members[i]);
-                        list.Add(rrank);
+                        if (rrank != null)
+                        {
+                            list.Add(rrank);
+                        }
                     }
                     list.Sort((t1, t2) =>
                     {
@@ -172,6 +175,7 @@ namespace PriroNex.Control
                         samerank.Add(rrank);
                         lastpoint = rrank.Point;
                     }
+                    rs = inst;
                 }
             }
             return rs;
