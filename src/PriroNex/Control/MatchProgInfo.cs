@@ -152,6 +152,7 @@ namespace PriroNex.Control {
                         this.DeleteInst(match.ID, progs[i].ID);
                     }
                 }
+                match.ProgInstIDList.Clear();
                 match.Winner = 0;
                 match.PointEco = new CacheList<int>() { 0, 0 };
                 match.PointKill = new CacheList<int>() { 0, 0 };
@@ -255,9 +256,9 @@ namespace PriroNex.Control {
                     // GetRandomPlayer used elsewhere. Both rosters must be non-empty.
                     int nidx = atklist[new Random(nrandomseed + 3).Next(0, atklist.Count)].ID;
                     int nidx1 = deflist1[new Random(nrandomseed + 33).Next(0, deflist1.Count)].ID;
-                    // Reaching the base is recorded under the Tower type, with the picked
+                    // Reaching the base is recorded under the Home type, with the picked
                     // game-result event.
-                    MatchProgInst inst1 = CreateMatchProgInst(match, step, MatchProgTypeEnum.Tower, data.ID, ncaltimesecs, teaminstid, nidx, nidx1);
+                    MatchProgInst inst1 = CreateMatchProgInst(match, step, MatchProgTypeEnum.Home, data.ID, ncaltimesecs, teaminstid, nidx, nidx1);
                     result.Add(inst1);
                     match.ProgInstIDList.Add(inst1.ID);
                 }
