@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using PriroNex.Common;
@@ -6,6 +7,7 @@ using PriroNex.Control;
 using PriroNex.Model;
 using Xunit;
 using ZyGames.Framework.Cache.Generic;
+using ZyGames.Framework.Common.Serialization;
 using static PriroNex.Common.LocalData;
 
 /// <summary>
@@ -122,6 +124,21 @@ public class LeagueRulesTests
         LeagueRankInst mine = LeagueRankInfo.Instance.GetInst(league.ID, tribe.TeamInstID);
         Assert.Equal(1, mine.Point);
         Assert.Equal(1, mine.Rank);
+    }
+
+    /// <summary>
+    /// A league written as the store and the network write it and read back keeps its matches.
+    /// </summary>
+    [Fact]
+    public void LeagueKeepsItsMatchesWhenWrittenAndRead()
+    {
+        TribeInst tribe = RulesTests.NewClub();
+        LeagueInst league = LeagueInfo.Instance.GetInst(tribe.ID, tribe.LeagueInstID);
+        using (MemoryStream stream = new MemoryStream())
+        {
+            ProtoBuf.Serializer.Serialize(stream, league);
+            Assert.Equal(league.Matches, ProtoBufUtils.Deserialize<LeagueInst>(stream.ToArray()).Matches);
+        }
     }
 
     /// <summary>

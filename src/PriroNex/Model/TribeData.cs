@@ -315,10 +315,7 @@ namespace PriroNex.Model
         [ProtoMember(16)]
         public int CurRound { get; set; }
 
-        /// <summary>
-        /// Matches has no ProtoMember, so protobuf does not serialize it and it is empty or null
-        /// after loading.
-        /// </summary>
+        [ProtoMember(17)]
         public CacheList<int> Matches { get; set; }
     }
 }
