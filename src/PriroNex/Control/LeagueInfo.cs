@@ -277,7 +277,7 @@ namespace PriroNex.Control
                         }
                         else
                         {
-                            if (oldinst.Grade > 1) //没达到最高
+                            if (oldinst.Grade > 1) //没到最低
                             {
                                 bool canup = true;
                                 List<LeagueRankInst> ranklist = LeagueRankInfo.Instance.GetRankListByLeague(oldinst);
