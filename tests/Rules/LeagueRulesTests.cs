@@ -1,10 +1,13 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using PriroNex.Common;
 using PriroNex.Control;
 using PriroNex.Model;
 using Xunit;
+using ZyGames.Framework.Cache.Generic;
+using ZyGames.Framework.Common.Serialization;
 using static PriroNex.Common.LocalData;
 
 /// <summary>
@@ -89,6 +92,52 @@ public class LeagueRulesTests
             MatchInfo.Instance.StartMatch(league.ID, match.ID, 0, true);
             Assert.Equal(match.TeamList[strong], match.Winner);
             Assert.DoesNotContain(match.Momentums, float.IsNaN);
+        }
+    }
+
+    /// <summary>
+    /// A match of no club (a league of tribe 0) is played and ends: its teams count it.
+    /// </summary>
+    [Fact]
+    public void MatchOfNoClubEnds()
+    {
+        TeamInst a = TeamInfo.Instance.CreateTeamInst(0, 0, 99, false);
+        TeamInst b = TeamInfo.Instance.CreateTeamInst(0, 0, 99, false);
+        LeagueInst league = new LeagueInst { ID = 1, TribeInstID = 0, Members = new CacheList<int> { a.ID, b.ID }, Matches = new CacheList<int>() };
+        LeagueInfo.Instance.UpdateInst(league);
+        MatchInst match = MatchInfo.Instance.CreateMatchInst(league, 0, a.ID, b.ID);
+        MatchInfo.Instance.StartMatch(league.ID, match.ID, 0, true);
+        Assert.Equal(MatchStateEnum.Complete, MatchInfo.Instance.EndMatch(league.ID, match.ID).MyState);
+        Assert.Equal(1, a.Total);
+    }
+
+    /// <summary>
+    /// A member without an entry in the table is passed over when a match's point is added.
+    /// </summary>
+    [Fact]
+    public void PointIsAddedWhenAMemberHasNoEntry()
+    {
+        TribeInst tribe = RulesTests.NewClub();
+        LeagueInst league = LeagueInfo.Instance.GetInst(tribe.ID, tribe.LeagueInstID);
+        LeagueRankInfo.Instance.DelelInst(league.ID, league.Members[1]);
+        LeagueRankInfo.Instance.AddMatchPoint(league, tribe.TeamInstID, 1);
+        LeagueRankInst mine = LeagueRankInfo.Instance.GetInst(league.ID, tribe.TeamInstID);
+        Assert.Equal(1, mine.Point);
+        Assert.Equal(1, mine.Rank);
+    }
+
+    /// <summary>
+    /// A league written as the store and the network write it and read back keeps its matches.
+    /// </summary>
+    [Fact]
+    public void LeagueKeepsItsMatchesWhenWrittenAndRead()
+    {
+        TribeInst tribe = RulesTests.NewClub();
+        LeagueInst league = LeagueInfo.Instance.GetInst(tribe.ID, tribe.LeagueInstID);
+        using (MemoryStream stream = new MemoryStream())
+        {
+            ProtoBuf.Serializer.Serialize(stream, league);
+            Assert.Equal(league.Matches, ProtoBufUtils.Deserialize<LeagueInst>(stream.ToArray()).Matches);
         }
     }
 
