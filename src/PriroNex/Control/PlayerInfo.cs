@@ -139,9 +139,9 @@ namespace PriroNex.Control
                 }
 
                 int totattribs = new Random(seed + 54).Next((star + 1) * 5, (star + 1) * 10);
-                int totwin = totattribs * ((star + 1) / 8);
+                int totwin = totattribs * (star + 1) / 8;
                 int wins = new Random(seed + 545).Next(totwin / 2, totwin);
-                int totmatch = wins * ((star + 1) / 7);
+                int totmatch = wins * (star + 1) / 7;
                 int total = new Random(seed + 555).Next(totmatch / 2, totmatch);
                 ainst = CreatePlayerInst(tribeinstid, teaminstid, aname, (PlayerSexEnum)sex, age, star, ptype, pos,
                                             attribs[0], attribs[1], attribs[2], attribs[3], totattribs, wins, total, false, 0);
@@ -235,7 +235,7 @@ namespace PriroNex.Control
                             {
                                 tribe.Fans += tempfans;
                             });
-                            DelelInst(0, ainst.ID);
+                            DelelInst(ainst.TeamInstID, ainst.ID);
                             m_cache.Add(retinst, 0);
                             TeamInst team = TeamInfo.Instance.GetInst(tribe.TeamInstID);
                             team.PlayerList.Add(retinst.ID);
@@ -251,11 +251,11 @@ namespace PriroNex.Control
         {
             List<PlayerInst> list = new List<PlayerInst>();
             TeamInst team = TeamInfo.Instance.GetInst(teaminstid);
-            for (int i = 0; i < team.PlayerList.Count; i++)
+            for (int i = 0; team != null && i < team.PlayerList.Count; i++)
             {
                 var playerinstid = team.PlayerList[i];
                 PlayerInst ainst = PlayerInfo.Instance.GetInst(teaminstid, playerinstid);
-                if (!onlyOnPos || ainst.Position > 0)
+                if (!onlyOnPos || (ainst != null && ainst.Position > 0))
                 {
                     list.Add(ainst);
                 }
@@ -288,6 +288,10 @@ namespace PriroNex.Control
         public TeamInst FirePlayer(int teaminstid, int playerinstid, bool payfee)
         {
             PlayerInst pinst = PlayerInfo.Instance.GetInst(teaminstid, playerinstid);
+            if (pinst == null)
+            {
+                return null;
+            }
             TribeInst tribe = TribeInfo.Instance.GetInst(pinst.TribeInstID);
             TeamInst team = null;
             bool validpay = true;
