@@ -119,7 +119,7 @@ namespace PriroNex.Control
             for (int i = 0; i < players.Count; i++)
             {
                 var player = PlayerInfo.Instance.GetInst(tribe.TeamInstID, players[i]);
-                if (player == null || player.MyState != PlayerStateEnum.Normal)
+                if (player == null || player.MyState != PlayerStateEnum.Normal || plist.Contains(players[i]))
                 {
                     continue;
                 }
