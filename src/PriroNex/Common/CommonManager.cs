@@ -431,8 +431,8 @@ namespace PriroNex.Common
                     continue;
                 }
                 // Each value goes through ToString and back via Convert.ChangeType under the
-                // current culture; a null property value throws here.
-                string value = item.GetValue(data, null).ToString();
+                // current culture; a null property value becomes an empty string.
+                string value = Convert.ToString(item.GetValue(data, null));
                 if (item.PropertyType == typeof(int))
                 {
                     if (string.IsNullOrEmpty(value))
@@ -607,9 +607,8 @@ namespace PriroNex.Common
         }
         #region Read Info From Config
         /// <summary>
-        /// Missing or blank attributes write 0 (or false), so every indexed field is always
-        /// written. A value that fails to parse writes nothing for that field and shifts the rest
-        /// of the record.
+        /// Missing, blank or unparseable attributes write 0 (or false), so every indexed field is
+        /// always written and the record keeps its layout.
         /// </summary>
         public static void WriteBinaryData<T>(SecurityElement child_node, ref BinaryWriter bw)
         {
@@ -671,6 +670,10 @@ namespace PriroNex.Common
                 catch (System.Exception)
                 {
                     CommonManager.DebugLog("WriteBinaryData Error = " + t.ToString() + ", vPropertyInfo = " + item.Name);
+                    if (item.PropertyType == typeof(int)) { bw.Write(0); }
+                    else if (item.PropertyType == typeof(float)) { bw.Write(0f); }
+                    else if (item.PropertyType == typeof(double)) { bw.Write(0d); }
+                    else if (item.PropertyType == typeof(bool)) { bw.Write(false); }
                 }
             }
         }
