@@ -117,7 +117,7 @@ namespace PriroNex.Control
                             }
                             else
                             {
-                                TribeInfo.Instance.AddPower(tribeinstid, 1); //返还体力
+                                TribeInfo.Instance.AddPower(tribeinstid, protodata.Power); //返还体力
                             }
                         }
                     }

@@ -119,7 +119,7 @@ namespace PriroNex.Control
                     }
                     else
                     {
-                        TribeInfo.Instance.AddPower(tribeinstid, 1);
+                        TribeInfo.Instance.AddPower(tribeinstid, scstat.Power);
                     }
                 }
             }
