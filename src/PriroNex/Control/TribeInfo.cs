@@ -326,7 +326,7 @@ namespace PriroNex.Control
                         for (int i = 0; i < pdata.DataList.Count; i++)
                         {
                             PlayerInst pinst = pdata.DataList[i];
-                            PlayerInfo.Instance.DelelInst(tinst.ID, pinst.ID);
+                            PlayerInfo.Instance.DelelInst(tinst.TeamInstID, pinst.ID);
                         }
                     }
 
@@ -508,7 +508,7 @@ namespace PriroNex.Control
                                         PlayerInst pinst = pdata.DataList[i];
                                         salary += pinst.Salary;
                                     }
-                                    isok = (salary > 0) && UseMoney(tribe.ID, salary, MoneyEventEnum.PaySalary, false);
+                                    isok = (salary == 0) || UseMoney(tribe.ID, salary, MoneyEventEnum.PaySalary, false);
                                 }
                             }
                             else
@@ -844,7 +844,7 @@ namespace PriroNex.Control
                                 if (rnum >= oldv)
                                 {
                                     int newv = oldv + titemxx.Weight;
-                                    if (rnum <= newv)
+                                    if (rnum < newv)
                                     {
                                         items.Add(titemxx.ID);
                                         ProductTypeEnum mtype = (ProductTypeEnum)titemxx.ItemID;
