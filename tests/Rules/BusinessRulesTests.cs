@@ -34,6 +34,18 @@ public class BusinessRulesTests
     }
 
     /// <summary>
+    /// Work 1 needs two players: one player named in both slots is one player.
+    /// </summary>
+    [Fact]
+    public void WorkIsRefusedWithOnePlayerTwice()
+    {
+        TribeInst tribe = RulesTests.NewClub();
+        PlayerInst player = RulesTests.Players(tribe)[0];
+        Assert.Null(WorkInfo.Instance.CreateWorkInst(tribe.ID, 1, player.ID, player.ID));
+        Assert.Equal(PlayerStateEnum.Normal, player.MyState);
+    }
+
+    /// <summary>
     /// A running business or work is not finished before its time without its diamonds; with
     /// them, or when its time has passed, it comes back and pays what its row gives.
     /// </summary>
@@ -102,5 +114,22 @@ public class BusinessRulesTests
         Assert.False(ListInfo.Instance.RemoveListInst(players[2].ID));
         Assert.Equal(PlayerStateEnum.Normal, players[2].MyState);
         Assert.DoesNotContain(players[2], ListInfo.Instance.GetListingPlayers(0, 9).DataList);
+    }
+
+    /// <summary>
+    /// A transferred player is the buyer's alone: the seller's team keeps no record of him.
+    /// </summary>
+    [Fact]
+    public void TransferredPlayerLeavesNoRecordWithTheSeller()
+    {
+        TribeInst seller = RulesTests.NewClub(), buyer = RulesTests.NewClub();
+        PlayerInst player = RulesTests.Players(seller)[0];
+        player.Position = 0;
+        ListInfo.Instance.CreateListInst(seller.TeamInstID, player.ID, 0);
+
+        PlayerInst moved = ListInfo.Instance.TransferPlayerOnListing(buyer.ID, seller.TeamInstID, player.ID);
+        Assert.Equal(buyer.TeamInstID, moved.TeamInstID);
+        Assert.Same(moved, PlayerInfo.Instance.GetInst(buyer.TeamInstID, player.ID));
+        Assert.Null(PlayerInfo.Instance.GetInst(seller.TeamInstID, player.ID));
     }
 }

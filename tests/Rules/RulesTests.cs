@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Security;
 using System.Threading;
 using PriroNex.Common;
 using PriroNex.Control;
@@ -106,5 +108,31 @@ public class RulesTests
                 Assert.Empty(tribe.IncomeFlows);
             }
         }
+    }
+
+    /// <summary>
+    /// Binary records of a table row read back field by field: a row whose texts are unset (no
+    /// Icon or Info), and a config element whose ItemCount does not parse (written as 0).
+    /// </summary>
+    [Fact]
+    public void BinaryRecordsOfATableRowReadBack()
+    {
+        LocalData.TableItemData row = LocalDataManager.Instance.DataBank.TableItemDB.GetDataByKey(1);
+        SecurityElement node = new SecurityElement("Data");
+        node.AddAttribute("ItemCount", "5O0");
+        node.AddAttribute("ItemID", "4");
+        node.AddAttribute("Name", row.Name);
+        node.AddAttribute("Weight", "40");
+        MemoryStream stream = new MemoryStream();
+        BinaryWriter bw = new BinaryWriter(stream);
+        CommonManager.Instance.WriteBinaryData(row, ref bw);
+        CommonManager.WriteBinaryData<LocalData.TableItemData>(node, ref bw);
+
+        stream.Position = 0;
+        BinaryReader br = new BinaryReader(stream);
+        LocalData.TableItemData read = CommonManager.Instance.ReadBinaryData<LocalData.TableItemData>(ref br);
+        Assert.Equal((1, 4, 500, 40, "资金"), (read.ID, read.ItemID, read.ItemCount, read.Weight, read.Name));
+        read = CommonManager.Instance.ReadBinaryData<LocalData.TableItemData>(ref br);
+        Assert.Equal((4, 0, 40, "资金"), (read.ItemID, read.ItemCount, read.Weight, read.Name));
     }
 }

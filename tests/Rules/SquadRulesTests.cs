@@ -35,6 +35,17 @@ public class SquadRulesTests
         }
     }
 
+    /// <summary>A random 3-star player has 20..39 matches, wins under half of them (at least
+    /// 5) and MVPs under 4/7 of his wins (at least 1).</summary>
+    [Fact]
+    public void RandomPlayerHasWinsAndMvpsByHisStars()
+    {
+        PlayerInst p = PlayerInfo.Instance.CreateRandomPlayerInst(0, 0, false, 3, GameTypeEnum.LOL, 0, 0);
+        Assert.InRange(p.Total, 20, 39);
+        Assert.InRange(p.Wins, 5, p.Total / 2);
+        Assert.InRange(p.MVPs, 1, p.Wins * 4 / 7);
+    }
+
     [Fact]
     public void ScoutIsRefusedWithoutGradeMoneyOrPower()
     {
