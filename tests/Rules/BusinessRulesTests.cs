@@ -46,6 +46,24 @@ public class BusinessRulesTests
     }
 
     /// <summary>
+    /// A work one of whose players was fired still finishes, frees the other and can run again.
+    /// </summary>
+    [Fact]
+    public void WorkFinishesAfterOneOfItsPlayersIsFired()
+    {
+        TribeInst tribe = RulesTests.NewClub();
+        List<PlayerInst> players = RulesTests.Players(tribe);
+        WorkInst work = WorkInfo.Instance.CreateWorkInst(tribe.ID, 1, players[0].ID, players[1].ID);
+        PlayerInfo.Instance.FirePlayer(tribe.TeamInstID, players[0].ID, false);
+        work.CreateTimeOA -= 120 / 86400.0;
+        WorkInfo.Instance.GoBack(tribe.ID, work.ID, false);
+
+        Assert.Equal(new Dictionary<int, int> { { 4, 800 }, { 5, 30 } }, WorkInfo.Instance.FinishWork(tribe.ID, work.ID));
+        Assert.Equal(PlayerStateEnum.Normal, players[1].MyState);
+        Assert.NotNull(WorkInfo.Instance.CreateWorkInst(tribe.ID, 1, players[1].ID, players[2].ID));
+    }
+
+    /// <summary>
     /// A running business or work is not finished before its time without its diamonds; with
     /// them, or when its time has passed, it comes back and pays what its row gives.
     /// </summary>

@@ -227,6 +227,10 @@ namespace PriroNex.Control
             for (int i = 0; i < inst.PlayerList.Count; i++)
             {
                 var player = PlayerInfo.Instance.GetInst(tribe.TeamInstID, inst.PlayerList[i]);
+                if (player == null)
+                {//已解约的父代
+                    continue;
+                }
                 if (sdata.AttIntel > 0)
                 {
                     player.AttIntel += sdata.AttIntel;
