@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using PriroNex.Common;
 using PriroNex.Control;
 using PriroNex.Model;
@@ -135,18 +136,20 @@ public class BusinessRulesTests
     }
 
     /// <summary>
-    /// A transferred player is the buyer's alone: the seller's team keeps no record of him.
+    /// A transferred player is the buyer's alone, with his match record: the seller's team keeps
+    /// no record of him.
     /// </summary>
     [Fact]
     public void TransferredPlayerLeavesNoRecordWithTheSeller()
     {
         TribeInst seller = RulesTests.NewClub(), buyer = RulesTests.NewClub();
-        PlayerInst player = RulesTests.Players(seller)[0];
+        PlayerInst player = RulesTests.Players(seller).First(p => p.Position == 1);
         player.Position = 0;
         ListInfo.Instance.CreateListInst(seller.TeamInstID, player.ID, 0);
 
         PlayerInst moved = ListInfo.Instance.TransferPlayerOnListing(buyer.ID, seller.TeamInstID, player.ID);
         Assert.Equal(buyer.TeamInstID, moved.TeamInstID);
+        Assert.Equal((20, 10, 2), (moved.Total, moved.Wins, moved.MVPs)); // 小龙's row
         Assert.Same(moved, PlayerInfo.Instance.GetInst(buyer.TeamInstID, player.ID));
         Assert.Null(PlayerInfo.Instance.GetInst(seller.TeamInstID, player.ID));
     }

@@ -219,6 +219,11 @@ namespace PriroNex.Control
                                 AttIntel = ainst.AttIntel,
                                 AttReaction = ainst.AttReaction,
                                 AttTeamwork = ainst.AttTeamwork,
+                                Total = ainst.Total,
+                                Wins = ainst.Wins,
+                                MVPs = ainst.MVPs,
+                                IsStar = ainst.IsStar,
+                                ProtoID = ainst.ProtoID,
                                 TribeInstID = tribeinstid,
                                 TeamInstID = tid,
                                 CreateTimeOA = CommonManager.Instance.CurDateTimeOA,
@@ -363,7 +368,7 @@ namespace PriroNex.Control
         {
             var ret = false;
             PlayerInst ainst = PlayerInfo.Instance.GetInst(teaminstid, playerinstid);
-            if (ainst.MyState != pstate)
+            if (ainst != null && ainst.MyState != pstate)
             {
                 lock (m_lock_state)
                 {
