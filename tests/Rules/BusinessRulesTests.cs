@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using PriroNex.Common;
 using PriroNex.Control;
 using PriroNex.Model;
@@ -31,6 +32,36 @@ public class BusinessRulesTests
         Assert.NotNull(BussinessInfo.Instance.CreateBussinessInst(tribe.ID, 2));
         Assert.Equal(0, tribe.Money);
         Assert.Equal(0, tribe.Power);
+    }
+
+    /// <summary>
+    /// Work 1 needs two players: one player named in both slots is one player.
+    /// </summary>
+    [Fact]
+    public void WorkIsRefusedWithOnePlayerTwice()
+    {
+        TribeInst tribe = RulesTests.NewClub();
+        PlayerInst player = RulesTests.Players(tribe)[0];
+        Assert.Null(WorkInfo.Instance.CreateWorkInst(tribe.ID, 1, player.ID, player.ID));
+        Assert.Equal(PlayerStateEnum.Normal, player.MyState);
+    }
+
+    /// <summary>
+    /// A work one of whose players was fired still finishes, frees the other and can run again.
+    /// </summary>
+    [Fact]
+    public void WorkFinishesAfterOneOfItsPlayersIsFired()
+    {
+        TribeInst tribe = RulesTests.NewClub();
+        List<PlayerInst> players = RulesTests.Players(tribe);
+        WorkInst work = WorkInfo.Instance.CreateWorkInst(tribe.ID, 1, players[0].ID, players[1].ID);
+        PlayerInfo.Instance.FirePlayer(tribe.TeamInstID, players[0].ID, false);
+        work.CreateTimeOA -= 120 / 86400.0;
+        WorkInfo.Instance.GoBack(tribe.ID, work.ID, false);
+
+        Assert.Equal(new Dictionary<int, int> { { 4, 800 }, { 5, 30 } }, WorkInfo.Instance.FinishWork(tribe.ID, work.ID));
+        Assert.Equal(PlayerStateEnum.Normal, players[1].MyState);
+        Assert.NotNull(WorkInfo.Instance.CreateWorkInst(tribe.ID, 1, players[1].ID, players[2].ID));
     }
 
     /// <summary>
@@ -102,5 +133,24 @@ public class BusinessRulesTests
         Assert.False(ListInfo.Instance.RemoveListInst(players[2].ID));
         Assert.Equal(PlayerStateEnum.Normal, players[2].MyState);
         Assert.DoesNotContain(players[2], ListInfo.Instance.GetListingPlayers(0, 9).DataList);
+    }
+
+    /// <summary>
+    /// A transferred player is the buyer's alone, with his match record: the seller's team keeps
+    /// no record of him.
+    /// </summary>
+    [Fact]
+    public void TransferredPlayerLeavesNoRecordWithTheSeller()
+    {
+        TribeInst seller = RulesTests.NewClub(), buyer = RulesTests.NewClub();
+        PlayerInst player = RulesTests.Players(seller).First(p => p.Position == 1);
+        player.Position = 0;
+        ListInfo.Instance.CreateListInst(seller.TeamInstID, player.ID, 0);
+
+        PlayerInst moved = ListInfo.Instance.TransferPlayerOnListing(buyer.ID, seller.TeamInstID, player.ID);
+        Assert.Equal(buyer.TeamInstID, moved.TeamInstID);
+        Assert.Equal((20, 10, 2), (moved.Total, moved.Wins, moved.MVPs)); // 小龙's row
+        Assert.Same(moved, PlayerInfo.Instance.GetInst(buyer.TeamInstID, player.ID));
+        Assert.Null(PlayerInfo.Instance.GetInst(seller.TeamInstID, player.ID));
     }
 }
