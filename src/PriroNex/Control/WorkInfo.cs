@@ -228,7 +228,7 @@ namespace PriroNex.Control
             {
                 var player = PlayerInfo.Instance.GetInst(tribe.TeamInstID, inst.PlayerList[i]);
                 if (player == null)
-                {//已解约的父代
+                {//已解约的选手
                     continue;
                 }
                 if (sdata.AttIntel > 0)
