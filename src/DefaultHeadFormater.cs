@@ -32,7 +32,8 @@ class DefaultHeadFormater : IHeadFormater
 
 	/// <summary>
 	/// Layout: total length, status, msg id, description, action id, time string, then body. Ints
-	/// use machine byte order.
+	/// use machine byte order. A head cut short (under four bytes, or a string that runs past the
+	/// end) returns false, with head and body left null.
 	/// </summary>
 	public bool TryParse(byte[] data, out PackageHead head, out byte[] bodyBytes)
 	{
@@ -43,18 +44,26 @@ class DefaultHeadFormater : IHeadFormater
 		{
 			return false;
 		}
-		int len = GetInt(data, ref pos);
-		// The length prefix counts the whole array, including itself.
-		if (len != data.Length)
+		try
 		{
+			int len = GetInt(data, ref pos);
+			// The length prefix counts the whole array, including itself.
+			if (len != data.Length)
+			{
+				return false;
+			}
+			head = new PackageHead();
+			head.StatusCode = GetInt(data, ref pos);
+			head.MsgId = GetInt(data, ref pos);
+			head.Description = GetString(data, ref pos);
+			head.ActionId = GetInt(data, ref pos);
+			head.StrTime = GetString(data, ref pos);
+		}
+		catch (ArgumentException)
+		{
+			head = null;
 			return false;
 		}
-		head = new PackageHead();
-		head.StatusCode = GetInt(data, ref pos);
-		head.MsgId = GetInt(data, ref pos);
-		head.Description = GetString(data, ref pos);
-		head.ActionId = GetInt(data, ref pos);
-		head.StrTime = GetString(data, ref pos);
 		int dataLen = data.Length - pos;
 		if (dataLen > 0)
 		{
