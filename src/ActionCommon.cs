@@ -38,12 +38,11 @@ public class ActionCommon
         string result = "Handler=" + handler.ToString();
         foreach (var pair in aparams.ToArray())
         {
-            // Values are added without URL encoding, so '&', '=' or spaces in a value change the
-            // query the server parses.
-            result += "&" + pair.Key + "=" + pair.Value.ToString();
+            // Values are URL-encoded, so '&', '=' or spaces in a value stay part of that value.
+            result += "&" + pair.Key + "=" + Uri.EscapeDataString(pair.Value.ToString());
         }
-        // The signature is the MD5 of the query string with the key appended, e.g. "Handler=X&a=1"
-        // followed by the key.
+        // The signature is the MD5 of the query string as sent (values encoded) with the key
+        // appended, e.g. "Handler=X&a=1" followed by the key.
         string sign = NetWriter.getMd5String(result + NetWriter.GetMd5Key());
         string ret = url + "?" + result + "&sign=" + sign;
         // Logs only the handler name, so parameters and signature stay out of the log.

@@ -145,12 +145,13 @@ public sealed class GameServerFixture : IDisposable
     }
 
     /// <summary>
-    /// Logs in as a new device: the account server, then 1001; returns the user id.
+    /// Logs in as a device (a new one when imei is null): the account server, then 1001; returns
+    /// the user id.
     /// </summary>
-    public static int LoginNewDevice()
+    public static int LoginNewDevice(string imei = null)
     {
         ActionParam device = new ActionParam();
-        device["IMEI"] = Guid.NewGuid().ToString();
+        device["IMEI"] = imei ?? Guid.NewGuid().ToString();
         string json = null;
         ActionCommon.RequestAccountServer(HandlerEnum.LoginIMEI, device, r => json = r);
         Login.LoginResult login = JsonUtility.FromJson<Login.LoginResult>(json);

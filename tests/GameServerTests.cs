@@ -37,6 +37,13 @@ public class GameServerTests
     }
 
     [Fact]
+    public void DeviceIdsThatDifferAfterAnAmpersandAreTwoUsers()
+    {
+        string id = Guid.NewGuid().ToString("N");
+        Assert.NotEqual(GameServerFixture.LoginNewDevice(id + "&1"), GameServerFixture.LoginNewDevice(id + "&2"));
+    }
+
+    [Fact]
     public void BadSignatureGetsNoLogin()
     {
         string query = "Handler=LoginIMEI&IMEI=" + Guid.NewGuid();

@@ -1,8 +1,9 @@
 // Stand-in for the game's account server (part of the GameServer stand-in, see Program.cs).
-// Handler=LoginIMEI&IMEI=<id>&sign=<md5>: the sign must be NetWriter.getMd5String of the query
-// before "&sign=" followed by the key ActionCommon.RequestAccountServer sets. Each IMEI gets one
-// user id and one token, answered in the JSON Login.LoginResult reads. A bad signature, another
-// handler or a missing IMEI gets an empty reply, which the client reads as no result.
+// Handler=LoginIMEI&IMEI=<id>&sign=<md5>, values URL-encoded: the sign must be
+// NetWriter.getMd5String of the query before "&sign=" followed by the key
+// ActionCommon.RequestAccountServer sets. Each IMEI (decoded) gets one user id and one token,
+// answered in the JSON Login.LoginResult reads. A bad signature, another handler or a missing
+// IMEI gets an empty reply, which the client reads as no result.
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
@@ -37,8 +38,8 @@ class AccountServer
     /// </summary>
     /// <summary>
     /// The fields of a query or form signed as the client signs it: the MD5 of the text before
-    /// "&sign=" with the key after it. decode reads a name or value as sent (the game's form
-    /// escapes them, the account query does not).
+    /// "&sign=" with the key after it. decode reads a name or value as sent (the game's form and
+    /// the account query escape them).
     /// </summary>
     internal static Dictionary<string, string> ReadSigned(string text, Func<string, string> decode, out string signed, out bool sign_ok)
     {
@@ -62,7 +63,7 @@ class AccountServer
         string refusal = null;
         string signed;
         bool sign_ok;
-        Dictionary<string, string> fields = ReadSigned(query, s => s, out signed, out sign_ok);
+        Dictionary<string, string> fields = ReadSigned(query, Uri.UnescapeDataString, out signed, out sign_ok);
         string handler, imei;
         fields.TryGetValue("Handler", out handler);
         fields.TryGetValue("IMEI", out imei);
