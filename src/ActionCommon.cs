@@ -52,9 +52,9 @@ public class ActionCommon
         request.Method = "GET";
         request.ContentType = "application/x-www-form-urlencoded";
         // Synchronous; HTTP error statuses raise WebException, which is not caught here.
-        var response = (HttpWebResponse)request.GetResponse();
+        using var response = (HttpWebResponse)request.GetResponse();
         var stream = response.GetResponseStream();
-        var streamReader = new StreamReader(stream, System.Text.Encoding.UTF8);
+        using var streamReader = new StreamReader(stream, System.Text.Encoding.UTF8);
         string html = streamReader.ReadToEnd();
         response.Close();
         streamReader.Close();
