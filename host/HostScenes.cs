@@ -227,8 +227,8 @@ public static class HostScenes
         Engine.RegisterScene("gendata", () => Root<GenData>("GenData"));
     }
 
-    /// <summary>The login scene. Roots wake in this order: CommonLocal before Login (Login.Awake
-    /// uses CommonLocal.Instance); AppStore, BGMusic and ShareManager keep themselves across
+    /// <summary>The login scene. Roots wake in this order: CommonLocal before Login (Login.Start
+    /// makes it from PrefabCommon only when there is none); AppStore, BGMusic and ShareManager keep themselves across
     /// scenes; PayResult is the object native payment calls reach; StartTest starts the test bot.</summary>
     public static void BuildLogin()
     {

@@ -23,7 +23,6 @@ public class Login : MonoBehaviour {
 		}
 		m_last_timetick = System.DateTime.Now.Ticks;
 		DCAgent.setReportMode(DCReportMode.DC_AFTER_LOGIN);
-        CommonLocal.Instance.PlayBgMusic(0);
 	}
 
 	void Start () {
@@ -32,6 +31,7 @@ public class Login : MonoBehaviour {
 		}
 		PriroNex.Common.CommonManager.Instance.IsServer = false;
 		CommonLocal.Instance.UILayer = this.UILayer;
+		CommonLocal.Instance.PlayBgMusic(0);
 		bool forCreateTest = false;
 		bool forPublish = Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer;
 		PriroNex.Common.LocalDataReader.InitialDatas(forCreateTest, forPublish);
