@@ -622,14 +622,14 @@ public class AvatarSpineController : MonoBehaviour
 
     public void SetColor(Color color, float fadein_time, EventDelegate.Callback onfinish)
     {
-        // A fade time of zero with a callback still goes through Update, so the callback fires on
-        // the next frame after the colour is applied.
+        // A fade time of zero with a callback is raised to 0.01 s, as in FlashColor, so it still
+        // goes through Update and the callback fires once the colour is applied.
         if (fadein_time > 0 || onfinish != null)
         {
             m_cur_flashtype = ChangeColorTypeEnum.OneWay;
             m_cur_flashstep = FlashStepEnum.FadeIn;
             m_color_tick_time = 0;
-            m_color_total_time = fadein_time;
+            m_color_total_time = fadein_time > 0 ? fadein_time : 0.01f;
             m_cur_color = MySkeleton.GetColor();
             m_set_target_color = color;
             m_callback_onfinish = onfinish;
@@ -673,6 +673,7 @@ public class AvatarSpineController : MonoBehaviour
                 {
                     m_cur_flashstep = FlashStepEnum.FadeOut;
                     m_color_tick_time = 0;
+                    m_cur_color = m_flash_target_color;
                     m_flash_target_color = m_set_target_color;
                 }
             }
@@ -705,6 +706,7 @@ public class AvatarSpineController : MonoBehaviour
                         {
                             m_cur_flashstep = FlashStepEnum.FadeOut;
                             m_color_tick_time = 0;
+                            m_cur_color = m_flash_target_color;
                             m_flash_target_color = m_set_target_color;
                         }
                     }
