@@ -105,6 +105,7 @@ public class BGMusic : MonoBehaviour
                 }
             }
         }
+        m_cur_bgm_type = btype;
     }
 
 
