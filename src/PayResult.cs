@@ -25,7 +25,7 @@ public class PayResult : MonoBehaviour {
         AlipayResult result = JsonUtility.FromJson<AlipayResult>(resultInfo);
         if (result != null) {
             // The amount is truncated, so "12.50" is reported as 12.
-            int money = (int)decimal.Parse(result.alipay_trade_app_pay_response.total_amount);
+            int money = (int)decimal.Parse(result.alipay_trade_app_pay_response.total_amount, System.Globalization.CultureInfo.InvariantCulture);
             CommonLocal.DebugLog(LogLevel.Log, "AlipayResult total_amount = " + result.alipay_trade_app_pay_response.total_amount);
             CommonLocal.DebugLog(LogLevel.Log, "AlipayResult payamount = " + money);
             DCVirtualCurrency.paymentSuccess(result.alipay_trade_app_pay_response.out_trade_no,
