@@ -154,7 +154,7 @@ public class AccountInfo
     }
 
     /// <summary>
-    /// 保存账户密码
+    /// 保存账户名；密码只留在内存中，不写入本地设置
     /// </summary>
     public static void SaveCachedNameAndPassword()
     {
@@ -372,13 +372,16 @@ public class AccountInfo
             }
         }
 
+        /// <summary>
+        /// 密码只留在内存中：本地设置里不存密码，旧版本存下的也删掉
+        /// </summary>
         public string Password
         {
             get { return m_password; }
             set
             {
                 m_password = value;
-				PlayerPrefs.SetString("Password", m_password);
+				PlayerPrefs.DeleteKey("Password");
 				PlayerPrefs.Save();
             }
         }
@@ -401,7 +404,7 @@ public class AccountInfo
         public void LoadPref()
         {
             Language = "Chinese";
-            Language = PlayerPrefs.GetString("Language");
+            Language = PlayerPrefs.GetString("Language", m_language);
             ShowPlayed = PlayerPrefs.GetInt("ShowPlayed", 0) == 0 ? false : true;
             RememberAccount = PlayerPrefs.GetInt("RememberAccount", 1) == 0 ? false : true;
             RememberPassword = PlayerPrefs.GetInt("RememberPassword", 1) == 0 ? false : true;
@@ -409,10 +412,10 @@ public class AccountInfo
             Username = PlayerPrefs.GetString("Username");
             Password = PlayerPrefs.GetString("Password");
             EnableMusic = PlayerPrefs.GetInt("EnableMusic", 1) == 0 ? false : true;
+            AudioVolume = PlayerPrefs.GetFloat("AudioVolumeValue", 1);
             EnableSound = PlayerPrefs.GetInt("EnableSound", 0) == 0 ? false : true;//运维人员要求初值都设为false;
             EnableCornerMenu = PlayerPrefs.GetInt("EnableCornerMenu", 1) == 0 ? false : true;
             AutoBattleHero = PlayerPrefs.GetInt("AutoBattleHero", 0) == 0 ? false : true;
-            AudioVolume = PlayerPrefs.GetFloat("AudioVolumeValue", 1);
 
             m_initialized = true;
         }

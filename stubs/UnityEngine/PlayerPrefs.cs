@@ -16,6 +16,12 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
         public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
         public static string GetString(string key) { return Get(key, string.Empty); }
+        public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
+
+        public static void DeleteKey(string key)
+        {
+            lock (s_Values) s_Values.Remove(key);
+        }
 
         public static void Save()
         {
