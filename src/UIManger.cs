@@ -142,8 +142,8 @@ public class UIManger : MonoBehaviour {
 	/// <summary>
 	/// Opening a pop-up records it by ID in the pop list, and any other screen is pushed on the
 	/// form stack. Closing a form pops every form above it and asks each one to close without
-	/// waiting, then stops at the form whose ID matches. If the ID is not on the stack, the whole
-	/// stack is emptied.
+	/// waiting, then stops at the form whose ID matches. A form that closes before it opened is not
+	/// on the stack and leaves it as it is.
 	/// </summary>
 	void OnUIBaseOpenClose( UIBase ui, bool is_open )
 	{
@@ -169,7 +169,7 @@ public class UIManger : MonoBehaviour {
 			}
 			else
 			{
-				while( m_uiform_stack.Count > 0 )
+				while( m_uiform_stack.Contains( ui ) )
 				{
 					UIBase form = m_uiform_stack.Pop();
 					if( form != null ){
@@ -229,14 +229,14 @@ public class UIManger : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// ToArray on a Stack lists the newest item first, so this closes the top form. Its close
-	/// handler then unwinds the stack.
+	/// ToArray on a Stack lists the newest item first, so this closes the bottom form. Its close
+	/// handler then unwinds the stack above it.
 	/// </summary>
 	public void ClearAll()
 	{
 		var list = m_uiform_stack.ToArray();
 		if (list.Length > 0)
-			list[0].CloseUI(true);
+			list[list.Length - 1].CloseUI(true);
 	}
 
 	/// <summary>
@@ -705,7 +705,9 @@ public class UIManger : MonoBehaviour {
 		{
 			prefab = PrefabUIWorkBoard;
 		}
-        // A MainUIEnum with no matching prefab, such as Live or None, leaves prefab null here.
+        // A MainUIEnum with no matching prefab, such as Live or None, leaves prefab null here, and
+        // nothing changes.
+        if (prefab == null) return;
         CommonLocal.DebugLog( LogLevel.Log, "CreateMainUI, " + prefab.name );
 		UIBase ui = CreateMainUI( prefab );
 		if (Main.Instance != null)

@@ -216,6 +216,32 @@ public class DaysTests
         Assert.Null(Active<UIBuyGoods>());
     }
 
+    /// <summary>
+    /// A screen closed before it opened leaves the screens under it; a section with no screen
+    /// changes nothing; ClearAll closes every screen on the stack.
+    /// </summary>
+    [Fact]
+    public void FormStackKeepsScreensUnderOneClosedUnopenedAndClearAllClosesThemAll()
+    {
+        StartMain();
+        UIManger ui = UIManger.Instance;
+        UIBase home = ui.CurMainUI;
+        int forms = ui.CurUIFormCount;
+        UIBuyGoods shop = ui.ShowGoodsList(ProductTypeEnum.Power);
+        Engine.Step(0.02f);
+        ui.ShowConfirmDlg("t", "c");
+        UIConfirmDlg dlg = ui.ShowConfirmDlg("t", "c");
+        Engine.Step(0.02f);
+        Assert.Equal((forms + 2, true, true), (ui.CurUIFormCount, home != null, shop != null));
+
+        ui.ShowTopMainUI(UIManger.MainUIEnum.Live);
+        Assert.Same(home, ui.CurMainUI);
+
+        ui.ClearAll();
+        Engine.Step(0.02f);
+        Assert.Equal((0, true, true, true), (ui.CurUIFormCount, home == null, shop == null, dlg == null));
+    }
+
     [Fact]
     public void RewardPopupPicksItsLayoutAndClosesItselfAndTheAvatarIdles()
     {
