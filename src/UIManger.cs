@@ -825,7 +825,7 @@ public class UIManger : MonoBehaviour {
 	
 	public UIFirePlayer ShowFirePlayer( UIBase owner, PriroNex.Model.PlayerInst pinst )
 	{
-		if( PrefabUIFirePlayer != null && m_storyboard == null )
+		if( PrefabUIFirePlayer != null && m_fireplayer == null )
 		{
 			m_fireplayer = CreateUI(PrefabUIFirePlayer) as UIFirePlayer;
 			m_fireplayer.Create( owner, pinst );
