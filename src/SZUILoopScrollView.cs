@@ -74,7 +74,9 @@ public class SZUILoopScrollView : MonoBehaviour {
             if (resetIndex > -1)
             {
                 UISprite itemToReset = itemList[resetIndex];
-                Vector3 postionOffset = new Vector3(offset * posParam.x * posParam.z, offset * posParam.y * posParam.w, 0);
+                // A row runs towards +x and a column towards -y, so the x shift takes the
+                // opposite sign.
+                Vector3 postionOffset = new Vector3(-offset * posParam.x * posParam.z, offset * posParam.y * posParam.w, 0);
                 // The item is placed one cell beyond the item at the insert end, and the list
                 // order follows its new place.
                 itemToReset.cachedTransform.localPosition = itemList[insertIndex].cachedTransform.localPosition + postionOffset;

@@ -105,9 +105,8 @@ public class UIItemBase : MonoBehaviour
         {
             for ( int i=0; i < del_names.Count; ++i)
             {
-                // An expired lock is dropped without closing the loading popup, so that popup
-                // stays open until ClearSubmits or another close.
-                m_submit_durations.Remove(del_names[i]);
+                // An expired lock closes its loading popup, as FinishSubmit would.
+                FinishSubmit(del_names[i]);
             }
         }
     }

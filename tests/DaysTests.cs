@@ -242,6 +242,46 @@ public class DaysTests
         Assert.Equal((0, true, true, true), (ui.CurUIFormCount, home == null, shop == null, dlg == null));
     }
 
+    class ItemProbe : UIItemBase
+    {
+        public bool Try()
+        {
+            return TryDoSubmit("go");
+        }
+    }
+
+    [Fact]
+    public void ItemSubmitLockThatRunsOutClosesTheLoadingPopup()
+    {
+        StartMain();
+        ItemProbe item = new GameObject("item").AddComponent<ItemProbe>();
+        Assert.True(item.Try());
+        GameObject loading = Engine.LiveObjects.Single(o => o.name.StartsWith("PrefabUIPopUILoading"));
+        Assert.True(loading.activeSelf);
+        Assert.True(StepUntil(() => !loading.activeSelf, 10, 0.25f));
+    }
+
+    /// <summary>
+    /// A looping row moves its far end item beside the visible end, one cell out.
+    /// </summary>
+    [Fact]
+    public void LoopingRowMovesTheHiddenEndBesideTheVisibleOne()
+    {
+        Engine.Reset();
+        GameObject row = new GameObject("row");
+        row.AddComponent<UIGrid>().cellWidth = 100f;
+        row.AddComponent<SZUILoopScrollView>();
+        List<UISprite> items = new List<UISprite>();
+        for (int i = 0; i < 3; i++)
+        {
+            items.Add(new GameObject("item").AddComponent<UISprite>());
+            items[i].transform.parent = row.transform;
+        }
+        items[2].enabled = false;
+        Engine.Step(0.02f);
+        Assert.Equal(-100f, items[2].transform.localPosition.x);
+    }
+
     [Fact]
     public void RewardPopupPicksItsLayoutAndClosesItselfAndTheAvatarIdles()
     {
