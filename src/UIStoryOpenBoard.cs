@@ -294,14 +294,14 @@ public class UIStoryOpenBoard : UIBase
                             m_b_istypefinish = false;
                         }
                         ShowTypeWords(ulab, data.Words, data.Speed, true);
-                        // Each later call for the same step shows the next line; GoNext resets the
-                        // count to 0.
-                        m_cur_dlg_index++;
                     }
                     else
                     {
                         OnTyepWriterFnish();
                     }
+                    // Each later call for the same step shows the next line, also after a line
+                    // with no label to show it; GoNext resets the count to 0.
+                    m_cur_dlg_index++;
                 }
                 else
                 {

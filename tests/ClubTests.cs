@@ -41,6 +41,14 @@ public class ClubTests : IDisposable
     }
 
     [Fact]
+    public void OpeningStoryGoesOnPastALineWithNoLabelToShowIt()
+    {
+        Assert.True(Run(() => Active<Login>() != null));
+        Active<Login>().PrefabUIStoryOpenBoard.GetComponent<UIStoryOpenBoard>().UILabelDark = null;
+        ToQuestion();
+    }
+
+    [Fact]
     public void NamingRefusesAnEmptyNameAndSavesAName()
     {
         ToQuestion();
