@@ -77,10 +77,11 @@ public class UIStoryBoard : UIBase
     }
     private void OnFinishStory(Dictionary<int, int> result)
     {
+        // Close is the default, kept only if no entry in the result sets another state; a null
+        // result closes too.
+        m_show_state = ShowStateEnum.Close;
         if (result != null)
         {
-            // Close is the default, kept only if no entry in the result sets another state.
-            m_show_state = ShowStateEnum.Close;
             foreach (var item in result)
             {
                 ProductTypeEnum aType = (ProductTypeEnum)item.Key;
@@ -129,13 +130,11 @@ public class UIStoryBoard : UIBase
                     }
                 }
             }
-            // A null result leaves the state at Finish, so the screen stays open and clicks do
-            // nothing.
-            if (m_show_state == ShowStateEnum.Close)
-            {
-                CloseUI(true);
-                UIManger.Instance.ShowTopMainUI(UIManger.MainUIEnum.Home);
-            }
+        }
+        if (m_show_state == ShowStateEnum.Close)
+        {
+            CloseUI(true);
+            UIManger.Instance.ShowTopMainUI(UIManger.MainUIEnum.Home);
         }
     }
     private void OnGetPlayerInst(PlayerInst pinst)
