@@ -53,6 +53,7 @@ public class UITribeRankList : UIBase {
             if (!v_good) {
                 RankData rew = new RankData();
                 rew.TribeID = MyTribe.ID;
+                rew.Name = MyTribe.Name;
                 rew.RankID = rinst.MyRankID;
                 rew.Score = MyTribe.Fans;
 
