@@ -745,7 +745,7 @@ public partial class UIMatchMain : UIBase
       need_num = MyLeagueData.TalkGame3;
     }
     
-    if (MyTribe.Money > need_num)
+    if (MyTribe.Money >= need_num)
     {
       ShowLittleGame();
     }
@@ -759,10 +759,9 @@ public partial class UIMatchMain : UIBase
   private void OnNotEnoughProductDlg(UIConfirmDlg ui, bool confirm)
   {
     ui.OnUIConfirmDlgClose -= OnNotEnoughProductDlg;
-    if (!confirm)
+    if (m_talk_type == 0)
     {
-      m_talk_type = 0;
-      CheckToShowLittleGame(ProductTypeEnum.Money);
+      OnUILittleGameTalkReturn(null, 0);
     }
     else
     {
@@ -834,8 +833,8 @@ public partial class UIMatchMain : UIBase
       {
         int my_team = MyMatch.TeamList[0] == MyTeam.ID ? 0 : 1;
         int other_team = my_team == 0 ? 1 : 0;
-        float my_point = UISliderPointList[0].value;
-        float other_point = UISliderPointList[1].value;
+        float my_point = UISliderPointList[my_team].value;
+        float other_point = UISliderPointList[other_team].value;
         string tip_str = string.Empty;
         if (my_point < other_point && MyMatch.Winner == MyMatch.TeamList[my_team])
         {

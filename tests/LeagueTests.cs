@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using PriroNex.Model;
 using UnityEngine;
@@ -103,6 +104,66 @@ public class LeagueTests : IDisposable
         MatchInst match = Reply<MatchInst>(cb => LeagueInfoParser.SubmitGetCurMatchInst(AccountInfo.TribeInstID, AccountInfo.MyTribe.LeagueInstID, cb));
         Assert.Equal(MatchStateEnum.End, match.MyState);
         Assert.Contains(match.Winner, match.TeamList);
+    }
+
+    /// <summary>
+    /// The match screen of a club left with that much money, at the half-time talk with one of its
+    /// three prices picked (first league: 100, 300, 600). Whether the first half stops for the talk
+    /// is drawn, so it is asked for here as that stop does.
+    /// </summary>
+    static void TalkAtHalfTime(int money, string price)
+    {
+        int tribe = AccountInfo.TribeInstID;
+        LeagueInst league = Reply<LeagueInst>(cb => TribeInfoParser.SubmitGetCurLeagueInst(tribe, cb));
+        MatchInst match = Reply<MatchInst>(cb => LeagueInfoParser.SubmitGetCurMatchInst(tribe, league.ID, cb));
+        Func<int> left = () => Reply<TribeInst>(cb => TribeInfoParser.SubmitGetInst(tribe, cb)).Money;
+        while (left() >= money + 2000)
+        {
+            Reply<Dictionary<int, int>>(cb => TribeInfoParser.SubmitBuyGoods(tribe, 2, cb));
+        }
+        while (left() > money) // a spin that wins nothing, 200
+        {
+            Reply<MatchInst>(cb => MatchInfoParser.SubmitDoMatchGame(league.ID, match.ID, AccountInfo.MyTeam.ID, 0, cb));
+        }
+        Assert.Equal(money, AccountInfo.MyTribe.Money);
+
+        OpenBoard();
+        Enter("UIMatchTalk");
+        Click("UIConfirmDlg", "OnClickConfirm"); // the slot machine's first-time notice
+        Click("UIMatchTalk", "OnClickSkipTalk");
+        Assert.True(Run(() => Has("UIMatchMain") && ((UIMatchMain)HostCommands.Active("UIMatchMain")[0]).UILabelTeamNameList[0].text.Length > 0));
+        if (!Has("UIConfirmMatchGameDlg"))
+        {
+            Click("UIMatchMain", "ShowMatchGameTalk");
+        }
+        Engine.Step(0.02f); // the dialog opens
+        Click("UIConfirmMatchGameDlg", price);
+    }
+
+    [Fact]
+    public void HalfTimeTalkIsPlayedWithJustItsPrice()
+    {
+        TalkAtHalfTime(600, "OnClickButtonThree");
+        Assert.True(Run(() => Has("UILittleGameTalk")), HostCommands.Screen());
+    }
+
+    /// <summary>A club that cannot pay even the cheapest talk plays the match on to its end without one.</summary>
+    [Fact]
+    public void HalfTimeTalkNotPaidForIsLeftOut()
+    {
+        TalkAtHalfTime(0, "OnClickButtonOne");
+        int frames = 0;
+        bool ended = false;
+        Assert.True(Run(() =>
+        {
+            if (ended || ++frames % 5 != 0) return ended; // a tap waits for the screen to open
+            UIConfirmDlg dlg = (UIConfirmDlg)HostCommands.Active("UIConfirmDlg").FirstOrDefault();
+            if (Has("UIConfirmMatchGameDlg")) Click("UIConfirmMatchGameDlg", "OnClickButtonOne"); // the first half's own stop
+            else if (dlg != null && dlg.UILabelTitle.text == "资金不足") Click("UIConfirmDlg", "OnClickConfirm");
+            else ended = dlg != null && dlg.UILabelTitle.text.Length > 0; // the match's end
+            return ended;
+        }), HostCommands.Screen());
+        Assert.False(Has("UILittleGameTalk"));
     }
 
     [Fact]
