@@ -524,9 +524,8 @@ public class UIOneArmBandit : UIBase
 
 	void CheckToStart(ProductTypeEnum ptype)
         {
-            // Money must be strictly greater than the spin cost; an exact balance opens the
-            // not-enough-money dialog.
-            if (MyTribe.Money > m_leaguedata.SlotGame)
+            // Money must cover the spin cost; less opens the not-enough-money dialog.
+            if (MyTribe.Money >= m_leaguedata.SlotGame)
             {
                 StartCoroutine(DoStart(0.2f));
             }
