@@ -402,12 +402,12 @@ public class UIMatchTalk : UIBase
      }
 
     /// <summary>
-    /// Skip becomes available only once the server reports the match in Prepare; any other state
-    /// leaves it disabled.
+    /// Skip becomes available once the server answers the start, or at once for a match already
+    /// running; with no match it stays disabled.
     /// </summary>
     void OnStartMatch(MatchInst inst)
     {
-        if (inst != null && inst.MyState == MatchStateEnum.Prepare)
+        if (inst != null)
         {
             LeagueInst tmpL = LeagueInfo.Instance.GetInst(MyTribe.ID, MyTribe.LeagueInstID);
             if (null != tmpL)
