@@ -274,8 +274,8 @@ public class UIGoNextDay : UIBase
 
     public void OnClickGoNextDay()
     {
-        // "OnClick" is shared with the downgrade button, so only one of the two requests can be in
-        // flight at a time.
+        // "OnClick" is shared with the downgrade and share buttons, so only one of these requests
+        // can be in flight at a time.
         if(TryDoSubmit("OnClick"))
         {
             TribeInfoParser.SubmitGoNextDay(MyTribe.ID, OnGoNextDay);
@@ -353,7 +353,7 @@ public class UIGoNextDay : UIBase
 
     private void OnShareCallback(bool success)
     {
-        if (success)
+        if (success && TryDoSubmit("OnClick"))
         {
             TribeInfoParser.SubmitShareToPayDebt(MyTribe.ID, OnGoNextDay);
         }
