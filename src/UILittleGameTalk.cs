@@ -88,7 +88,8 @@ public class UILittleGameTalk : UIBase
         if (null != UISpriteCursor)
         {
             Vector3 pos = UISpriteCursor.transform.localPosition;
-            UISpriteCursor.transform.localPosition = new Vector3(0, pos.y, pos.z);
+            m_cursor_pos = new Vector3(0, pos.y, pos.z);
+            UISpriteCursor.transform.localPosition = m_cursor_pos;
         }
 
         if (CommonManager.Instance != null && CommonManager.Instance.MyCommonData != null)
