@@ -855,13 +855,13 @@ public class CommonLocal : MonoBehaviour {
 	public static bool TryCollideBody(Vector2 start, Vector2 end, Rect body, float collide_width)
 	{
 		float half_width = collide_width*0.5f;
-		// Example: start (0,0), end (10,0) and width 2 build Rect(-1, 1, 11, 1).
+		// Example: start (0,0), end (10,0) and width 2 build Rect(-1, -1, 12, 2).
 		float x = start.x < end.x ? start.x : end.x;
 		x = x - half_width;
 		float y = start.y < end.y ? start.y : end.y;
-		y = y + half_width;
-		float width = Mathf.Abs(start.x - end.x) + half_width;
-		float height = Mathf.Abs(start.y - end.y) + half_width;
+		y = y - half_width;
+		float width = Mathf.Abs(start.x - end.x) + collide_width;
+		float height = Mathf.Abs(start.y - end.y) + collide_width;
 		
 		Rect rect = new Rect(x, y, width, height);
 		return isRectOverlap(body, rect);
