@@ -292,8 +292,8 @@ public class CommonLocal : MonoBehaviour {
 		{
 			for (int i = 0; i < m_audio_source_list.Count; i++) 
 			{
-				// Any idle pooled source is reused. Volume is only set when a source is created,
-				// so a reused source keeps the volume it was created with.
+				// Any idle pooled source is reused. Volume is set below on every play, so a reused
+				// source takes the requested volume too.
 				if(m_audio_source_list[i] != null && !m_audio_source_list[i].isPlaying){
 					_audiosource = m_audio_source_list[i];
 					break;
@@ -304,15 +304,15 @@ public class CommonLocal : MonoBehaviour {
 				_audiosource = gameObject.AddComponent<AudioSource>();
 				_audiosource.priority = 50;
 				_audiosource.pitch = 1;
+				this.m_audio_source_list.Add(_audiosource);
+			}
+			
+			if(_audiosource != null){
 				if(volume > 0){
 					_audiosource.volume = volume * AccountInfo.Option.AudioVolume;
 				}else{
 					_audiosource.volume = AccountInfo.Option.AudioVolume;
 				}
-				this.m_audio_source_list.Add(_audiosource);
-			}
-			
-			if(_audiosource != null){
 				_audiosource.clip = audio;
 				_audiosource.loop = loop;
 				_audiosource.Play();
