@@ -313,6 +313,9 @@ public class CommonLocal : MonoBehaviour {
 				}else{
 					_audiosource.volume = AccountInfo.Option.AudioVolume;
 				}
+				if(loop){
+					m_audiosource_loop = _audiosource;
+				}
 				_audiosource.clip = audio;
 				_audiosource.loop = loop;
 				_audiosource.Play();
