@@ -619,7 +619,7 @@ public class CommonLocal : MonoBehaviour {
 			text_builder.Append(Localization.Get("Second"));
 		}
 
-		if(_second > 0){
+		if(_second > 0 && _day == 0 && _hour == 0){
 			float remainder_seconds = fseconds - total_seconds;
 			if(remainder_seconds > 0){
 				string secValue = remainder_seconds.ToString();
