@@ -923,6 +923,7 @@ public class CommonLocal : MonoBehaviour {
 					}
 					PriroNex.Common.DataCache<T>.Instance.Initial(objlist);
 				}
+				loaded_ab.Unload(false);
 			}else{
 				DebugLog(LogLevel.Log, typeof(T).Name + ", ab is NULL ");
 			}

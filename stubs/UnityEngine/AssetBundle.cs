@@ -4,6 +4,7 @@
 //   count times: int32 nameLength, nameLength bytes of UTF-8 name, int32 dataLength, dataLength bytes
 // LoadFromMemory returns null for bytes that do not parse exactly (too short, negative lengths, or
 // bytes left over); LoadAllAssets gives each asset as a TextAsset with that name and those bytes.
+// No list of loaded bundles is kept, so Unload has nothing to release.
 using System;
 using System.IO;
 using System.Text;
@@ -48,6 +49,10 @@ namespace UnityEngine
         public Object[] LoadAllAssets()
         {
             return (Object[])m_Assets.Clone();
+        }
+
+        public void Unload(bool unloadAllLoadedObjects)
+        {
         }
 
         private static byte[] ReadBlock(BinaryReader reader)
