@@ -31,8 +31,6 @@ static class Program
 
         Engine.RunInitializeOnLoadMethods(typeof(Login).Assembly);
         HostScenes.Register();
-        // The test bot writes its log there (TestPrint); the game does not make the folder.
-        System.IO.Directory.CreateDirectory(System.IO.Path.Combine(Application.persistentDataPath, "Log"));
         Engine.LoadScene(args.Length > 0 ? args[0] : "login");
 
         ConcurrentQueue<string> lines = new ConcurrentQueue<string>();

@@ -98,7 +98,8 @@ public class Test : MonoBehaviour
         // A fresh GUID on every run, so each run logs in as a new guest and writes its own log
         // file.
         string device = System.Guid.NewGuid().ToString();
-        // StreamWriter throws if the Log folder does not exist under persistentDataPath.
+        // StreamWriter does not make the Log folder under persistentDataPath, so it is made here.
+        Directory.CreateDirectory(Application.persistentDataPath + "/Log");
         string path = Application.persistentDataPath + "/Log/" + device + ".txt";
         _path = path;
         testData.IMEI = device;

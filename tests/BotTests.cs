@@ -33,13 +33,16 @@ public class BotTests
     /// <summary>
     /// The bot stops, as it is written to, when the rules refuse a signing (a scout may bring a
     /// player whose fee is above the club's money); such a run is started again on a new device, a
-    /// few times at most.
+    /// few times at most. The device is a new one: it has no Log folder yet.
     /// </summary>
     [Fact]
     public void BotPlaysUntilItsSecondMatchDay()
     {
         string logs = Path.Combine(Application.persistentDataPath, "Log");
-        Directory.CreateDirectory(logs);
+        if (Directory.Exists(logs))
+        {
+            Directory.Delete(logs, true);
+        }
         string text = string.Empty;
         Func<bool> played = () => text.Contains("当前总天数：1") && text.LastIndexOf("开始比赛") > text.IndexOf("当前总天数：1");
         for (int run = 0; run < 5; run++)
@@ -56,7 +59,7 @@ public class BotTests
             Stopwatch quiet = Stopwatch.StartNew();
             Func<bool> stopped = () =>
             {
-                string now = Directory.GetFiles(logs).Where(f => File.GetLastWriteTime(f) >= started.AddSeconds(-1))
+                string now = (Directory.Exists(logs) ? Directory.GetFiles(logs) : new string[0]).Where(f => File.GetLastWriteTime(f) >= started.AddSeconds(-1))
                     .Select(File.ReadAllText).FirstOrDefault() ?? string.Empty;
                 if (now != text)
                 {
