@@ -314,8 +314,9 @@ public class Test : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Signs one kept candidate per call. The next call comes from OnChangePlayerPosition. When
-	/// index reaches count, the scout is finished and a match starts.
+	/// Signs one kept candidate per call. The next call comes from OnChangePlayerPosition, or at
+	/// once when no squad player is weaker than the candidate any more. When index reaches count,
+	/// the scout is finished and a match starts.
 	/// </summary>
 	void QianYue()
 	{
@@ -345,6 +346,10 @@ public class Test : MonoBehaviour
 		// index moves on before the sign reply arrives, so the next QianYue call reads the next
 		// candidate.
 		testData.index++;
+		if (testData.QianYuePos == -1)
+		{
+			QianYue();
+		}
 	}
 
 	void OnSignPlayer(PlayerInst playerInst)
