@@ -74,8 +74,8 @@ public class Test : MonoBehaviour
         public int index;
         public int count;
         /// <summary>
-        /// Stays -1 until the first rank list arrives, so the game-over test cannot pass before
-        /// then.
+        /// Stays -1 until the first rank list of the league arrives, so the game-over test cannot
+        /// pass before then. The league's rewards set it back to -1 for the next league.
         /// </summary>
         public int Rank = -1;
 		public int ZhaoMuCount = 0;
@@ -461,6 +461,7 @@ public class Test : MonoBehaviour
 	{
 		TestPrint.Print(_path, "一轮比赛结束。领奖。。。。。。");
 		TestPrint.Print(_path, "开始新的一轮比赛。");
+		testData.Rank = -1;
 		TeamInfoParser.SubmitGetInst(testData.tribeInst.TeamInstID, OnGetTeamInst);
 	}
 
