@@ -292,8 +292,8 @@ public class CommonLocal : MonoBehaviour {
 		{
 			for (int i = 0; i < m_audio_source_list.Count; i++) 
 			{
-				// Any idle pooled source is reused. Volume is only set when a source is created,
-				// so a reused source keeps the volume it was created with.
+				// Any idle pooled source is reused. Volume is set below on every play, so a reused
+				// source takes the requested volume too.
 				if(m_audio_source_list[i] != null && !m_audio_source_list[i].isPlaying){
 					_audiosource = m_audio_source_list[i];
 					break;
@@ -304,15 +304,18 @@ public class CommonLocal : MonoBehaviour {
 				_audiosource = gameObject.AddComponent<AudioSource>();
 				_audiosource.priority = 50;
 				_audiosource.pitch = 1;
+				this.m_audio_source_list.Add(_audiosource);
+			}
+			
+			if(_audiosource != null){
 				if(volume > 0){
 					_audiosource.volume = volume * AccountInfo.Option.AudioVolume;
 				}else{
 					_audiosource.volume = AccountInfo.Option.AudioVolume;
 				}
-				this.m_audio_source_list.Add(_audiosource);
-			}
-			
-			if(_audiosource != null){
+				if(loop){
+					m_audiosource_loop = _audiosource;
+				}
 				_audiosource.clip = audio;
 				_audiosource.loop = loop;
 				_audiosource.Play();
@@ -616,7 +619,7 @@ public class CommonLocal : MonoBehaviour {
 			text_builder.Append(Localization.Get("Second"));
 		}
 
-		if(_second > 0){
+		if(_second > 0 && _day == 0 && _hour == 0){
 			float remainder_seconds = fseconds - total_seconds;
 			if(remainder_seconds > 0){
 				string secValue = remainder_seconds.ToString();
@@ -855,13 +858,13 @@ public class CommonLocal : MonoBehaviour {
 	public static bool TryCollideBody(Vector2 start, Vector2 end, Rect body, float collide_width)
 	{
 		float half_width = collide_width*0.5f;
-		// Example: start (0,0), end (10,0) and width 2 build Rect(-1, 1, 11, 1).
+		// Example: start (0,0), end (10,0) and width 2 build Rect(-1, -1, 12, 2).
 		float x = start.x < end.x ? start.x : end.x;
 		x = x - half_width;
 		float y = start.y < end.y ? start.y : end.y;
-		y = y + half_width;
-		float width = Mathf.Abs(start.x - end.x) + half_width;
-		float height = Mathf.Abs(start.y - end.y) + half_width;
+		y = y - half_width;
+		float width = Mathf.Abs(start.x - end.x) + collide_width;
+		float height = Mathf.Abs(start.y - end.y) + collide_width;
 		
 		Rect rect = new Rect(x, y, width, height);
 		return isRectOverlap(body, rect);
@@ -920,6 +923,7 @@ public class CommonLocal : MonoBehaviour {
 					}
 					PriroNex.Common.DataCache<T>.Instance.Initial(objlist);
 				}
+				loaded_ab.Unload(false);
 			}else{
 				DebugLog(LogLevel.Log, typeof(T).Name + ", ab is NULL ");
 			}

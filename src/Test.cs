@@ -74,8 +74,8 @@ public class Test : MonoBehaviour
         public int index;
         public int count;
         /// <summary>
-        /// Stays -1 until the first rank list arrives, so the game-over test cannot pass before
-        /// then.
+        /// Stays -1 until the first rank list of the league arrives, so the game-over test cannot
+        /// pass before then. The league's rewards set it back to -1 for the next league.
         /// </summary>
         public int Rank = -1;
 		public int ZhaoMuCount = 0;
@@ -98,7 +98,8 @@ public class Test : MonoBehaviour
         // A fresh GUID on every run, so each run logs in as a new guest and writes its own log
         // file.
         string device = System.Guid.NewGuid().ToString();
-        // StreamWriter throws if the Log folder does not exist under persistentDataPath.
+        // StreamWriter does not make the Log folder under persistentDataPath, so it is made here.
+        Directory.CreateDirectory(Application.persistentDataPath + "/Log");
         string path = Application.persistentDataPath + "/Log/" + device + ".txt";
         _path = path;
         testData.IMEI = device;
@@ -313,8 +314,9 @@ public class Test : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Signs one kept candidate per call. The next call comes from OnChangePlayerPosition. When
-	/// index reaches count, the scout is finished and a match starts.
+	/// Signs one kept candidate per call. The next call comes from OnChangePlayerPosition, or at
+	/// once when no squad player is weaker than the candidate any more. When index reaches count,
+	/// the scout is finished and a match starts.
 	/// </summary>
 	void QianYue()
 	{
@@ -344,6 +346,10 @@ public class Test : MonoBehaviour
 		// index moves on before the sign reply arrives, so the next QianYue call reads the next
 		// candidate.
 		testData.index++;
+		if (testData.QianYuePos == -1)
+		{
+			QianYue();
+		}
 	}
 
 	void OnSignPlayer(PlayerInst playerInst)
@@ -455,6 +461,7 @@ public class Test : MonoBehaviour
 	{
 		TestPrint.Print(_path, "一轮比赛结束。领奖。。。。。。");
 		TestPrint.Print(_path, "开始新的一轮比赛。");
+		testData.Rank = -1;
 		TeamInfoParser.SubmitGetInst(testData.tribeInst.TeamInstID, OnGetTeamInst);
 	}
 
