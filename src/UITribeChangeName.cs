@@ -49,8 +49,9 @@ public class UITribeChangeName : UIBase {
     }
 
     void OnChangeName (TribeInst inst) {
-        // An unchanged name in the reply means the server rejected the new one.
-        if (inst.Name.CompareTo(m_org_name) == 0) {
+        FinishSubmit("OnClickConfirm");
+        // No club, or an unchanged name, in the reply means the server rejected the new one.
+        if (inst == null || inst.Name.CompareTo(m_org_name) == 0) {
             if (UILabelTips != null) {
                 UILabelTips.text = Localization.Get("TribeNameNotValid");
             }

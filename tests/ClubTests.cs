@@ -60,6 +60,25 @@ public class ClubTests : IDisposable
         Assert.Contains(rank.Items, r => r.TribeID == AccountInfo.TribeInstID && r.Name == name);
     }
 
+    /// <summary>A club gone from the server (deleted on another device) is answered with none:
+    /// the screen says the name is not valid, and a second try is sent. No game time passes while
+    /// the replies are waited for, so the three-second expiry of the submit lock cannot free it.</summary>
+    [Fact]
+    public void NamingAClubTheServerNoLongerHasSaysSoAndLetsTheUserTryAgain()
+    {
+        ToQuestion();
+        Click("UIStoryOpenBoard", "OnClickAgree");
+        Assert.True(Run(() => Active<UITribeChangeName>() != null));
+        Assert.True(GameServerFixture.Reply<bool>(cb => TribeInfoParser.SubmitDeleteInst(AccountInfo.TribeInstID, cb)));
+        UILabel tips = Active<UITribeChangeName>().UILabelTips;
+        for (int i = 0; i < 2; i++)
+        {
+            tips.text = string.Empty;
+            Name();
+            Assert.True(StepUntil(() => tips.text == Localization.Get("TribeNameNotValid"), 10, 0f), "try " + (i + 1));
+        }
+    }
+
     [Fact]
     public void HomeShowsTheLeagueAndRankAgainAtTheNextLoginAndOpensTheTeam()
     {
