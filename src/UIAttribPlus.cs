@@ -17,9 +17,9 @@ public class UIAttribPlus : MonoBehaviour {
 			// Only values above 1 need the added "+"; lower ones already get a minus from the
 			// number.
 			if(pvalue > 1){
-				UILabelValue.text = "+" + Mathf.CeilToInt((pvalue - 1)*100).ToString() + "%";
+				UILabelValue.text = "+" + Mathf.RoundToInt((pvalue - 1)*100).ToString() + "%";
 			}else{
-				UILabelValue.text = Mathf.CeilToInt((pvalue - 1)*100).ToString() + "%";
+				UILabelValue.text = Mathf.RoundToInt((pvalue - 1)*100).ToString() + "%";
 			}
 		}
 	}

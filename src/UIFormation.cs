@@ -285,7 +285,7 @@ public class UIFormation : UIBase {
 		PositionAttribData pdata = LocalDataManager.Instance.DataBank.PositionAttribDB.GetDataByKey(CurPos);
 		if(pdata != null){
 			if(UILabelPosAttribList.Count > 0){
-				// Floor here but ceiling in UIAttribPlus, so one bonus can show one percent apart;
+				// Floor here but rounding in UIAttribPlus, so one bonus can show one percent apart;
 				// only bonuses above 1 are shown.
 				UILabelPosAttribList[0].text = pdata.AttIntel > 1 ? "+" + (System.Math.Floor((pdata.AttIntel - 1) * 100)).ToString() + "%" : string.Empty;
 			}

@@ -69,6 +69,19 @@ public class SquadTests : IDisposable
         Assert.Equal("31", ui.SlotList[1].UIlabelAttriTotal.text); // ceil(12 + 7 * 1.25 + 6 * 0.75 + 5)
     }
 
+    /// <summary>A slot's bonus shows the percent its multiplier stands for, though 1.2 and 0.8 are
+    /// a little above and below it as floats.</summary>
+    [Fact]
+    public void FormationSlotShowsABonusAsItsPercent()
+    {
+        UIFormation ui = (UIFormation)UIManger.Instance.CreateMainUI(UIManger.Instance.PrefabUIFormation);
+        UIAttribPlus plus = ui.SlotList[0].AttribList[0];
+        plus.Create(PriroNex.Common.LocalData.AttribTypeEnum.AttIntel, 1.2f);
+        Assert.Equal("+20%", plus.UILabelValue.text);
+        plus.Create(PriroNex.Common.LocalData.AttribTypeEnum.AttTeamwork, 0.8f);
+        Assert.Equal("-20%", plus.UILabelValue.text);
+    }
+
     [Fact]
     public void PlayerInfoShowsAPlayerOfTheList()
     {
