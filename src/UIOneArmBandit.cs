@@ -166,6 +166,8 @@ public class UIOneArmBandit : UIBase
                 OnGetSlotGameGroups();
                 if (null != PrefabScrollItem && ScrollList.Count > 0)
                 {
+                    // Seeded once from the clock's ticks, so the reels draw on from one sequence.
+                    UnityEngine.Random.InitState((int)System.DateTime.Now.Ticks);
                     for (int i = 0; i < ScrollList.Count; i++)
                     {
                         UIGrid mygrid = ScrollList[i].GetComponentInChildren<UIGrid>();
@@ -174,10 +176,6 @@ public class UIOneArmBandit : UIBase
                             List<ItemsBySlotData> items_list = LocalDataManager.Instance.DataBank.GetItemsBySlot(i, false);
                             if (null != items_list)
                             {
-                                // Seeded from the current millisecond, so the seed only takes
-                                // values 0 to 999.
-                                UnityEngine.Random.InitState(System.DateTime.Now.Millisecond);
-
                                 List<ItemsBySlotData> final_rand_list = new List<ItemsBySlotData>();
                                 float strenth = 0f;
                                 for (int j = 0; j < items_list.Count; j++)
@@ -220,9 +218,8 @@ public class UIOneArmBandit : UIBase
 
                                 ScrollingIndexItemList.Add(scroll_item_list);
                             }
+                            mygrid.repositionNow = true;
                         }
-                        // mygrid is dereferenced here even when the null check above failed.
-                        mygrid.repositionNow = true;
                     }
                 }
 
@@ -524,9 +521,8 @@ public class UIOneArmBandit : UIBase
 
 	void CheckToStart(ProductTypeEnum ptype)
         {
-            // Money must be strictly greater than the spin cost; an exact balance opens the
-            // not-enough-money dialog.
-            if (MyTribe.Money > m_leaguedata.SlotGame)
+            // Money must cover the spin cost; less opens the not-enough-money dialog.
+            if (MyTribe.Money >= m_leaguedata.SlotGame)
             {
                 StartCoroutine(DoStart(0.2f));
             }

@@ -105,6 +105,20 @@ public class LeagueTests : IDisposable
         Assert.Contains(match.Winner, match.TeamList);
     }
 
+    /// <summary>The talk screen's prefab with no grid under its first reel: the other reels are
+    /// still filled.</summary>
+    [Fact]
+    public void SlotMachineFillsTheReelsThatHaveAGrid()
+    {
+        UIOneArmBandit prefab = UIManger.Instance.PrefabUIMatchTalk.GetComponent<UIMatchTalk>().MyOneArmBandit;
+        UnityEngine.Object.Destroy(prefab.ScrollList[0].GetComponentsInChildren<UIGrid>(true)[0]);
+        OpenBoard();
+        Enter("UIMatchTalk");
+        UIOneArmBandit bandit = (UIOneArmBandit)HostCommands.Active("UIOneArmBandit")[0];
+        Assert.NotEmpty(bandit.ScrollList[1].GetComponentsInChildren<UIOneArmBanditItem>(true));
+        Assert.NotEmpty(bandit.ScrollList[2].GetComponentsInChildren<UIOneArmBanditItem>(true));
+    }
+
     [Fact]
     public void TooFewPlayersLeadToScoutingThenToTheFormation()
     {
