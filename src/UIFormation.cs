@@ -143,11 +143,10 @@ public class UIFormation : UIBase {
 			// 计算BP总值，生成玩家总星级
 			// -------------------我是分割线-------------------
 			if(StarList.Count > 0){
-				// Team stars average the five: whole parts summed over 5 and fractions summed over
-				// 5, e.g. 18 and 1.5 give 3 full stars and a 0.3 partial. Integer division drops
-				// leftover whole stars.
-				int iStepAmount = iStarAmount / 5;
-				float fStepRemain = fStarRemain / 5f;
+				// Team stars average the five: whole and fractional parts summed over 5, e.g. 18
+				// and 1.5 give 3 full stars and a 0.9 partial.
+				int iStepAmount = (int)((iStarAmount + fStarRemain) / 5f);
+				float fStepRemain = (iStarAmount + fStarRemain) / 5f - iStepAmount;
 				
 				for(int i=0;i<StarList.Count;i++){
 					StarList[i].gameObject.SetActive(iStepAmount > i);
@@ -350,7 +349,7 @@ public class UIFormation : UIBase {
 				// Change List and Items
 				if(m_items.ContainsKey(pinst.ID)){
 					UIPlayerItem item = m_items[pinst.ID];
-					item.SetCurrent(pinst.Position > 0);
+					item.SetCurrent(pinst.Position == CurPos);
 					item.Create(item.MyOwner, item.MyInst);
 				}
 			}	
