@@ -242,6 +242,10 @@ public class UITableBoard : UIBase {
                         }
                     }
                 }
+                // A prize on no slot of the wheel is shown at once, with no turn.
+                if (!m_b_start_rotate) {
+                    ShowReward(idlist);
+                }
             }
             else {
                 ShowReward(idlist);
