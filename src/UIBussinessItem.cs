@@ -165,7 +165,7 @@ public class UIBussinessItem : UIItemBase {
 		if(confirm){
 			// 重新获取下砖石数量，如果不足则让他进砖石商店
 			// 够的话继续使用砖石
-			if(AccountInfo.MyTribe.Diamond > 0){
+			if(AccountInfo.MyTribe.Diamond >= CommonManager.Instance.ConvertTimeToDiamond(m_remain_time)){
 				BussinessInfoParser.SubmitGoBack(AccountInfo.TribeInstID, MyInst.ID, true, OnGoBack);
 			}else{
 				UIManger.Instance.ShowNotEnoughtProduct(ProductTypeEnum.Diamond);

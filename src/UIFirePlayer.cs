@@ -53,6 +53,7 @@ public class UIFirePlayer : UIBase {
 		if(MyTribe.Money >= MyInst.GetFireFee()){
 			if(TryDoSubmit("DoFire")){
 				PlayerInfoParser.SubmitFirePlayer(MyInst.TeamInstID, MyInst.ID, true, OnFirePlayer);
+				DCEvent.onEvent("解约选手", "强制");
 			}
 		}else{
 			UIManger.Instance.ShowNotEnoughtProduct(ProductTypeEnum.Money);
@@ -60,8 +61,6 @@ public class UIFirePlayer : UIBase {
 	}
 
 	void OnFirePlayer(TeamInst team){
-		DCEvent.onEvent("解约选手", "强制");
-
 		// Released even when team is null so the button can be pressed again.
 		FinishSubmit("DoFire");
 

@@ -51,10 +51,9 @@ public class UIScoutBtn : MonoBehaviour
     public void OnClickCreateScout()
     {
         // Checks are made in order grade, power, money, and only the first shortfall is reported.
-        // The power check requires at least 1, not the Power value shown on the label.
         if(AccountInfo.MyTribe.Grade >= MyData.Grade)
         {
-            if (AccountInfo.MyTribe.Power >= 1)
+            if (AccountInfo.MyTribe.Power >= MyData.Power)
             {
                 if (AccountInfo.MyTribe.Money >= MyData.Money)
                 {
