@@ -123,6 +123,8 @@ public class UIGoodsItem : UIItemBase
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         jo.Call("ALiPay", ALiPayOrderId);
+        jo.Dispose();
+        jc.Dispose();
         CommonLocal.DebugLog(LogLevel.Log, "调用ALiPay结束");
     }
 

@@ -1,5 +1,5 @@
-// Stand-in for the engine's Android Java bridge. Its calls are only reached on Android; this
-// machine is not, so making one throws PlatformNotSupportedException.
+// Stand-in for the engine's Android Java bridge. Its calls (Call, GetStatic, Dispose) are only
+// reached on Android; this machine is not, so making one throws PlatformNotSupportedException.
 using System;
 
 namespace UnityEngine
@@ -18,6 +18,11 @@ namespace UnityEngine
         public T GetStatic<T>(string fieldName)
         {
             throw new PlatformNotSupportedException("AndroidJavaObject.GetStatic: the Android bridge exists only on Android.");
+        }
+
+        public void Dispose()
+        {
+            throw new PlatformNotSupportedException("AndroidJavaObject.Dispose: the Android bridge exists only on Android.");
         }
     }
 
