@@ -228,8 +228,9 @@ public static class HostScenes
     }
 
     /// <summary>The login scene. Roots wake in this order: CommonLocal before Login (Login.Start
-    /// makes it from PrefabCommon only when there is none); AppStore, BGMusic and ShareManager keep themselves across
-    /// scenes; PayResult is the object native payment calls reach; StartTest starts the test bot.</summary>
+    /// makes it from PrefabCommon only when there is none); AppStore, BGMusic and ShareManager
+    /// keep themselves across scenes; PayResult is the object native payment calls reach;
+    /// StartTest starts the test bot.</summary>
     public static void BuildLogin()
     {
         GameObject layer = new GameObject("UILayer");
