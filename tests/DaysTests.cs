@@ -170,21 +170,14 @@ public class DaysTests
         Assert.Equal(90, AccountInfo.MyTribe.Diamond);
 
         Assert.Empty(Reply<Dictionary<int, int>>(cb => TribeInfoParser.SubmitBuyGoods(Tribe, 4, cb)));
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(TextWriter.Synchronized(log));
-        try
+        WithLog(log =>
         {
             new GameObject("store").AddComponent<AppStore>().SendTestHTTP(true);
             Assert.True(StepUntil(() => log.ToString().Contains("token = {\"StateCode\":1")));
             Assert.Null(HostCommands.Click("AppStore", "GoOnSuccess", "\"receipt\""));
             Assert.Null(HostCommands.Click("PayResult", "ALiPaySuccess", "{\"alipay_trade_app_pay_response\":{\"total_amount\":\"6.00\"}}"));
             Assert.True(StepUntil(() => log.ToString().Contains("发放物品个数0")));
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
+        });
         Assert.Equal(90, Reply<TribeInst>(cb => TribeInfoParser.SubmitGetInst(Tribe, cb)).Diamond);
     }
 

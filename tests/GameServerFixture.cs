@@ -36,10 +36,7 @@ public sealed class GameServerFixture : IDisposable
     /// </summary>
     internal GameServerFixture(string timeZone)
     {
-        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
+        int port = FreePort();
 
         ResourcesPath = Path.Combine(Path.GetTempPath(), "gameserver-" + Guid.NewGuid().ToString("N"));
         string source = Path.Combine(AppContext.BaseDirectory, "Resources");
@@ -100,6 +97,32 @@ public sealed class GameServerFixture : IDisposable
             m_server.WaitForExit();
         }
         Directory.Delete(ResourcesPath, true);
+    }
+
+    /// <summary>A loopback port that is free when asked for.</summary>
+    public static int FreePort()
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return port;
+    }
+
+    /// <summary>Runs body with the console (where the game's log goes) written to log.</summary>
+    public static void WithLog(Action<StringWriter> body)
+    {
+        TextWriter console = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(TextWriter.Synchronized(log));
+        try
+        {
+            body(log);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
     }
 
     /// <summary>

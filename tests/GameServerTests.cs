@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Net.Http;
 using PriroNex.Model;
 using UnityEngine;
@@ -55,11 +54,8 @@ public class GameServerTests
     [Fact]
     public void UnknownTokenGetsNoCallback()
     {
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(TextWriter.Synchronized(log));
         bool called = false;
-        try
+        GameServerFixture.WithLog(log =>
         {
             ActionParam args = new ActionParam();
             args["Token"] = "no-such-token";
@@ -67,11 +63,7 @@ public class GameServerTests
             Net.Instance.Send(1001, r => called = true, args, true);
             Assert.True(GameServerFixture.StepUntil(() => log.ToString().Contains("unknown token")));
             GameServerFixture.StepUntil(() => called, 0.2);
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
+        });
         Assert.False(called);
     }
 }

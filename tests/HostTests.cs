@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using System.IO;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -59,25 +58,24 @@ public class HostTests
         Engine.ResourcesPath = m_server.ResourcesPath;
         Engine.DeviceUniqueIdentifier = "host-test-" + Guid.NewGuid().ToString("N");
         CommonLocal.Instance = null;
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(TextWriter.Synchronized(log));
         try
         {
-            Engine.RunInitializeOnLoadMethods(typeof(Login).Assembly);
-            GameObject common = Engine.CreatePrefab("Common");
-            common.AddComponent<CommonLocal>();
-            GameObject go = new GameObject("Login");
-            go.SetActive(false);
-            go.AddComponent<Login>().PrefabCommon = common;
-            go.SetActive(true);
+            WithLog(log =>
+            {
+                Engine.RunInitializeOnLoadMethods(typeof(Login).Assembly);
+                GameObject common = Engine.CreatePrefab("Common");
+                common.AddComponent<CommonLocal>();
+                GameObject go = new GameObject("Login");
+                go.SetActive(false);
+                go.AddComponent<Login>().PrefabCommon = common;
+                go.SetActive(true);
 
-            Assert.True(Run(() => log.ToString().Contains("OnGetTribeInst")), "the login did not end");
-            Assert.DoesNotContain("NullReferenceException", log.ToString());
+                Assert.True(Run(() => log.ToString().Contains("OnGetTribeInst")), "the login did not end");
+                Assert.DoesNotContain("NullReferenceException", log.ToString());
+            });
         }
         finally
         {
-            Console.SetOut(console);
             Engine.Reset();
             Engine.DeviceUniqueIdentifier = null;
         }

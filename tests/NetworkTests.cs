@@ -1,8 +1,5 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using PriroNex.Common;
 using PriroNex.Control;
 using PriroNex.Model;
@@ -55,29 +52,25 @@ public class NetworkTests
     [Fact]
     public void ReplyCutShortHasNoHead()
     {
-        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-        probe.Stop();
+        string url = "http://127.0.0.1:" + GameServerFixture.FreePort() + "/";
         HttpListener listener = new HttpListener();
         listener.Prefixes.Add(url);
         listener.Start();
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(TextWriter.Synchronized(log));
         try
         {
-            // Two bytes: not even the length of the head.
-            listener.GetContextAsync().ContinueWith(t => t.Result.Response.Close(new byte[] { 2, 0 }, false));
-            ActionParam args = new ActionParam();
-            args["Token"] = AccountInfo.Token;
-            NetWriter.SetUrl(url);
-            Net.Instance.Send(1001, null, args, false);
-            Assert.True(GameServerFixture.StepUntil(() => log.ToString().Contains("the reply has no valid head")));
+            GameServerFixture.WithLog(log =>
+            {
+                // Two bytes: not even the length of the head.
+                listener.GetContextAsync().ContinueWith(t => t.Result.Response.Close(new byte[] { 2, 0 }, false));
+                ActionParam args = new ActionParam();
+                args["Token"] = AccountInfo.Token;
+                NetWriter.SetUrl(url);
+                Net.Instance.Send(1001, null, args, false);
+                Assert.True(GameServerFixture.StepUntil(() => log.ToString().Contains("the reply has no valid head")));
+            });
         }
         finally
         {
-            Console.SetOut(console);
             listener.Close();
         }
     }
