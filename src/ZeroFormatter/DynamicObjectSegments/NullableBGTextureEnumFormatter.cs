@@ -40,9 +40,9 @@ namespace ZeroFormatter.DynamicObjectSegments
         public override global::BGTextureEnum? Deserialize(ref byte[] bytes, int offset, DirtyTracker tracker, out int byteSize)
         {
             byteSize = 5;
-            var count = BinaryUtil.ReadBoolean(ref bytes, offset);
+            var hasValue = BinaryUtil.ReadBoolean(ref bytes, offset);
 
-            if (!count)
+            if (!hasValue)
             {
                 // byteSize stays 5 for absent values, matching what Serialize always returns.
                 return null;

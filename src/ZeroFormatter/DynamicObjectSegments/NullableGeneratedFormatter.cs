@@ -57,8 +57,8 @@ namespace ZeroFormatter.DynamicObjectSegments
             // following fields aligned.
             byteSize = 5;
             
-            var zfv_1 = ZeroFormatter.Internal.BinaryUtil.ReadBoolean(ref bytes, offset);
-            if (!zfv_1)
+            var hasValue = ZeroFormatter.Internal.BinaryUtil.ReadBoolean(ref bytes, offset);
+            if (!hasValue)
             {
                 
                 // A cleared flag means the value was empty when written. The integer bytes are not
@@ -154,8 +154,8 @@ namespace ZeroFormatter.DynamicObjectSegments
             // fixed slot.
             byteSize = 5;
             
-            var zfv_1 = ZeroFormatter.Internal.BinaryUtil.ReadBoolean(ref bytes, offset);
-            if (!zfv_1)
+            var hasValue = ZeroFormatter.Internal.BinaryUtil.ReadBoolean(ref bytes, offset);
+            if (!hasValue)
             {
                 
                 return null;
@@ -239,8 +239,8 @@ namespace ZeroFormatter.DynamicObjectSegments
             // Five even for null, so callers skip the whole slot.
             byteSize = 5;
             
-            var zfv_1 = ZeroFormatter.Internal.BinaryUtil.ReadBoolean(ref bytes, offset);
-            if (!zfv_1)
+            var hasValue = ZeroFormatter.Internal.BinaryUtil.ReadBoolean(ref bytes, offset);
+            if (!hasValue)
             {
                 
                 return null;
@@ -321,8 +321,8 @@ namespace ZeroFormatter.DynamicObjectSegments
         {
             byteSize = 5;
             
-            var zfv_1 = ZeroFormatter.Internal.BinaryUtil.ReadBoolean(ref bytes, offset);
-            if (!zfv_1)
+            var hasValue = ZeroFormatter.Internal.BinaryUtil.ReadBoolean(ref bytes, offset);
+            if (!hasValue)
             {
                 
                 return null;
@@ -403,8 +403,8 @@ namespace ZeroFormatter.DynamicObjectSegments
         {
             byteSize = 5;
             
-            var zfv_1 = ZeroFormatter.Internal.BinaryUtil.ReadBoolean(ref bytes, offset);
-            if (!zfv_1)
+            var hasValue = ZeroFormatter.Internal.BinaryUtil.ReadBoolean(ref bytes, offset);
+            if (!hasValue)
             {
                 
                 return null;
@@ -483,8 +483,8 @@ namespace ZeroFormatter.DynamicObjectSegments
         {
             byteSize = 5;
             
-            var zfv_1 = ZeroFormatter.Internal.BinaryUtil.ReadBoolean(ref bytes, offset);
-            if (!zfv_1)
+            var hasValue = ZeroFormatter.Internal.BinaryUtil.ReadBoolean(ref bytes, offset);
+            if (!hasValue)
             {
                 
                 return null;
@@ -563,8 +563,8 @@ namespace ZeroFormatter.DynamicObjectSegments
         {
             byteSize = 5;
             
-            var zfv_1 = ZeroFormatter.Internal.BinaryUtil.ReadBoolean(ref bytes, offset);
-            if (!zfv_1)
+            var hasValue = ZeroFormatter.Internal.BinaryUtil.ReadBoolean(ref bytes, offset);
+            if (!hasValue)
             {
                 
                 return null;
@@ -643,8 +643,8 @@ namespace ZeroFormatter.DynamicObjectSegments
         {
             byteSize = 5;
             
-            var zfv_1 = ZeroFormatter.Internal.BinaryUtil.ReadBoolean(ref bytes, offset);
-            if (!zfv_1)
+            var hasValue = ZeroFormatter.Internal.BinaryUtil.ReadBoolean(ref bytes, offset);
+            if (!hasValue)
             {
                 
                 return null;
@@ -723,8 +723,8 @@ namespace ZeroFormatter.DynamicObjectSegments
         {
             byteSize = 5;
             
-            var zfv_1 = ZeroFormatter.Internal.BinaryUtil.ReadBoolean(ref bytes, offset);
-            if (!zfv_1)
+            var hasValue = ZeroFormatter.Internal.BinaryUtil.ReadBoolean(ref bytes, offset);
+            if (!hasValue)
             {
                 
                 return null;
@@ -803,8 +803,8 @@ namespace ZeroFormatter.DynamicObjectSegments
         {
             byteSize = 5;
             
-            var zfv_1 = ZeroFormatter.Internal.BinaryUtil.ReadBoolean(ref bytes, offset);
-            if (!zfv_1)
+            var hasValue = ZeroFormatter.Internal.BinaryUtil.ReadBoolean(ref bytes, offset);
+            if (!hasValue)
             {
                 
                 return null;
@@ -883,8 +883,8 @@ namespace ZeroFormatter.DynamicObjectSegments
         {
             byteSize = 5;
             
-            var zfv_1 = ZeroFormatter.Internal.BinaryUtil.ReadBoolean(ref bytes, offset);
-            if (!zfv_1)
+            var hasValue = ZeroFormatter.Internal.BinaryUtil.ReadBoolean(ref bytes, offset);
+            if (!hasValue)
             {
                 
                 return null;
@@ -963,8 +963,8 @@ namespace ZeroFormatter.DynamicObjectSegments
         {
             byteSize = 5;
             
-            var zfv_1 = ZeroFormatter.Internal.BinaryUtil.ReadBoolean(ref bytes, offset);
-            if (!zfv_1)
+            var hasValue = ZeroFormatter.Internal.BinaryUtil.ReadBoolean(ref bytes, offset);
+            if (!hasValue)
             {
                 
                 return null;
@@ -1045,8 +1045,8 @@ namespace ZeroFormatter.DynamicObjectSegments
             // Five for both branches, so callers stay aligned.
             byteSize = 5;
             
-            var zfv_1 = ZeroFormatter.Internal.BinaryUtil.ReadBoolean(ref bytes, offset);
-            if (!zfv_1)
+            var hasValue = ZeroFormatter.Internal.BinaryUtil.ReadBoolean(ref bytes, offset);
+            if (!hasValue)
             {
                 
                 return null;

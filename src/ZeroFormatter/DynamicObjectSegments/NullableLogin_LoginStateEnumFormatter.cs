@@ -41,9 +41,9 @@ namespace ZeroFormatter.DynamicObjectSegments
         {
             byteSize = 5;
             // Only the flag decides absence; the 4 value bytes are ignored when it is false.
-            var count = BinaryUtil.ReadBoolean(ref bytes, offset);
+            var hasValue = BinaryUtil.ReadBoolean(ref bytes, offset);
 
-            if (!count)
+            if (!hasValue)
             {
                 // byteSize is still 5 here, so the caller skips the full slot.
                 return null;

@@ -41,9 +41,9 @@ namespace ZeroFormatter.DynamicObjectSegments
         {
             byteSize = 5;
             // When this flag is false the 4 value bytes are skipped unread.
-            var count = BinaryUtil.ReadBoolean(ref bytes, offset);
+            var hasValue = BinaryUtil.ReadBoolean(ref bytes, offset);
 
-            if (!count)
+            if (!hasValue)
             {
                 // byteSize stays 5 so the caller moves past the full slot.
                 return null;

@@ -41,9 +41,9 @@ namespace ZeroFormatter.DynamicObjectSegments
         {
             byteSize = 5;
             // Only this flag decides absence; the following 4 bytes are not read when it is false.
-            var count = BinaryUtil.ReadBoolean(ref bytes, offset);
+            var hasValue = BinaryUtil.ReadBoolean(ref bytes, offset);
 
-            if (!count)
+            if (!hasValue)
             {
                 // The reported size is still 5, so the caller advances past the whole slot.
                 return null;

@@ -42,9 +42,9 @@ namespace ZeroFormatter.DynamicObjectSegments
         public override global::ShareReasonEnum? Deserialize(ref byte[] bytes, int offset, DirtyTracker tracker, out int byteSize)
         {
             byteSize = 5;
-            var count = BinaryUtil.ReadBoolean(ref bytes, offset);
+            var hasValue = BinaryUtil.ReadBoolean(ref bytes, offset);
 
-            if (!count)
+            if (!hasValue)
             {
                 return null;
             }

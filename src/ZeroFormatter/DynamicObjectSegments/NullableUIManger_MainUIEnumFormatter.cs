@@ -40,9 +40,9 @@ namespace ZeroFormatter.DynamicObjectSegments
         {
             byteSize = 5;
             // Only the flag is trusted for absence; the value bytes are ignored when it is false.
-            var count = BinaryUtil.ReadBoolean(ref bytes, offset);
+            var hasValue = BinaryUtil.ReadBoolean(ref bytes, offset);
 
-            if (!count)
+            if (!hasValue)
             {
                 // Size is still reported as 5 so the caller skips the whole slot.
                 return null;

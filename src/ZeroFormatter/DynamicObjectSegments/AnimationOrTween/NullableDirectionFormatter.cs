@@ -41,9 +41,9 @@ namespace ZeroFormatter.DynamicObjectSegments.AnimationOrTween
         {
             byteSize = 5;
             // Only the flag decides absence; the following 4 bytes are ignored when it is false.
-            var count = BinaryUtil.ReadBoolean(ref bytes, offset);
+            var hasValue = BinaryUtil.ReadBoolean(ref bytes, offset);
 
-            if (!count)
+            if (!hasValue)
             {
                 // Reported size stays 5 so the caller skips the full slot.
                 return null;

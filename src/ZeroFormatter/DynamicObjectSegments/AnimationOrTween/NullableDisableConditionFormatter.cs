@@ -43,9 +43,9 @@ namespace ZeroFormatter.DynamicObjectSegments.AnimationOrTween
         {
             byteSize = 5;
             // Only this flag decides absence; when it is false the 4 value bytes are ignored.
-            var count = BinaryUtil.ReadBoolean(ref bytes, offset);
+            var hasValue = BinaryUtil.ReadBoolean(ref bytes, offset);
 
-            if (!count)
+            if (!hasValue)
             {
                 // Size is still 5 so the caller skips the full slot.
                 return null;

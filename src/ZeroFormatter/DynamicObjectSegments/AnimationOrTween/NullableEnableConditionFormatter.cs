@@ -42,9 +42,9 @@ namespace ZeroFormatter.DynamicObjectSegments.AnimationOrTween
         {
             byteSize = 5;
             // When the flag is false the value bytes are skipped unread.
-            var count = BinaryUtil.ReadBoolean(ref bytes, offset);
+            var hasValue = BinaryUtil.ReadBoolean(ref bytes, offset);
 
-            if (!count)
+            if (!hasValue)
             {
                 // byteSize is 5 here too, so the caller moves past the whole slot.
                 return null;

@@ -41,9 +41,9 @@ namespace ZeroFormatter.DynamicObjectSegments.AnimationOrTween
         {
             byteSize = 5;
             // A false flag means the 4 value bytes are not read.
-            var count = BinaryUtil.ReadBoolean(ref bytes, offset);
+            var hasValue = BinaryUtil.ReadBoolean(ref bytes, offset);
 
-            if (!count)
+            if (!hasValue)
             {
                 // byteSize remains 5 here so the caller advances by the whole slot.
                 return null;

@@ -43,9 +43,9 @@ namespace ZeroFormatter.DynamicObjectSegments.PriroNex.Common
             byteSize = 5;
             // Only the flag decides absence; the 4 value bytes are ignored when it is false,
             // whatever they contain.
-            var count = BinaryUtil.ReadBoolean(ref bytes, offset);
+            var hasValue = BinaryUtil.ReadBoolean(ref bytes, offset);
 
-            if (!count)
+            if (!hasValue)
             {
                 // Reported size is still 5, so the caller skips the full slot.
                 return null;

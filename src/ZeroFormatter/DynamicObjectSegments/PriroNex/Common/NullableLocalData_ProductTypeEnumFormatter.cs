@@ -43,9 +43,9 @@ namespace ZeroFormatter.DynamicObjectSegments.PriroNex.Common
         {
             byteSize = 5;
             // When this flag is false the following 4 value bytes are never read.
-            var count = BinaryUtil.ReadBoolean(ref bytes, offset);
+            var hasValue = BinaryUtil.ReadBoolean(ref bytes, offset);
 
-            if (!count)
+            if (!hasValue)
             {
                 // byteSize stays 5 for absent values so the caller advances by the whole slot.
                 return null;

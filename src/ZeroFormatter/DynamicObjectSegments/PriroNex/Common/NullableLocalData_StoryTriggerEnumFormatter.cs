@@ -44,9 +44,9 @@ namespace ZeroFormatter.DynamicObjectSegments.PriroNex.Common
             byteSize = 5;
             // A false flag means the following 4 value bytes are skipped unread, whatever they
             // contain.
-            var count = BinaryUtil.ReadBoolean(ref bytes, offset);
+            var hasValue = BinaryUtil.ReadBoolean(ref bytes, offset);
 
-            if (!count)
+            if (!hasValue)
             {
                 // byteSize remains 5 here so the caller advances past the whole slot, not just the
                 // flag byte.
