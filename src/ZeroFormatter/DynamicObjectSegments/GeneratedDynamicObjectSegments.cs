@@ -28,10 +28,10 @@ namespace ZeroFormatter.DynamicObjectSegments
             BinaryUtil.WriteBoolean(ref bytes, offset, value.HasValue);
             if (value.HasValue)
             {
-                // offset + 5 - 4 places the integer in the last four bytes of the slot, right
+                // offset + 1 places the integer in the last four bytes of the slot, right
                 // after the one-byte flag. For example, with offset 10 the flag goes at 10, the
                 // integer fills 11 to 14, and the next field starts at 15.
-                BinaryUtil.WriteInt32(ref bytes, offset + 5 - 4, (int)value);
+                BinaryUtil.WriteInt32(ref bytes, offset + 1, (int)value);
             }
             else
             {
@@ -53,7 +53,7 @@ namespace ZeroFormatter.DynamicObjectSegments
             if (!hasValue) return null;
             // The cast does not check that the integer is a defined member of the enum, so
             // out-of-range stored numbers come back unchanged.
-            return (UIRoot.Constraint)BinaryUtil.ReadInt32(ref bytes, offset + 5 - 4);
+            return (UIRoot.Constraint)BinaryUtil.ReadInt32(ref bytes, offset + 1);
         }
     }
 
@@ -104,7 +104,7 @@ namespace ZeroFormatter.DynamicObjectSegments
             if (value.HasValue)
             {
                 // The integer starts one byte after the flag, at offset + 1.
-                BinaryUtil.WriteInt32(ref bytes, offset + 5 - 4, (int)value);
+                BinaryUtil.WriteInt32(ref bytes, offset + 1, (int)value);
             }
             else
             {
@@ -119,7 +119,7 @@ namespace ZeroFormatter.DynamicObjectSegments
             byteSize = 5;
             var hasValue = BinaryUtil.ReadBoolean(ref bytes, offset);
             if (!hasValue) return null;
-            return (UIStretch.Style)BinaryUtil.ReadInt32(ref bytes, offset + 5 - 4);
+            return (UIStretch.Style)BinaryUtil.ReadInt32(ref bytes, offset + 1);
         }
     }
 
@@ -166,7 +166,7 @@ namespace ZeroFormatter.DynamicObjectSegments
             if (value.HasValue)
             {
                 // The value bytes start at offset + 1, right after the flag.
-                BinaryUtil.WriteInt32(ref bytes, offset + 5 - 4, (int)value);
+                BinaryUtil.WriteInt32(ref bytes, offset + 1, (int)value);
             }
             else
             {
@@ -181,7 +181,7 @@ namespace ZeroFormatter.DynamicObjectSegments
             byteSize = 5;
             var hasValue = BinaryUtil.ReadBoolean(ref bytes, offset);
             if (!hasValue) return null;
-            return (UITextList.Style)BinaryUtil.ReadInt32(ref bytes, offset + 5 - 4);
+            return (UITextList.Style)BinaryUtil.ReadInt32(ref bytes, offset + 1);
         }
     }
 
@@ -225,7 +225,7 @@ namespace ZeroFormatter.DynamicObjectSegments
             BinaryUtil.WriteBoolean(ref bytes, offset, value.HasValue);
             if (value.HasValue)
             {
-                BinaryUtil.WriteInt32(ref bytes, offset + 5 - 4, (int)value);
+                BinaryUtil.WriteInt32(ref bytes, offset + 1, (int)value);
             }
             else
             {
@@ -240,7 +240,7 @@ namespace ZeroFormatter.DynamicObjectSegments
             byteSize = 5;
             var hasValue = BinaryUtil.ReadBoolean(ref bytes, offset);
             if (!hasValue) return null;
-            return (ActionTypeEnum)BinaryUtil.ReadInt32(ref bytes, offset + 5 - 4);
+            return (ActionTypeEnum)BinaryUtil.ReadInt32(ref bytes, offset + 1);
         }
     }
 
@@ -284,7 +284,7 @@ namespace ZeroFormatter.DynamicObjectSegments
             BinaryUtil.WriteBoolean(ref bytes, offset, value.HasValue);
             if (value.HasValue)
             {
-                BinaryUtil.WriteInt32(ref bytes, offset + 5 - 4, (int)value);
+                BinaryUtil.WriteInt32(ref bytes, offset + 1, (int)value);
             }
             else
             {
@@ -298,7 +298,7 @@ namespace ZeroFormatter.DynamicObjectSegments
             byteSize = 5;
             var hasValue = BinaryUtil.ReadBoolean(ref bytes, offset);
             if (!hasValue) return null;
-            return (HandlerEnum)BinaryUtil.ReadInt32(ref bytes, offset + 5 - 4);
+            return (HandlerEnum)BinaryUtil.ReadInt32(ref bytes, offset + 1);
         }
     }
 
@@ -343,7 +343,7 @@ namespace ZeroFormatter.DynamicObjectSegments
             BinaryUtil.WriteBoolean(ref bytes, offset, value.HasValue);
             if (value.HasValue)
             {
-                BinaryUtil.WriteInt32(ref bytes, offset + 5 - 4, (int)value);
+                BinaryUtil.WriteInt32(ref bytes, offset + 1, (int)value);
             }
             else
             {
@@ -357,7 +357,7 @@ namespace ZeroFormatter.DynamicObjectSegments
             byteSize = 5;
             var hasValue = BinaryUtil.ReadBoolean(ref bytes, offset);
             if (!hasValue) return null;
-            return (MobileTypeEnum)BinaryUtil.ReadInt32(ref bytes, offset + 5 - 4);
+            return (MobileTypeEnum)BinaryUtil.ReadInt32(ref bytes, offset + 1);
         }
     }
 
@@ -403,7 +403,7 @@ namespace ZeroFormatter.DynamicObjectSegments
             BinaryUtil.WriteBoolean(ref bytes, offset, value.HasValue);
             if (value.HasValue)
             {
-                BinaryUtil.WriteInt32(ref bytes, offset + 5 - 4, (int)value);
+                BinaryUtil.WriteInt32(ref bytes, offset + 1, (int)value);
             }
             else
             {
@@ -417,7 +417,7 @@ namespace ZeroFormatter.DynamicObjectSegments
             byteSize = 5;
             var hasValue = BinaryUtil.ReadBoolean(ref bytes, offset);
             if (!hasValue) return null;
-            return (LoginErrorEnum)BinaryUtil.ReadInt32(ref bytes, offset + 5 - 4);
+            return (LoginErrorEnum)BinaryUtil.ReadInt32(ref bytes, offset + 1);
         }
     }
 
@@ -461,7 +461,7 @@ namespace ZeroFormatter.DynamicObjectSegments
             BinaryUtil.WriteBoolean(ref bytes, offset, value.HasValue);
             if (value.HasValue)
             {
-                BinaryUtil.WriteInt32(ref bytes, offset + 5 - 4, (int)value);
+                BinaryUtil.WriteInt32(ref bytes, offset + 1, (int)value);
             }
             else
             {
@@ -475,7 +475,7 @@ namespace ZeroFormatter.DynamicObjectSegments
             byteSize = 5;
             var hasValue = BinaryUtil.ReadBoolean(ref bytes, offset);
             if (!hasValue) return null;
-            return (Net.Status)BinaryUtil.ReadInt32(ref bytes, offset + 5 - 4);
+            return (Net.Status)BinaryUtil.ReadInt32(ref bytes, offset + 1);
         }
     }
 
@@ -519,7 +519,7 @@ namespace ZeroFormatter.DynamicObjectSegments
             BinaryUtil.WriteBoolean(ref bytes, offset, value.HasValue);
             if (value.HasValue)
             {
-                BinaryUtil.WriteInt32(ref bytes, offset + 5 - 4, (int)value);
+                BinaryUtil.WriteInt32(ref bytes, offset + 1, (int)value);
             }
             else
             {
@@ -533,7 +533,7 @@ namespace ZeroFormatter.DynamicObjectSegments
             byteSize = 5;
             var hasValue = BinaryUtil.ReadBoolean(ref bytes, offset);
             if (!hasValue) return null;
-            return (Net.eNetError)BinaryUtil.ReadInt32(ref bytes, offset + 5 - 4);
+            return (Net.eNetError)BinaryUtil.ReadInt32(ref bytes, offset + 1);
         }
     }
 
@@ -577,7 +577,7 @@ namespace ZeroFormatter.DynamicObjectSegments
             BinaryUtil.WriteBoolean(ref bytes, offset, value.HasValue);
             if (value.HasValue)
             {
-                BinaryUtil.WriteInt32(ref bytes, offset + 5 - 4, (int)value);
+                BinaryUtil.WriteInt32(ref bytes, offset + 1, (int)value);
             }
             else
             {
@@ -591,7 +591,7 @@ namespace ZeroFormatter.DynamicObjectSegments
             byteSize = 5;
             var hasValue = BinaryUtil.ReadBoolean(ref bytes, offset);
             if (!hasValue) return null;
-            return (BGMusic.BGMType)BinaryUtil.ReadInt32(ref bytes, offset + 5 - 4);
+            return (BGMusic.BGMType)BinaryUtil.ReadInt32(ref bytes, offset + 1);
         }
     }
 
@@ -635,7 +635,7 @@ namespace ZeroFormatter.DynamicObjectSegments
             BinaryUtil.WriteBoolean(ref bytes, offset, value.HasValue);
             if (value.HasValue)
             {
-                BinaryUtil.WriteInt32(ref bytes, offset + 5 - 4, (int)value);
+                BinaryUtil.WriteInt32(ref bytes, offset + 1, (int)value);
             }
             else
             {
@@ -649,7 +649,7 @@ namespace ZeroFormatter.DynamicObjectSegments
             byteSize = 5;
             var hasValue = BinaryUtil.ReadBoolean(ref bytes, offset);
             if (!hasValue) return null;
-            return (BGMusic.FadeInOutEnum)BinaryUtil.ReadInt32(ref bytes, offset + 5 - 4);
+            return (BGMusic.FadeInOutEnum)BinaryUtil.ReadInt32(ref bytes, offset + 1);
         }
     }
 
@@ -694,7 +694,7 @@ namespace ZeroFormatter.DynamicObjectSegments
             BinaryUtil.WriteBoolean(ref bytes, offset, value.HasValue);
             if (value.HasValue)
             {
-                BinaryUtil.WriteInt32(ref bytes, offset + 5 - 4, (int)value);
+                BinaryUtil.WriteInt32(ref bytes, offset + 1, (int)value);
             }
             else
             {
@@ -708,7 +708,7 @@ namespace ZeroFormatter.DynamicObjectSegments
             byteSize = 5;
             var hasValue = BinaryUtil.ReadBoolean(ref bytes, offset);
             if (!hasValue) return null;
-            return (LogLevel)BinaryUtil.ReadInt32(ref bytes, offset + 5 - 4);
+            return (LogLevel)BinaryUtil.ReadInt32(ref bytes, offset + 1);
         }
     }
 
@@ -752,7 +752,7 @@ namespace ZeroFormatter.DynamicObjectSegments
             BinaryUtil.WriteBoolean(ref bytes, offset, value.HasValue);
             if (value.HasValue)
             {
-                BinaryUtil.WriteInt32(ref bytes, offset + 5 - 4, (int)value);
+                BinaryUtil.WriteInt32(ref bytes, offset + 1, (int)value);
             }
             else
             {
@@ -766,7 +766,7 @@ namespace ZeroFormatter.DynamicObjectSegments
             byteSize = 5;
             var hasValue = BinaryUtil.ReadBoolean(ref bytes, offset);
             if (!hasValue) return null;
-            return (MapType)BinaryUtil.ReadInt32(ref bytes, offset + 5 - 4);
+            return (MapType)BinaryUtil.ReadInt32(ref bytes, offset + 1);
         }
     }
 
