@@ -155,8 +155,8 @@ namespace ZeroFormatter
 			Formatters.Formatter<Formatters.DefaultResolver, global::UIStretch.Style?>.Register(new ZeroFormatter.DynamicObjectSegments.NullableUIStretch_StyleFormatter<Formatters.DefaultResolver>());
 			Formatters.Formatter<Formatters.DefaultResolver, global::UITextList.Style>.Register(new ZeroFormatter.DynamicObjectSegments.UITextList_StyleFormatter<Formatters.DefaultResolver>());
 			Formatters.Formatter<Formatters.DefaultResolver, global::UITextList.Style?>.Register(new ZeroFormatter.DynamicObjectSegments.NullableUITextList_StyleFormatter<Formatters.DefaultResolver>());
-			Formatters.Formatter<Formatters.DefaultResolver, global::ActionTypeEnum>.Register(new ZeroFormatter.DynamicObjectSegments.ActionTypeFormatter<Formatters.DefaultResolver>());
-			Formatters.Formatter<Formatters.DefaultResolver, global::ActionTypeEnum?>.Register(new ZeroFormatter.DynamicObjectSegments.NullableActionTypeFormatter<Formatters.DefaultResolver>());
+			Formatters.Formatter<Formatters.DefaultResolver, global::ActionTypeEnum>.Register(new ZeroFormatter.DynamicObjectSegments.ActionTypeEnumFormatter<Formatters.DefaultResolver>());
+			Formatters.Formatter<Formatters.DefaultResolver, global::ActionTypeEnum?>.Register(new ZeroFormatter.DynamicObjectSegments.NullableActionTypeEnumFormatter<Formatters.DefaultResolver>());
 			Formatters.Formatter<Formatters.DefaultResolver, global::HandlerEnum>.Register(new ZeroFormatter.DynamicObjectSegments.HandlerEnumFormatter<Formatters.DefaultResolver>());
 			Formatters.Formatter<Formatters.DefaultResolver, global::HandlerEnum?>.Register(new ZeroFormatter.DynamicObjectSegments.NullableHandlerEnumFormatter<Formatters.DefaultResolver>());
 			Formatters.Formatter<Formatters.DefaultResolver, global::MobileTypeEnum>.Register(new ZeroFormatter.DynamicObjectSegments.MobileTypeEnumFormatter<Formatters.DefaultResolver>());

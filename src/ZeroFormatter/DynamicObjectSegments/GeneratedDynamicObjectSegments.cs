@@ -186,11 +186,11 @@ namespace ZeroFormatter.DynamicObjectSegments
     }
 
     /// <summary>
-    /// Stores an ActionType as a four-byte integer with a fixed length of 4.
+    /// Stores an ActionTypeEnum as a four-byte integer with a fixed length of 4.
     /// </summary>
-    public class ActionTypeFormatter<TTypeResolver> : Formatter<TTypeResolver, ActionTypeEnum> where TTypeResolver : ITypeResolver, new()
+    public class ActionTypeEnumFormatter<TTypeResolver> : Formatter<TTypeResolver, ActionTypeEnum> where TTypeResolver : ITypeResolver, new()
     {
-        public ActionTypeFormatter()
+        public ActionTypeEnumFormatter()
         {
         }
         public override int? GetLength()
@@ -211,9 +211,9 @@ namespace ZeroFormatter.DynamicObjectSegments
     /// <summary>
     /// This is the optional form of ActionTypeEnum. It uses five bytes, with the flag first.
     /// </summary>
-    public class NullableActionTypeFormatter<TTypeResolver> : Formatter<TTypeResolver, ActionTypeEnum?> where TTypeResolver : ITypeResolver, new()
+    public class NullableActionTypeEnumFormatter<TTypeResolver> : Formatter<TTypeResolver, ActionTypeEnum?> where TTypeResolver : ITypeResolver, new()
     {
-        public NullableActionTypeFormatter()
+        public NullableActionTypeEnumFormatter()
         {
         }
         public override int? GetLength()
