@@ -1,5 +1,4 @@
 using System;
-using SystemException = System.SystemException;
 using System.Xml;
 
 namespace Mono.Xml
