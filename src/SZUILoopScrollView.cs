@@ -50,21 +50,20 @@ public class SZUILoopScrollView : MonoBehaviour {
             int resetIndex = -1;                //要改变端的下标
             int insertIndex = -1;               //头部需要插入的下标
             int offset = 0;                     //偏移系数  
-            // Despite the names, these flags are true when the end item is visible.
-            bool headDisappear = itemList[0].isVisible;
-            bool tailDisappear = itemList[itemList.Count - 1].isVisible;
+            bool headVisible = itemList[0].isVisible;
+            bool tailVisible = itemList[itemList.Count - 1].isVisible;
             // One end visible and the other not means the strip has scrolled that way, so one item
             // is moved.
-            if (headDisappear == tailDisappear) //如果两端都不可见  或者 两端都可见 就不用挪动端
+            if (headVisible == tailVisible) //如果两端都不可见  或者 两端都可见 就不用挪动端
                 return;
 
-            if (headDisappear)
+            if (headVisible)
             {
                 resetIndex = itemList.Count - 1;
                 insertIndex = 0;
                 offset = 1;
             }
-            else if (tailDisappear)
+            else if (tailVisible)
             {
                 resetIndex = 0;
                 insertIndex = itemList.Count - 1;
