@@ -95,9 +95,9 @@ public class Main : MonoBehaviour {
     }
 
     void OnTweenScaleInfoFinish() {
-        // A single reward entry under key 4 carries the tribe's current Money.
+        // A single reward entry under the Money key carries the tribe's current Money.
         Dictionary<int, int> rewards = new Dictionary<int, int>();
-        rewards[4] = AccountInfo.MyTribe.Money;
+        rewards[(int)PriroNex.Control.ItemTypeEnum.Money] = AccountInfo.MyTribe.Money;
         UIGetReward ui = UIManger.Instance.ShowGetReward(rewards);
         ui.Duration = 1.0f;
     }
