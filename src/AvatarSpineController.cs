@@ -27,52 +27,52 @@ public class AvatarSpineController : MonoBehaviour
 
     private Skeleton m_skeleton;
 
-    [SpineAnimation("", "")]
+    [SpineAnimation]
     public List<string> DieList;
 
-    [SpineAnimation("", "")]
+    [SpineAnimation]
     public List<string> AttackList;
 
-    [SpineAnimation("", "")]
+    [SpineAnimation]
     public List<string> IdleList;
 
-    [SpineAnimation("", "")]
+    [SpineAnimation]
     public List<string> LeaderIdleList;
 
-    [SpineAnimation("", "")]
+    [SpineAnimation]
     public string Walk;
 
-    [SpineAnimation("", "")]
+    [SpineAnimation]
     public string ToRage;
 
-    [SpineAnimation("", "")]
+    [SpineAnimation]
     public string Cheer;
 
-    [SpineAnimation("", "")]
+    [SpineAnimation]
     public string Dizzy;
 
-    [SpineAnimation("", "")]
+    [SpineAnimation]
     public string Hard1;
 
-    [SpineAnimation("", "")]
+    [SpineAnimation]
     public string Hard2;
 
-    [SpineAnimation("", "")]
+    [SpineAnimation]
     public string Hard3;
 
-    [SpineAnimation("", "")]
+    [SpineAnimation]
     public string HitUp;
 
-    [SpineAnimation("", "")]
+    [SpineAnimation]
     public string FallDown;
 
-    [SpineAnimation("", "")]
+    [SpineAnimation]
     public string GetUp;
 
-    [SpineAnimation("", "")]
+    [SpineAnimation]
     public string Work;
 
-    [SpineAnimation("", "")]
+    [SpineAnimation]
     public string Call;
 
     [SpineBone("", "skeletonRenderer")]
@@ -388,7 +388,7 @@ public class AvatarSpineController : MonoBehaviour
     private void OnAnimationComplete(TrackEntry trackEntry)
     {
         // Holds the skeleton on the last frame of the finished clip before listeners are told.
-        MySkeleton.PoseWithAnimation(trackEntry.Animation.Name, trackEntry.Animation.Duration * 1f, false);
+        MySkeleton.PoseWithAnimation(trackEntry.Animation.Name, trackEntry.Animation.Duration, false);
         if (OnSpineAnimationComplete != null) OnSpineAnimationComplete.Invoke(trackEntry.Animation.Name);
     }
 
@@ -559,8 +559,8 @@ public class AvatarSpineController : MonoBehaviour
 
     public void SetAttachment(string slot, Attachment attachment)
     {
-        var slot1 = MySkeleton.FindSlot(slot);
-        if (slot1 != null) slot1.Attachment = attachment;
+        var myslot = MySkeleton.FindSlot(slot);
+        if (myslot != null) myslot.Attachment = attachment;
     }
 
 
