@@ -4,7 +4,7 @@ public class StartTest : MonoBehaviour
 {
     public GameObject test;
     
-    private int i = 0;
+    private int m_spawn_count = 0;
 
 	public int Nums = 1;
     
@@ -18,13 +18,12 @@ public class StartTest : MonoBehaviour
     /// </summary>
     public void StartTestBtn()
     {
-        // i counts spawns, so later presses return here.
-        if (i > 0)
+        if (m_spawn_count > 0)
             return;
 		if (test != null)
 		{
 			GameObject.Instantiate(test);
-		    i++;
+		    m_spawn_count++;
 		}
     }
 	
