@@ -190,7 +190,7 @@ public class Test : MonoBehaviour
 				return;				
 			}
 		}
-		TestPrint.Print(_path, "无法招募直接开始比赛，剩余的钱：" + +testData.tribeInst.Money);
+		TestPrint.Print(_path, "无法招募直接开始比赛，剩余的钱：" + testData.tribeInst.Money);
 		StartMatch();
 	}
 
@@ -250,12 +250,12 @@ public class Test : MonoBehaviour
 				// Ascending by star with ID as a tie-break, so myPlayers[0] is the weakest player.
 				// For example, stars 4, 2, 4 sort to 2, 4, 4.
 				testData.myPlayers.Sort ((PlayerInst x, PlayerInst y) => {
-					int retult = x.Star.CompareTo(y.Star);
-					if(retult == 0)
+					int result = x.Star.CompareTo(y.Star);
+					if(result == 0)
 					{
-						retult = x.ID.CompareTo(y.ID);
+						result = x.ID.CompareTo(y.ID);
 					}
-					return retult;
+					return result;
 				});
 				// If the weakest player already has 4 stars, the whole squad is at 4 stars and
 				// scouting is skipped.
@@ -382,12 +382,12 @@ public class Test : MonoBehaviour
 			}
 			// The sort is done again so the order used by the next QianYue scan stays ascending.
 			testData.myPlayers.Sort ((PlayerInst x, PlayerInst y) => {
-				int retult = x.Star.CompareTo(y.Star);
-				if(retult == 0)
+				int result = x.Star.CompareTo(y.Star);
+				if(result == 0)
 				{
-					retult = x.ID.CompareTo(y.ID);
+					result = x.ID.CompareTo(y.ID);
 				}
-				return retult;
+				return result;
 			});
 			QianYue();
         }
@@ -472,7 +472,8 @@ public class Test : MonoBehaviour
             testData.matchInst = matchInst;
 
             TestPrint.Print(_path, "开始比赛: MatchInstID" + matchInst.ID);
-            // The meaning of the 0 and true arguments is not shown here.
+            // Team id 0 (no check of the club's day) and skip_prog true: the match is played
+            // through at once.
             MatchInfoParser.SubmitStartMatch(matchInst.LeagueInstID, matchInst.ID, 0, true, OnStartMatch);
         }
         else
@@ -543,7 +544,7 @@ public class Test : MonoBehaviour
                 {
                     testData.Rank = leagueRankInst.Rank;
                     // If the team is missing from the list, Rank keeps its old value.
-                    break;;
+                    break;
                 }
             }
 
