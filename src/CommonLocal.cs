@@ -459,7 +459,7 @@ public class CommonLocal : MonoBehaviour {
 		}
 		// Values are rounded up, so 2.1 becomes "+3" and -2.5 becomes "-2". Zero gets no sign, and
 		// negatives carry their own minus.
-		sb.Append(((int)Mathf.CeilToInt(att_value)).ToString());
+		sb.Append(Mathf.CeilToInt(att_value).ToString());
 		text_list.Add(sb.ToString());
 	}
 	
@@ -725,7 +725,7 @@ public class CommonLocal : MonoBehaviour {
 		}else{
 			str = "[60ff60]" + str + "[-]";
 		}
-		return str + "/" + max.ToString();;
+		return str + "/" + max.ToString();
 	}
 
 	public static float GetAngle(Vector3 from, Vector3 to)
