@@ -77,8 +77,7 @@ public class AccountInfo
     {
         get
         {
-            int id = m_tribe_id;
-            return id;
+            return m_tribe_id;
         }
         set
         {
