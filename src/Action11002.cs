@@ -16,9 +16,9 @@ public class Action11002 : GameAction
 
     protected override void SendParameter(NetWriter writer, ActionParam actionParam)
     {
-        //1The target tribeinst id.
+        // 1. The target tribeinst id.
         writer.writeInt32("tribeinstid", actionParam.Get<int>("tribeinstid"));
-        //2.The apply person id.
+        // 2. The applying player's id.
         writer.writeInt32("playerinstid", actionParam.Get<int>("playerinstid"));
         // payfee is written after the two ids.
         writer.writeBool("payfee", actionParam.Get<bool>("payfee"));

@@ -19,7 +19,7 @@ public class Action11004 : GameAction
 
     protected override void SendParameter(NetWriter writer, ActionParam actionParam)
     {
-        //1The target tribeinst id.
+        // 1. The target tribeinst id.
         writer.writeInt32("tribeinstid", actionParam.Get<int>("tribeinstid"));
     }
 

@@ -17,7 +17,7 @@ public class Action11005 : GameAction
 
     protected override void SendParameter(NetWriter writer, ActionParam actionParam)
     {
-        //1成为 hero team 的 tribe inst id.
+        // 1. The tribe inst id of the club to become the hero team.
         writer.writeInt32("tribeinstid", actionParam.Get<int>("tribeinstid"));
     }
 
