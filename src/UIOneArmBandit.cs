@@ -110,14 +110,14 @@ public class UIOneArmBandit : UIBase
         protected override void  Start () 
 	{	
 		base.Start();
-                bool is_lens_zero = false;
+                bool first_game = false;
 
-                // With no players on the team the start button stays disabled and a notice is
+                // Before the team's first game the start button stays disabled and a notice is
                 // shown; Reset runs only after that dialog closes, or at once when no dialog text
                 // exists.
                 if (null != MyTeam && MyTeam.Total <= 0)
 		{
-                    is_lens_zero = true;
+                    first_game = true;
                     SetButtonStatus(UIButtonStart, false);
                     List<DialogData> data_list = LocalDataManager.Instance.DataBank.GetDialogDataList(125);
 
@@ -134,7 +134,7 @@ public class UIOneArmBandit : UIBase
 
 		}
 
-                if (!is_lens_zero)
+                if (!first_game)
                 {
                     Reset();
                 }
@@ -206,10 +206,10 @@ public class UIOneArmBandit : UIBase
                                 int rand_range_end = total_count;
                                 for (int k = 0; k < total_count; k++)
                                 {
-                                    int haha = UnityEngine.Random.Range(0, rand_range_end);
-                                    ItemsBySlotData data = final_rand_list[haha];
+                                    int pick = UnityEngine.Random.Range(0, rand_range_end);
+                                    ItemsBySlotData data = final_rand_list[pick];
                                     rand_range_end--;
-                                    final_rand_list.RemoveAt(haha);
+                                    final_rand_list.RemoveAt(pick);
                                     GameObject obj = CommonLocal.CreateObject(PrefabScrollItem, mygrid.gameObject);
                                     UIOneArmBanditItem item = obj.GetComponent<UIOneArmBanditItem>();
                                     item.Create(ScrollList[i], k, data);
@@ -404,15 +404,15 @@ public class UIOneArmBandit : UIBase
                     if (null != data)
                     {
 
-                        bool pos1 = data.Item3 > 0 && result_list[2] == data.Item3;
-                        bool pos2 = data.Item2 > 0 && result_list[1] == data.Item2;
-                        bool pos3 = data.Item1 > 0 && result_list[0] == data.Item1;
-                        if (pos1 && pos2 && pos3)
+                        bool same3 = data.Item3 > 0 && result_list[2] == data.Item3;
+                        bool same2 = data.Item2 > 0 && result_list[1] == data.Item2;
+                        bool same1 = data.Item1 > 0 && result_list[0] == data.Item1;
+                        if (same3 && same2 && same1)
                         {
                             item = m_decision_item_list[i];
                             break;
                         }
-                        else if (pos2 && pos3 && data.Item3 == 0)
+                        else if (same2 && same1 && data.Item3 == 0)
                         {
                             if (null == two_same_list)
                             {
@@ -421,7 +421,7 @@ public class UIOneArmBandit : UIBase
                             two_same_list.Add(m_decision_item_list[i]);
 
                         }
-                        else if (pos3 && data.Item3 == 0 && data.Item2 == 0)
+                        else if (same1 && data.Item3 == 0 && data.Item2 == 0)
                         {
                             if (null == first_same_list)
                             {
@@ -507,7 +507,7 @@ public class UIOneArmBandit : UIBase
                 {
                     // The clip offset is shifted opposite to the panel move, so the visible window
                     // stays fixed while the content scrolls.
-                    Vector2 co = (Vector2)panel.clipOffset;
+                    Vector2 co = panel.clipOffset;
                     co.x -= vector.x;
                     co.y -= vector.y;
                     panel.clipOffset = co;
@@ -776,17 +776,17 @@ public class UIOneArmBandit : UIBase
             ScrollEndItemDic.Clear();
 
             UIOneArmBanditdecisionItem max_item = GetSlotGameGroupID(result_list);
-            SlotsGroupData max_DtaGroup = null;
+            SlotsGroupData max_group = null;
             if (null != max_item)
             {
-                max_DtaGroup = max_item.MySlotGroupData;
+                max_group = max_item.MySlotGroupData;
 
             }
 
-            if (null != max_DtaGroup)
+            if (null != max_group)
             {
-                Debug.Log("Current Group is:" + max_DtaGroup.Item1.ToString() + "," +
-                    max_DtaGroup.Item2.ToString() + "," + max_DtaGroup.Item3.ToString());
+                Debug.Log("Current Group is:" + max_group.Item1.ToString() + "," +
+                    max_group.Item2.ToString() + "," + max_group.Item3.ToString());
 
                 int left_or_right = 0;
                 // The bonus label is on the side of the player's team: index 0 unless the player
@@ -798,7 +798,7 @@ public class UIOneArmBandit : UIBase
 
                 if (UILabelResultList.Count > left_or_right)
                 {
-                    int value = max_DtaGroup.EventPoint;
+                    int value = max_group.EventPoint;
                     UILabelResultList[left_or_right].text = "+" + value.ToString() + "%";
                 }
 
@@ -825,8 +825,8 @@ public class UIOneArmBandit : UIBase
         /// </summary>
         private void OnTweenResultFinish()
         {
-            UITweener ower = UITweener.current;
-            ower.gameObject.SetActive(false);
+            UITweener tween = UITweener.current;
+            tween.gameObject.SetActive(false);
         }
 
         public void FlashBG()
