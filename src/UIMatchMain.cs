@@ -147,24 +147,24 @@ public partial class UIMatchMain : UIBase
       for (int i = 0; i < MyMatch.TeamList.Count; i++)
       {
         int team_id = MyMatch.TeamList[i];
-        TeamInst my_team = TeamInfo.Instance.GetInst(team_id);
-        if (null != my_team)
+        TeamInst team = TeamInfo.Instance.GetInst(team_id);
+        if (null != team)
         {
           if (UILabelTeamNameList.Count > i)
           {
-            UILabelTeamNameList[i].text = string.Format(Localization.Get("TeamName"), my_team.Name);
+            UILabelTeamNameList[i].text = string.Format(Localization.Get("TeamName"), team.Name);
           }
           if (UISpriteNameList.Count > i)
           {
-            UISpriteNameList[i].color = my_team.ID == MyTribe.TeamInstID ? m_color_blue : m_color_red;
+            UISpriteNameList[i].color = team.ID == MyTribe.TeamInstID ? m_color_blue : m_color_red;
           }
           if (UISpritePointBGList.Count > i)
           {
-            UISpritePointBGList[i].color = my_team.ID == MyTribe.TeamInstID ? m_color_blue : m_color_red;
+            UISpritePointBGList[i].color = team.ID == MyTribe.TeamInstID ? m_color_blue : m_color_red;
           }
           if (UISpriteBarList.Count > i)
           {
-            UISpriteBarList[i].color = my_team.ID == MyTribe.TeamInstID ? m_color_blue : m_color_red;
+            UISpriteBarList[i].color = team.ID == MyTribe.TeamInstID ? m_color_blue : m_color_red;
           }
         }
       }
@@ -229,15 +229,15 @@ public partial class UIMatchMain : UIBase
         {
           for (int i = 0; i < dataList.DataList.Count; i++)
           {
-            PlayerInst temp_player = dataList.DataList[i];
-            UIPlayerItem temp_item = null;
+            PlayerInst pinst = dataList.DataList[i];
+            UIPlayerItem item = null;
             if (MyTeam.ID == team_id)
             {
               if (PlayerItemListLeft.Count > i)
               {
                 PlayerItemListLeft[i].gameObject.SetActive(true);
-                PlayerItemListLeft[i].Create(this, temp_player);
-                temp_item = PlayerItemListLeft[i];
+                PlayerItemListLeft[i].Create(this, pinst);
+                item = PlayerItemListLeft[i];
               }
             }
             else
@@ -245,13 +245,13 @@ public partial class UIMatchMain : UIBase
               if (PlayerItemListRight.Count > i)
               {
                 PlayerItemListRight[i].gameObject.SetActive(true);
-                PlayerItemListRight[i].Create(this, temp_player);
-                temp_item = PlayerItemListRight[i];
+                PlayerItemListRight[i].Create(this, pinst);
+                item = PlayerItemListRight[i];
               }
             }
-            if (!m_items.ContainsKey(temp_player.ID) && (null != temp_item))
+            if (!m_items.ContainsKey(pinst.ID) && (null != item))
             {
-              m_items[temp_player.ID] = temp_item;
+              m_items[pinst.ID] = item;
             }
           }
         }
@@ -312,7 +312,7 @@ public partial class UIMatchMain : UIBase
         m_matchinfo_showtime = 0;
         ShowMatchProg(inst, m_next_matchProgInst_index, m_next_progInst_secs);
       }
-      bool bgofinish = ShowMatchProgNumber(MyMatchProgInstData, m_next_matchProgInst_index, m_next_progInst_secs);
+      ShowMatchProgNumber(MyMatchProgInstData, m_next_matchProgInst_index, m_next_progInst_secs);
       GetNextProgInst();
     }
   }
@@ -368,7 +368,7 @@ public partial class UIMatchMain : UIBase
         {
           if (MyMatchProgInstData.DataList[i].TimeSecs == next_time)
           {
-            string temp_info = GetMatchProInfo(MyMatchProgInstData.DataList[i]);
+            string info = GetMatchProInfo(MyMatchProgInstData.DataList[i]);
             if (null != UISpriteTip)
             {
               int team_id = MyMatchProgInstData.DataList[i].TeamInstID;
@@ -381,15 +381,15 @@ public partial class UIMatchMain : UIBase
                 UISpriteTip.color = m_color_red;
               }
             }
-            if (!string.IsNullOrEmpty(temp_info))
+            if (!string.IsNullOrEmpty(info))
             {
               if (string.IsNullOrEmpty(show_info))
               {
-                show_info = temp_info;
+                show_info = info;
               }
               else
               {
-                show_info = show_info + "\n" + temp_info;
+                show_info = show_info + "\n" + info;
               }
             }
             break;
@@ -506,30 +506,30 @@ public partial class UIMatchMain : UIBase
 
   private void TryShowProgTipEffect(MatchProgInst inst)
   {
-    PlayerInst temp_player = PlayerInfo.Instance.GetInst(inst.TeamInstID, inst.PlayerInstID);
-    if ((null != temp_player) && m_items.ContainsKey(temp_player.ID))
+    PlayerInst pinst = PlayerInfo.Instance.GetInst(inst.TeamInstID, inst.PlayerInstID);
+    if ((null != pinst) && m_items.ContainsKey(pinst.ID))
     {
-      UIPlayerItem temp_player_item = m_items[temp_player.ID];
-      int temp_index = (inst.TeamInstID == MyTeam.ID) ? 0 : 1;
-      UILabel gobj = null;
+      UIPlayerItem item = m_items[pinst.ID];
+      int side = (inst.TeamInstID == MyTeam.ID) ? 0 : 1;
+      UILabel kill_label = null;
       switch (inst.MyType)
       {
         case MatchProgTypeEnum.Kill:
-          gobj = UILabelKillList[temp_index];
+          kill_label = UILabelKillList[side];
           break;
         default:
           break;
       }
 
-      if (null != gobj)
+      if (null != kill_label)
       {
-        UIMatchProgTip temp_tip = CreateFloatFlyTip(temp_player_item.gameObject);
-        if (null != temp_tip)
+        UIMatchProgTip tip = CreateFloatFlyTip(item.gameObject);
+        if (null != tip)
         {
-          temp_tip.Create(inst, temp_player_item, true);
+          tip.Create(inst, item, true);
         }
 
-        StartCoroutine(WaitToChangeKillNum(0.3f, temp_player_item));
+        StartCoroutine(WaitToChangeKillNum(0.3f, item));
       }
     }
   }
@@ -545,13 +545,13 @@ public partial class UIMatchMain : UIBase
 
   private UIMatchProgTip CreateFloatFlyTip(GameObject root)
   {
-    UIMatchProgTip temp_tip = null;
+    UIMatchProgTip tip = null;
     if ((null != PrefabFloatTip) && (null != root))
     {
-      GameObject temp_item = CommonLocal.CreateObject(PrefabFloatTip, root.gameObject);
-      temp_tip = temp_item.GetComponent<UIMatchProgTip>();
+      GameObject go = CommonLocal.CreateObject(PrefabFloatTip, root.gameObject);
+      tip = go.GetComponent<UIMatchProgTip>();
     }
-    return temp_tip;
+    return tip;
   }
 
   private void ClearMoments()
@@ -605,10 +605,10 @@ public partial class UIMatchMain : UIBase
 
         for (int i = 0; i < MyMatch.TeamList.Count; i++)
         {
-          int temp_id = MyMatch.TeamList[i];
-          if (inst.TeamInstID != temp_id)
+          int team_id = MyMatch.TeamList[i];
+          if (inst.TeamInstID != team_id)
           {
-            team2 = TeamInfo.Instance.GetInst(temp_id);
+            team2 = TeamInfo.Instance.GetInst(team_id);
             break;
           }
         }
@@ -818,10 +818,10 @@ public partial class UIMatchMain : UIBase
       for (int i = 0; i < MyMatch.TeamList.Count; i++)
       {
         int team_id = MyMatch.TeamList[i];
-        TeamInst temp_team = TeamInfo.Instance.GetInst(team_id);
-        if ((temp_team != null) && (MyTribe.TeamInstID != temp_team.ID))
+        TeamInst team = TeamInfo.Instance.GetInst(team_id);
+        if ((team != null) && (MyTribe.TeamInstID != team.ID))
         {
-          desc = temp_team.Name;
+          desc = team.Name;
           break;
         }
       }
@@ -842,8 +842,8 @@ public partial class UIMatchMain : UIBase
         }
         if (my_point > other_point && MyMatch.Winner == MyMatch.TeamList[other_team])
         {
-          TeamInst temp_team = TeamInfo.Instance.GetInst(MyMatch.TeamList[other_team]);
-          tip_str = temp_team.Name;
+          TeamInst team = TeamInfo.Instance.GetInst(MyMatch.TeamList[other_team]);
+          tip_str = team.Name;
         }
         if (!string.IsNullOrEmpty(tip_str))
         {
@@ -885,28 +885,28 @@ public partial class UIMatchMain : UIBase
     }
     else if (CurLittleGamePlayCount > 0 || MyMatch.Winner > 0)
     {
-      MatchProgInst temp = DoSkipGame(MatchProgTypeEnum.Home);
-      if (temp == null)
+      MatchProgInst found = DoSkipGame(MatchProgTypeEnum.Home);
+      if (found == null)
       {
-        temp = DoSkipGame(MatchProgTypeEnum.MomentunWin);
+        found = DoSkipGame(MatchProgTypeEnum.MomentunWin);
       }
-      if (temp == null)
+      if (found == null)
       {
         DoFinishGame();
       }
     }
     else if (null == m_ui_little_game)
     {
-      MatchProgInst temp = DoSkipGame(MatchProgTypeEnum.Game);
-      if (temp == null)
+      MatchProgInst found = DoSkipGame(MatchProgTypeEnum.Game);
+      if (found == null)
       {
-        temp = DoSkipGame(MatchProgTypeEnum.Home);
+        found = DoSkipGame(MatchProgTypeEnum.Home);
       }
-      if (temp == null)
+      if (found == null)
       {
-        temp = DoSkipGame(MatchProgTypeEnum.MomentunWin);
+        found = DoSkipGame(MatchProgTypeEnum.MomentunWin);
       }
-      if (temp == null)
+      if (found == null)
       {
         //* Finish
         DoFinishGame();
