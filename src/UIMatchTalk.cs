@@ -104,11 +104,11 @@ public class UIMatchTalk : UIBase
         {
             for (int i = 0; i < MyMatch.TeamList.Count; i++)
             {
-                int idx = MyMatch.TeamList[i];
+                int team_id = MyMatch.TeamList[i];
                 // Slot 0 of every per-team UI list is always the player's team and slot 1 the
                 // opponent, whatever order the match lists the teams in.
-                int index = (MyTeam.ID == idx) ? 0 : 1;
-                TeamInst team = TeamInfo.Instance.GetInst(idx);
+                int index = (MyTeam.ID == team_id) ? 0 : 1;
+                TeamInst team = TeamInfo.Instance.GetInst(team_id);
                 if (team != null)
                 {
                     if (UILabelTeamNameList.Count > index)
@@ -139,42 +139,42 @@ public class UIMatchTalk : UIBase
         if (MyMatch != null)
         {
             List<int> PointList = new List<int>();
-            List<Dictionary<int, int>> TeamList = new List<Dictionary<int, int>>();
+            List<Dictionary<int, int>> AttribList = new List<Dictionary<int, int>>();
             List<float[]> ValueList = new List<float[]>();
 
             for (int i = 0; i < MyMatch.TeamList.Count; i++)
             {
-                int idx = MyMatch.TeamList[i];
+                int team_id = MyMatch.TeamList[i];
 
-                List<UILabel> tmplist = null;
+                List<UILabel> name_labels = null;
 
-                tmplist = (MyTeam.ID == idx) ? UILabelTeamAttribListNameMine : UILabelTeamAttribListNameOther;
-                if (null != tmplist)
+                name_labels = (MyTeam.ID == team_id) ? UILabelTeamAttribListNameMine : UILabelTeamAttribListNameOther;
+                if (null != name_labels)
                 {
                     string nameStr = string.Empty;
-                    for (int j = 0; j < tmplist.Count; j++)
+                    for (int j = 0; j < name_labels.Count; j++)
                     {
                         // Attribute labels are bound by position: label j shows the name of
                         // AttribTypeEnum value j.
                         AttribTypeEnum enName = ((AttribTypeEnum)j);
-                        tmplist[j].text = Localization.Get(enName.ToString());
+                        name_labels[j].text = Localization.Get(enName.ToString());
                     }
                 }
 
                 // Only the player's team gets the match's attribute bonuses added, so slot-machine
                 // wins raise only its side.
-                int[] tmpAtt = (MyTeam.ID == idx) ? MyMatch.AttribPlus.ToArray() : null;
-                Dictionary<int, int> attidx = TeamInfo.Instance.GetTeamAttribs(idx, 1, tmpAtt);
+                int[] plus = (MyTeam.ID == team_id) ? MyMatch.AttribPlus.ToArray() : null;
+                Dictionary<int, int> attribs = TeamInfo.Instance.GetTeamAttribs(team_id, 1, plus);
 
-                TeamList.Add(attidx);
+                AttribList.Add(attribs);
                 ValueList.Add(new float[4]);
 
-                int tmpPoint = 0;
-                foreach (KeyValuePair<int, int> it in attidx)
+                int point = 0;
+                foreach (KeyValuePair<int, int> it in attribs)
                 {
-                    tmpPoint += it.Value;
+                    point += it.Value;
                 }
-                PointList.Add(tmpPoint);
+                PointList.Add(point);
             }
 
             if (MyMatch.TeamList.Count > 0)
@@ -190,9 +190,9 @@ public class UIMatchTalk : UIBase
                 {
                     // Each bar shows this team's share of the combined attribute, e.g. 30 against
                     // 70 gives 0.3 and 0.7. If both are 0 the division yields NaN.
-                    float tmpv = TeamList[indexTrue][i] / (float)(TeamList[indexFalse][i] + TeamList[indexTrue][i]);
-                    ValueList[indexTrue][i] = tmpv;
-                    ValueList[indexFalse][i] = 1 - tmpv;
+                    float share = AttribList[indexTrue][i] / (float)(AttribList[indexFalse][i] + AttribList[indexTrue][i]);
+                    ValueList[indexTrue][i] = share;
+                    ValueList[indexFalse][i] = 1 - share;
                 }
 
                 for (int i = 0; i < UILabelTeamAttribListValueMine.Count; i++)
@@ -212,21 +212,21 @@ public class UIMatchTalk : UIBase
                 }
 
                 // Overall share is the ratio of attribute totals, e.g. 120 against 80 gives 0.6.
-                float tmpWeakValue = (float)PointList[indexTrue] / (PointList[indexTrue] + PointList[indexFalse]);
+                float my_share = (float)PointList[indexTrue] / (PointList[indexTrue] + PointList[indexFalse]);
 
 
                 if (UILabelPointList.Count > 1)
                 {
                     // Ceiling on one side and floor on the other keep the two shown percentages
                     // summing to 100, e.g. 33.4 shows as 34% and 66%.
-                    UILabelPointList[0].text = (System.Math.Ceiling(tmpWeakValue * 100)).ToString() + "%";
-                    UILabelPointList[1].text = (System.Math.Floor((1 - tmpWeakValue) * 100)).ToString() + "%";
+                    UILabelPointList[0].text = (System.Math.Ceiling(my_share * 100)).ToString() + "%";
+                    UILabelPointList[1].text = (System.Math.Floor((1 - my_share) * 100)).ToString() + "%";
                 }
 
                 if (UISliderPointList.Count > 1)
                 {
-                    UISliderPointList[0].value = tmpWeakValue;
-                    UISliderPointList[1].value = (1 - tmpWeakValue);
+                    UISliderPointList[0].value = my_share;
+                    UISliderPointList[1].value = (1 - my_share);
                 }
             }
         }
@@ -409,10 +409,10 @@ public class UIMatchTalk : UIBase
     {
         if (inst != null)
         {
-            LeagueInst tmpL = LeagueInfo.Instance.GetInst(MyTribe.ID, MyTribe.LeagueInstID);
-            if (null != tmpL)
+            LeagueInst league = LeagueInfo.Instance.GetInst(MyTribe.ID, MyTribe.LeagueInstID);
+            if (null != league)
             {
-                DCLevels.begin(tmpL.Grade + "." + inst.Round);
+                DCLevels.begin(league.Grade + "." + inst.Round);
             }
 
             SetButtonStatus(UIButtonSkip, true);
