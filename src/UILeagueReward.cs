@@ -29,12 +29,12 @@ public class UILeagueReward : UIBase {
 		
 		// lostAll stays true only if no listed team ranks below ours, meaning we are last.
 		bool lostAll = true;
-		LeagueRankInst tmpRank = LeagueRankInfo.Instance.GetInst(MyInst.ID, MyTribe.TeamInstID);
-		List<LeagueRankInst> tmpList = LeagueRankInfo.Instance.GetRankListByLeague(MyInst);
-		for (int i=0; i<tmpList.Count; ++i)
+		LeagueRankInst myRank = LeagueRankInfo.Instance.GetInst(MyInst.ID, MyTribe.TeamInstID);
+		List<LeagueRankInst> rankList = LeagueRankInfo.Instance.GetRankListByLeague(MyInst);
+		for (int i=0; i<rankList.Count; ++i)
 		{
-			LeagueRankInst rank = tmpList[i];
-			if (rank.Rank > tmpRank.Rank)
+			LeagueRankInst rank = rankList[i];
+			if (rank.Rank > myRank.Rank)
 			{
 				lostAll = false;
 				break;
@@ -43,9 +43,9 @@ public class UILeagueReward : UIBase {
 		
 		int money = 0;
 		// Rank is 1-based; with no prize entry for that place the prize shown is 0.
-		if (MyData != null && MyData.TopMoneyList.Count > (tmpRank.Rank-1))
+		if (MyData != null && MyData.TopMoneyList.Count > (myRank.Rank-1))
 		{
-			money = MyData.TopMoneyList[tmpRank.Rank-1];
+			money = MyData.TopMoneyList[myRank.Rank-1];
 		}
 		
 		if (UILabelName != null)
@@ -54,7 +54,7 @@ public class UILeagueReward : UIBase {
 		}
 		if (UILabelRank != null)
 		{
-			UILabelRank.text = tmpRank.Rank.ToString();
+			UILabelRank.text = myRank.Rank.ToString();
 		}
 		if (UILabelMoney != null)
 		{
@@ -65,7 +65,7 @@ public class UILeagueReward : UIBase {
 			int nextLeague = MyInst.Grade;
 			// Grades run from 1 to 10: first place moves up one grade unless already at 10, and
 			// lostAll moves down one grade unless already at 1.
-			if (tmpRank.Rank == 1 && nextLeague < 10)
+			if (myRank.Rank == 1 && nextLeague < 10)
 			{
 				++nextLeague;
 			}
@@ -80,7 +80,7 @@ public class UILeagueReward : UIBase {
 		{
 			int league = MyInst.Grade;
 			string tips = Localization.Get("MidRank");
-			if (tmpRank.Rank == 1)
+			if (myRank.Rank == 1)
 			{
 				if (league < 10)
 				{
@@ -103,18 +103,18 @@ public class UILeagueReward : UIBase {
 					tips = Localization.Get("BottomLeague");
 				}
 			}
-			else if (tmpRank.Rank < 4)
+			else if (myRank.Rank < 4)
 			{
 				tips = Localization.Get("Top3League");
 			}
-			else if (tmpRank.Rank > 5)
+			else if (myRank.Rank > 5)
 			{
 				tips = Localization.Get("Bottom3League");
 			}
 			UILabelTips.text = tips;
 		}
 
-		DCEvent.onEvent(MyData.ID + "[" + MyData.Name + "]结果", tmpRank.Rank.ToString());
+		DCEvent.onEvent(MyData.ID + "[" + MyData.Name + "]结果", myRank.Rank.ToString());
 	}
 
 	public void OnClickGetReward()
