@@ -210,17 +210,17 @@ public class UILeagueBoard : UIBase {
 		{
 			for (int i=0; i<MyMatch.TeamList.Count; ++i)
 			{
-				int userid = MyMatch.TeamList[i];
-				TeamInst tinst = TeamInfo.Instance.GetInst(userid);
+				int team_id = MyMatch.TeamList[i];
+				TeamInst tinst = TeamInfo.Instance.GetInst(team_id);
 				if (tinst == null)
 				{
 					// A team not cached yet is fetched, so OnGetTeamInst may run now or later,
 					// before or after the player lists.
-					TeamInfoParser.SubmitGetInst(userid, OnGetTeamInst);
+					TeamInfoParser.SubmitGetInst(team_id, OnGetTeamInst);
 				}
 				else OnGetTeamInst(tinst);
 				
-				PlayerInfoParser.SubmitGetPlayerListByTeam(userid, true, OnGetPlayerListByTeam);
+				PlayerInfoParser.SubmitGetPlayerListByTeam(team_id, true, OnGetPlayerListByTeam);
 			}
 		}
 		
@@ -333,10 +333,10 @@ public class UILeagueBoard : UIBase {
 		yield return new WaitForSeconds(delay);
 		if (null != item)
 		{
-			UICenterOnChild linst = RootLeague.GetComponent<UICenterOnChild>();
-			if (null != linst)
+			UICenterOnChild center = RootLeague.GetComponent<UICenterOnChild>();
+			if (null != center)
 			{
-				linst.CenterOn(item.transform);
+				center.CenterOn(item.transform);
 			}
 		}
 	}
