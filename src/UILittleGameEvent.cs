@@ -94,17 +94,13 @@ public class UILittleGameEvent : UIBase
             {
                 if (MyMatchProgInstData.DataList[i].TimeSecs == m_next_progInst_secs)
                 {
-                    string str_tmp = string.Empty;
+                    string info = string.Empty;
                     if(null != MyMatchMain)
                     {
-                        str_tmp = MyMatchMain.GetMatchProInfo(MyMatchProgInstData.DataList[i]);
+                        info = MyMatchMain.GetMatchProInfo(MyMatchProgInstData.DataList[i]);
                         if(null != MyMatchMain.UILabelTime)
                         {
-                            int tis = Mathf.CeilToInt(m_next_progInst_secs);
-                            if(null != MyMatchMain.UILabelTime)
-                            {
-                                MyMatchMain.UILabelTime.text = CommonLocal.GetTimeStringTypeOfClockBySeconds(tis, false);
-                            }
+                            MyMatchMain.UILabelTime.text = CommonLocal.GetTimeStringTypeOfClockBySeconds(m_next_progInst_secs, false);
                         }
                         // Pulls the main screen's clock onto the event time so both views agree.
                         MyMatchMain.CurMatchTime = m_next_progInst_secs;
@@ -122,15 +118,15 @@ public class UILittleGameEvent : UIBase
                             UISpriteTip.color = new Color(255f / 255f, 66f / 255f, 66f / 255f);
                         }
                     }
-                    if (!string.IsNullOrEmpty(str_tmp))
+                    if (!string.IsNullOrEmpty(info))
                     {
                         if(string.IsNullOrEmpty(str_show))
                         {
-                            str_show = str_tmp;
+                            str_show = info;
                         }
                         else
                         {
-                            str_show += "\n" + str_tmp;
+                            str_show += "\n" + info;
                         }
                     }
                 }
