@@ -212,11 +212,11 @@ public class UILittleGameTalk : UIBase
                 Vector3 pos = Vector3.zero;
 
                 // Sorting by ascending ID fixes the left-to-right order of the bars.
-                Comparison<MatchTalkData> reverse = new Comparison<MatchTalkData>((t1, t2) =>
+                Comparison<MatchTalkData> by_id = new Comparison<MatchTalkData>((t1, t2) =>
                 {
                     return t1.ID.CompareTo(t2.ID);
                 });
-                datas.Sort(reverse);
+                datas.Sort(by_id);
 
                 for (int i = 0; i < datas.Count; i++)
                 {
@@ -476,7 +476,7 @@ public class UILittleGameTalk : UIBase
         {
             Vector3 pos = ObjDragBar.transform.localPosition;
             // Divides by zero if ShowSpine never found the progress sprite's width.
-            UIProgressBarParent.value = (float)(pos.x / m_bar_max_pos);
+            UIProgressBarParent.value = pos.x / m_bar_max_pos;
         }
     }
 
