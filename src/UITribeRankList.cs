@@ -38,26 +38,26 @@ public class UITribeRankList : UIBase {
         m_itemlist.Clear();
 
         if (PrefabItem != null && GridRoot != null) {
-            bool v_good = false;
+            bool listed = false;
             for (int i = 0; i < rinst.Items.Count; i++) {
                 RankData rdata = rinst.Items[i];
 
-                UITribeRankItem item = CreateItem(rdata);
+                CreateItem(rdata);
                 if (rdata.TribeID == MyTribe.ID) {
-                    v_good = true;
+                    listed = true;
                 }
             }
 
             // A player outside the top 50 is added as an extra row at the end, using the server
             // rank and the local fan count.
-            if (!v_good) {
-                RankData rew = new RankData();
-                rew.TribeID = MyTribe.ID;
-                rew.Name = MyTribe.Name;
-                rew.RankID = rinst.MyRankID;
-                rew.Score = MyTribe.Fans;
+            if (!listed) {
+                RankData mine = new RankData();
+                mine.TribeID = MyTribe.ID;
+                mine.Name = MyTribe.Name;
+                mine.RankID = rinst.MyRankID;
+                mine.Score = MyTribe.Fans;
 
-                UITribeRankItem item = CreateItem(rew);
+                CreateItem(mine);
             }
 
             GridRoot.repositionNow = true;
