@@ -39,8 +39,8 @@ public class UITableBoardItem : UIItemBase {
                 // Above 1000 the count shows in thousands, for example 2500 becomes "2.5K".
                 // Exactly 1000 still shows as "1000".
                 if (count > 1000) {
-                    float wan = (float)count / 1000f;
-                    UILabelCount.text = wan.ToString() + "K";
+                    float thousands = count / 1000f;
+                    UILabelCount.text = thousands.ToString() + "K";
                 }
                 else {
                     UILabelCount.text = count.ToString();
