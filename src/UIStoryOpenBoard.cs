@@ -447,22 +447,22 @@ public class UIStoryOpenBoard : UIBase
     private void TryEnableRootBgCollider(bool benable)
     {
         // Both roots need a BoxCollider2D; a missing one throws here.
-        BoxCollider2D tmp = RootLight.GetComponent<BoxCollider2D>();
-        tmp.enabled = benable;
-        tmp = RootDark.GetComponent<BoxCollider2D>();
-        tmp.enabled = benable;
+        BoxCollider2D bg_collider = RootLight.GetComponent<BoxCollider2D>();
+        bg_collider.enabled = benable;
+        bg_collider = RootDark.GetComponent<BoxCollider2D>();
+        bg_collider.enabled = benable;
     }
     private void TryUpRootBgDepth(bool bdark)
     {
-        UITexture tt = RootLight.GetComponent<UITexture>();
-        UISprite tt2 = RootDark.GetComponent<UISprite>();
-        if (null != tt)
+        UITexture light_tex = RootLight.GetComponent<UITexture>();
+        UISprite dark_sprite = RootDark.GetComponent<UISprite>();
+        if (null != light_tex)
         {
-            tt.depth = bdark ? -2 : -1;
+            light_tex.depth = bdark ? -2 : -1;
         }
-        if (null != tt2)
+        if (null != dark_sprite)
         {
-            tt2.depth = bdark ? -1 : -2;
+            dark_sprite.depth = bdark ? -1 : -2;
         }
     }
     private bool TryShowDarkScreen(int id)
