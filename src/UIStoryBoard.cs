@@ -114,12 +114,12 @@ public class UIStoryBoard : UIBase
                     // ones, one per reward slot; extra entries past the slot count are dropped.
                     m_show_state = ShowStateEnum.ShowResult;
                     int show_idx = 0;
-                    foreach (var item2 in result)
+                    foreach (var reward in result)
                     {
                         if (RewardList.Count>show_idx)
                         {
                             RewardList[show_idx].gameObject.SetActive(true);
-                            RewardList[show_idx].Create(item2.Key, item2.Value);
+                            RewardList[show_idx].Create(reward.Key, reward.Value);
                         }
                         show_idx++;
                     }
