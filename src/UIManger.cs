@@ -99,8 +99,8 @@ public class UIManger : MonoBehaviour {
 	{
 		if (null != PrefabUIButtonClickAnimation)
 		{
-			GameObject grid = CommonLocal.CreateObject(PrefabUIButtonClickAnimation, this.gameObject);
-			grid.GetComponents<TweenScale>(TweenScalesUIButtonClick);
+			GameObject click_anim = CommonLocal.CreateObject(PrefabUIButtonClickAnimation, this.gameObject);
+			click_anim.GetComponents<TweenScale>(TweenScalesUIButtonClick);
 		}
 	}
 
@@ -838,21 +838,21 @@ public class UIManger : MonoBehaviour {
 
 	public GameObject PrefabUIPlayerInfo;
 	
-	UIPlayerInfo m_playeritem;
+	UIPlayerInfo m_playerinfo;
 	
 	public UIPlayerInfo ShowPlayerInfo( UIBase owner, PriroNex.Model.PlayerInst pinst )
 	{
-		if( PrefabUIPlayerInfo != null && m_playeritem == null )
+		if( PrefabUIPlayerInfo != null && m_playerinfo == null )
 		{
 			GameObject uilayer = CommonLocal.Instance.UILayer;
 			if( uilayer != null )
 			{
 				GameObject ob = CommonLocal.CreateObject(PrefabUIPlayerInfo, uilayer);
-				m_playeritem = ob.GetComponent<UIPlayerInfo>();
-				m_playeritem.Create( owner, pinst );
+				m_playerinfo = ob.GetComponent<UIPlayerInfo>();
+				m_playerinfo.Create( owner, pinst );
 			}
 		}
-		return m_playeritem;
+		return m_playerinfo;
 	}
 	#endregion
 
