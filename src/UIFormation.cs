@@ -131,11 +131,11 @@ public class UIFormation : UIBase {
 						}
 						starAmount *= 5;
 
-						int i1 = (int)System.Math.Floor(starAmount);
-						float r1 = starAmount - i1;
+						int whole = (int)System.Math.Floor(starAmount);
+						float part = starAmount - whole;
 
-						iStarAmount += i1;
-						fStarRemain += r1;
+						iStarAmount += whole;
+						fStarRemain += part;
 					}
 				}
 			}
