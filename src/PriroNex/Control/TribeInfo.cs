@@ -828,41 +828,41 @@ namespace PriroNex.Control
                     if (tablelist.Count > 0)
                     {
                         int initvalue = CommonManager.Instance.CurDateTime.Millisecond + tribeinstid;
-                        int ast = 0;
+                        int totalweight = 0;
                         for (int i = 0; i < tablelist.Count; i++)
                         {
-                            ast += tablelist[i].Weight;
+                            totalweight += tablelist[i].Weight;
                         }
                         for (int i = 0; i < count; i++)
                         {
                             Random rd = new Random(initvalue + count + i);
-                            int rnum = rd.Next(0, ast);
+                            int rnum = rd.Next(0, totalweight);
                             int oldv = 0;
                             for (int j = 0; j < tablelist.Count; j++)
                             {
-                                TableItemData titemxx = tablelist[j];
+                                TableItemData titem = tablelist[j];
                                 if (rnum >= oldv)
                                 {
-                                    int newv = oldv + titemxx.Weight;
+                                    int newv = oldv + titem.Weight;
                                     if (rnum < newv)
                                     {
-                                        items.Add(titemxx.ID);
-                                        ProductTypeEnum mtype = (ProductTypeEnum)titemxx.ItemID;
+                                        items.Add(titem.ID);
+                                        ProductTypeEnum mtype = (ProductTypeEnum)titem.ItemID;
                                         if (mtype == ProductTypeEnum.Diamond)
                                         {
-                                            AddDiamond(tribe.ID, titemxx.ItemCount, MoneyEventEnum.Table, false);
+                                            AddDiamond(tribe.ID, titem.ItemCount, MoneyEventEnum.Table, false);
                                         }
                                         else if (mtype == ProductTypeEnum.Money)
                                         {
-                                            AddMoney(tribe.ID, titemxx.ItemCount, MoneyEventEnum.Table, false);
+                                            AddMoney(tribe.ID, titem.ItemCount, MoneyEventEnum.Table, false);
                                         }
                                         else if (mtype == ProductTypeEnum.Power)
                                         {
-                                            tribe.Power += titemxx.ItemCount;
+                                            tribe.Power += titem.ItemCount;
                                         }
                                         else if (mtype == ProductTypeEnum.Fans)
                                         {
-                                            tribe.Fans += titemxx.ItemCount;
+                                            tribe.Fans += titem.ItemCount;
                                         }
                                         break;
                                     }
