@@ -94,8 +94,8 @@ namespace PriroNex.Control
             LeagueInst rs = null;
             if (CommonManager.Instance.IsServer)
             {
-                TribeInst triben = TribeInfo.Instance.GetInst(tribeinstid);
-                if (triben != null)
+                TribeInst tribe = TribeInfo.Instance.GetInst(tribeinstid);
+                if (tribe != null)
                 {
                     LeagueData leaguedata = LocalDataManager.Instance.DataBank.LeagueDB.GetDataByKey(grade);
                     if (leaguedata != null)
@@ -110,18 +110,18 @@ namespace PriroNex.Control
                             Grade = grade,
                             Name = leaguedata.Name,
                             CurRound = 0,
-                            StartDay = (triben.Day == 6 ? triben.TotalDay + 1 : triben.TotalDay), //当前周日开始，下周日结束，需跳过当前周赛
+                            StartDay = (tribe.Day == 6 ? tribe.TotalDay + 1 : tribe.TotalDay), //当前周日开始，下周日结束，需跳过当前周赛
                             Type = (int)LeagueModeEnum.Mode1,
                             State = (int)LeagueStateEnum.Start,
                             Matches = new CacheList<int>()
                         };
                         this.m_cache.Add(rs);
                         #region 将发起创建联赛的俱乐部添加到联赛队员列表
-                        triben.LeagueInstID = rs.ID;
-                        triben.TriggerNotify();
+                        tribe.LeagueInstID = rs.ID;
+                        tribe.TriggerNotify();
                         rs.Members = new CacheList<int>();
-                        rs.Members.Add(triben.TeamInstID);
-                        LeagueRankInst rank1 = LeagueRankInfo.Instance.CreateLeagueRankInst(rs.ID, triben.TeamInstID, 1, 0);
+                        rs.Members.Add(tribe.TeamInstID);
+                        LeagueRankInst rank1 = LeagueRankInfo.Instance.CreateLeagueRankInst(rs.ID, tribe.TeamInstID, 1, 0);
                         #endregion
 
                         #region 创建联赛俱乐部队伍
