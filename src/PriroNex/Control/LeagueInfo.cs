@@ -121,7 +121,7 @@ namespace PriroNex.Control
                         tribe.TriggerNotify();
                         rs.Members = new CacheList<int>();
                         rs.Members.Add(tribe.TeamInstID);
-                        LeagueRankInst rank1 = LeagueRankInfo.Instance.CreateLeagueRankInst(rs.ID, tribe.TeamInstID, 1, 0);
+                        LeagueRankInfo.Instance.CreateLeagueRankInst(rs.ID, tribe.TeamInstID, 1, 0);
                         #endregion
 
                         #region 创建联赛俱乐部队伍
@@ -134,7 +134,7 @@ namespace PriroNex.Control
                             {
                                 int teamid = teamlist[i];
                                 rs.Members.Add(teamid);
-                                LeagueRankInst rank2 = LeagueRankInfo.Instance.CreateLeagueRankInst(rs.ID, teamid, 1, 0);
+                                LeagueRankInfo.Instance.CreateLeagueRankInst(rs.ID, teamid, 1, 0);
                             }
                         }
                         else
@@ -148,7 +148,7 @@ namespace PriroNex.Control
                                 AITeamList.RemoveAt(rand2);
                                 TeamInst aiteam = TeamInfo.Instance.CreateTeamInst(0, data.ID, grade, false, string.Empty);
                                 rs.Members.Add(aiteam.ID);
-                                LeagueRankInst rank2 = LeagueRankInfo.Instance.CreateLeagueRankInst(rs.ID, aiteam.ID, 1, 0);
+                                LeagueRankInfo.Instance.CreateLeagueRankInst(rs.ID, aiteam.ID, 1, 0);
                             }
                         }
                         #endregion

@@ -241,7 +241,6 @@ namespace PriroNex.Control
                 CommonData cdata = LocalDataManager.Instance.DataBank.GetCommonData();
 
                 int newid = (int)m_cache.GetNextNo();
-                CacheList<int> storys = new CacheList<int>();
                 tribe=new TribeInst
                     {
                         ID = newid,
@@ -680,7 +679,6 @@ namespace PriroNex.Control
                         }
                         else if (sdata.MyResult == StoryResultEnum.AddPlayer)
                         {
-                            int initvalue = CommonManager.Instance.CurDateTime.Millisecond+tribeinstid;
                             PlayerInst pinst = PlayerInfo.Instance.CreatePlayerInstByData(tribeinstid, tribe.TeamInstID, sdata.ResultValue);
                             TeamInst teaminst = TeamInfo.Instance.GetInst(tribe.TeamInstID);
                             teaminst.PlayerList.Add(pinst.ID);
