@@ -184,7 +184,7 @@ namespace PriroNex.Control {
             TribeInst mytribeinst = match.TribeInstID > 0 ? TribeInfo.Instance.GetInst(match.TribeInstID) : null;
             // This flag is true only when the tribe linked to the match belongs to the requesting
             // team; it enables the talk effect and the early-stop checks for the Start step.
-            bool isweatherablefortomatch = mytribeinst != null && mytribeinst.TeamInstID == teaminstid;
+            bool ismytribeteam = mytribeinst != null && mytribeinst.TeamInstID == teaminstid;
 
             #region 产生赛事战队相关的数据
             List<int> mytotalattribs = new List<int>();
@@ -218,7 +218,7 @@ namespace PriroNex.Control {
             #endregion
 
             #region 处理舌战群儒的动量影响
-            if (isweatherablefortomatch && match.TalkID > 0 && step == 
+            if (ismytribeteam && match.TalkID > 0 && step == 
                 MatchProgStepEnum.SecondHalf) {
                 MatchTalkData talk = LocalDataManager.Instance.DataBank.MatchTalkDB.GetDataByKey(match.TalkID);
                 if (talk != null) {
@@ -317,8 +317,8 @@ namespace PriroNex.Control {
                         }
 
                         #region 计算当前队伍和更新数据
-                        int n1seltaeco = 0;
-                        int n1seltakill = 0;
+                        int ndeltaeco = 0;
+                        int ndeltakill = 0;
 
                         List<PlayerInst> playerlist = playerlistlist[i];
                         List<PlayerInst> otherplayerlist = i == 0 ? playerlistlist[1] : playerlistlist[0];
@@ -338,7 +338,7 @@ namespace PriroNex.Control {
                             necotmp = (int)Math.Floor(ncaltimesecs * cdata.EcoGrowRate * mytotalteamrates[i][2] * (cdata.EcoReactionRate * mytotalteamrates[i][1] + cdata.EcoIntelRate * mytotalteamrates[i][0]) + cdata.EcoTimeRate * ncaltimesecs);
                         }
                         if (necotmp > match.PointEco[i]) {
-                            n1seltaeco = necotmp - match.PointEco[i];
+                            ndeltaeco = necotmp - match.PointEco[i];
                         }
                         int nkilltmp = match.PointKill[i];
                         if (step == MatchProgStepEnum.LittleGame) {
@@ -353,7 +353,7 @@ namespace PriroNex.Control {
                             nkilltmp = (int)Math.Floor(ncaltimesecs * cdata.KillReacRate * mytotalteamrates[i][1] * (cdata.KillTeamRate * mytotalteamrates[i][3] + cdata.KillIntelRate * mytotalteamrates[i][0]) + cdata.KillEcoRate * necotmp);
                         }
                         if (nkilltmp > match.PointKill[i]) {
-                            n1seltakill = nkilltmp - match.PointKill[i];
+                            ndeltakill = nkilltmp - match.PointKill[i];
                         }
                         int ntowertmp = match.PointTower[i];
                         if (step == MatchProgStepEnum.LittleGame) {
@@ -409,8 +409,8 @@ namespace PriroNex.Control {
                                         MatchEventData data = towerlist[ni];
                                         // A tower event uses up part of this tick's kill delta,
                                         // leaving less for kill events below.
-                                        if (n1seltakill >= data.Need) {
-                                            n1seltakill -= data.Need;
+                                        if (ndeltakill >= data.Need) {
+                                            ndeltakill -= data.Need;
                                             if (step != MatchProgStepEnum.Skip) {
                                                 int nidx = GetRandomPlayer(playerlist, mytotalattribs[i], nrandomseed + i + neventsecs + data.ID + 3).ID;
                                                 int nidx1 = GetRandomPlayer(otherplayerlist, mytotalattribs[nteamindexother], nrandomseed + i + neventsecs + data.ID + 33).ID;
@@ -425,7 +425,7 @@ namespace PriroNex.Control {
                                     if (match.Winner > 0) {
                                         break;
                                     }
-                                    if (isweatherablefortomatch && step == MatchProgStepEnum.Start) {
+                                    if (ismytribeteam && step == MatchProgStepEnum.Start) {
                                         if (nsteamindexother == i) {
                                             // In the Start step with the tribe flag set, tower
                                             // building for the opponent stops at two weak points,
@@ -440,18 +440,18 @@ namespace PriroNex.Control {
                         }
 
                         if (match.Winner == 0) {
-                            if (n1seltaeco > 0 && ecolist != null && ecolist.Count > 0) {
+                            if (ndeltaeco > 0 && ecolist != null && ecolist.Count > 0) {
                                 Random r = new Random(nrandomseed + i + neventsecs + 123);
                                 int ni = r.Next(0, ecolist.Count);
                                 MatchEventData data = ecolist[ni];
                                 // Economy is stored and morale gained only when the drawn event's
                                 // requirement is met. Otherwise the stored economy stays lower and
                                 // the gain is computed again next tick.
-                                if (n1seltaeco >= data.Need) {
+                                if (ndeltaeco >= data.Need) {
                                     match.PointEco[i] = necotmp;
                                     // Morale gain is the economy delta divided by the configured
                                     // ByEco value. Example: a delta of 50 with ByEco 10 adds 5.
-                                    match.Momentums[i] += (float)n1seltaeco / LocalDataManager.Instance.DataBank.MyMoraleData.ByEco;
+                                    match.Momentums[i] += (float)ndeltaeco / LocalDataManager.Instance.DataBank.MyMoraleData.ByEco;
                                     if (step != MatchProgStepEnum.Skip) {
                                         int nidx = GetRandomPlayer(playerlist, mytotalattribs[i], nrandomseed + i + neventsecs + data.ID + 3).ID;
                                         int nidx1 = GetRandomPlayer(otherplayerlist, mytotalattribs[nteamindexother], nrandomseed + i + neventsecs + data.ID + 33).ID;
@@ -463,17 +463,17 @@ namespace PriroNex.Control {
                                 }
                             }
 
-                            if (n1seltakill > 0 && killlist != null && killlist.Count > 0) {
+                            if (ndeltakill > 0 && killlist != null && killlist.Count > 0) {
                                 // At most three kill events are recorded per team per tick. The
                                 // seed does not change inside this loop, so every pass draws the
                                 // same event.
-                                for (int j = 0; n1seltakill > 0 && j < 3; j++) {
+                                for (int j = 0; ndeltakill > 0 && j < 3; j++) {
                                     Random r = new Random(nrandomseed + i + neventsecs + 245);
                                     int ni = r.Next(0, killlist.Count);
                                     MatchEventData data = killlist[ni];
 
-                                    if (n1seltakill >= data.Need) {
-                                        n1seltakill -= data.Need;
+                                    if (ndeltakill >= data.Need) {
+                                        ndeltakill -= data.Need;
                                         int nidx = GetRandomPlayer(playerlist, mytotalattribs[i], nrandomseed + i + neventsecs + 123).ID;
                                         int nidx1 = GetRandomPlayer(otherplayerlist, mytotalattribs[nteamindexother], nrandomseed + i + neventsecs + 2433).ID;
                                         if (match.PlayerKill.ContainsKey(nidx)) {
@@ -505,14 +505,14 @@ namespace PriroNex.Control {
                         if (match.Momentums[i] <= 0) {
                             match.Momentums[i] = 0;
                             match.Winner = match.TeamList[nteamindexother];
-                            List<MatchEventData> momentunywinlist = LocalDataManager.Instance.DataBank.MatchEventDB.GetDataListByKey("Type", (int)MatchEventTypeEnum.EventType_MomentunWin);
-                            if (momentunywinlist != null && momentunywinlist.Count > 0) {
+                            List<MatchEventData> momentumwinlist = LocalDataManager.Instance.DataBank.MatchEventDB.GetDataListByKey("Type", (int)MatchEventTypeEnum.EventType_MomentunWin);
+                            if (momentumwinlist != null && momentumwinlist.Count > 0) {
                                 int nidx = GetRandomPlayer(otherplayerlist, mytotalattribs[nteamindexother], nrandomseed + i + neventsecs + 423).ID;
                                 int nidx1 = GetRandomPlayer(playerlist, mytotalattribs[i], nrandomseed + i + neventsecs + 4433).ID;
 
                                 Random r = new Random(nrandomseed + i + neventsecs + 1245);
-                                int ni = r.Next(0, momentunywinlist.Count);
-                                MatchEventData data = momentunywinlist[ni];
+                                int ni = r.Next(0, momentumwinlist.Count);
+                                MatchEventData data = momentumwinlist[ni];
 
                                 MatchProgInst inst1 = CreateMatchProgInst(match, step, MatchProgTypeEnum.MomentunWin, data.ID, neventsecs, match.TeamList[nteamindexother], nidx, nidx1);
                                 result.Add(inst1);
@@ -525,7 +525,7 @@ namespace PriroNex.Control {
                     if (step == MatchProgStepEnum.LittleGame) {
                         break;
                     }
-                    if (isweatherablefortomatch && step == MatchProgStepEnum.Start) {
+                    if (ismytribeteam && step == MatchProgStepEnum.Start) {
                         // In the Start step with the tribe flag set, the run stops early with a
                         // Game marker once the opponent has two weak points, once 500 events
                         // exist, or once the requesting team's momentum share falls below 0.3.
