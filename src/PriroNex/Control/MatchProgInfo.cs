@@ -254,11 +254,11 @@ namespace PriroNex.Control {
                     List<PlayerInst> deflist1 = nsteamindex == 0 ? playerlistlist[1] : playerlistlist[0];
                     // This path draws players uniformly, unlike the attribute-weighted
                     // GetRandomPlayer used elsewhere. Both rosters must be non-empty.
-                    int nidx = atklist[new Random(nrandomseed + 3).Next(0, atklist.Count)].ID;
-                    int nidx1 = deflist1[new Random(nrandomseed + 33).Next(0, deflist1.Count)].ID;
+                    int nplayerid = atklist[new Random(nrandomseed + 3).Next(0, atklist.Count)].ID;
+                    int ntarplayerid = deflist1[new Random(nrandomseed + 33).Next(0, deflist1.Count)].ID;
                     // Reaching the base is recorded under the Home type, with the picked
                     // game-result event.
-                    MatchProgInst inst1 = CreateMatchProgInst(match, step, MatchProgTypeEnum.Home, data.ID, ncaltimesecs, teaminstid, nidx, nidx1);
+                    MatchProgInst inst1 = CreateMatchProgInst(match, step, MatchProgTypeEnum.Home, data.ID, ncaltimesecs, teaminstid, nplayerid, ntarplayerid);
                     result.Add(inst1);
                     match.ProgInstIDList.Add(inst1.ID);
                 }
@@ -391,10 +391,10 @@ namespace PriroNex.Control {
                                             // The Skip step still changes scores and the winner
                                             // but records no events.
                                             if (step != MatchProgStepEnum.Skip) {
-                                                int nidx = GetRandomPlayer(playerlist, mytotalattribs[i], nrandomseed + i + neventsecs + data.ID + 3).ID;
-                                                int nidx1 = GetRandomPlayer(otherplayerlist, mytotalattribs[nteamindexother], nrandomseed + i + neventsecs + data.ID + 33).ID;
+                                                int nplayerid = GetRandomPlayer(playerlist, mytotalattribs[i], nrandomseed + i + neventsecs + data.ID + 3).ID;
+                                                int ntarplayerid = GetRandomPlayer(otherplayerlist, mytotalattribs[nteamindexother], nrandomseed + i + neventsecs + data.ID + 33).ID;
                                                 neventsecs = GetNextTime(nrandomseed + neventsecs + i + 4354, neventsecs, nnexttick);
-                                                MatchProgInst inst1 = CreateMatchProgInst(match, step, MatchProgTypeEnum.Home, data.ID, neventsecs, teaminst, nidx, nidx1);
+                                                MatchProgInst inst1 = CreateMatchProgInst(match, step, MatchProgTypeEnum.Home, data.ID, neventsecs, teaminst, nplayerid, ntarplayerid);
                                                 result.Add(inst1);
                                                 match.ProgInstIDList.Add(inst1.ID);
                                             }
@@ -412,10 +412,10 @@ namespace PriroNex.Control {
                                         if (ndeltakill >= data.Need) {
                                             ndeltakill -= data.Need;
                                             if (step != MatchProgStepEnum.Skip) {
-                                                int nidx = GetRandomPlayer(playerlist, mytotalattribs[i], nrandomseed + i + neventsecs + data.ID + 3).ID;
-                                                int nidx1 = GetRandomPlayer(otherplayerlist, mytotalattribs[nteamindexother], nrandomseed + i + neventsecs + data.ID + 33).ID;
+                                                int nplayerid = GetRandomPlayer(playerlist, mytotalattribs[i], nrandomseed + i + neventsecs + data.ID + 3).ID;
+                                                int ntarplayerid = GetRandomPlayer(otherplayerlist, mytotalattribs[nteamindexother], nrandomseed + i + neventsecs + data.ID + 33).ID;
                                                 neventsecs = GetNextTime(nrandomseed + neventsecs + i + 454, neventsecs, nnexttick);
-                                                MatchProgInst inst1 = CreateMatchProgInst(match, step, MatchProgTypeEnum.Tower, data.ID, neventsecs, teaminst, nidx, nidx1);
+                                                MatchProgInst inst1 = CreateMatchProgInst(match, step, MatchProgTypeEnum.Tower, data.ID, neventsecs, teaminst, nplayerid, ntarplayerid);
                                                 result.Add(inst1);
                                                 match.ProgInstIDList.Add(inst1.ID);
                                             }
@@ -453,10 +453,10 @@ namespace PriroNex.Control {
                                     // ByEco value. Example: a delta of 50 with ByEco 10 adds 5.
                                     match.Momentums[i] += (float)ndeltaeco / LocalDataManager.Instance.DataBank.MyMoraleData.ByEco;
                                     if (step != MatchProgStepEnum.Skip) {
-                                        int nidx = GetRandomPlayer(playerlist, mytotalattribs[i], nrandomseed + i + neventsecs + data.ID + 3).ID;
-                                        int nidx1 = GetRandomPlayer(otherplayerlist, mytotalattribs[nteamindexother], nrandomseed + i + neventsecs + data.ID + 33).ID;
+                                        int nplayerid = GetRandomPlayer(playerlist, mytotalattribs[i], nrandomseed + i + neventsecs + data.ID + 3).ID;
+                                        int ntarplayerid = GetRandomPlayer(otherplayerlist, mytotalattribs[nteamindexother], nrandomseed + i + neventsecs + data.ID + 33).ID;
                                         neventsecs = GetNextTime(nrandomseed + neventsecs + i + 314, neventsecs, nnexttick);
-                                        MatchProgInst inst1 = CreateMatchProgInst(match, step, MatchProgTypeEnum.Eco, data.ID, neventsecs, teaminst, nidx, nidx1);
+                                        MatchProgInst inst1 = CreateMatchProgInst(match, step, MatchProgTypeEnum.Eco, data.ID, neventsecs, teaminst, nplayerid, ntarplayerid);
                                         result.Add(inst1);
                                         match.ProgInstIDList.Add(inst1.ID);
                                     }
@@ -474,12 +474,12 @@ namespace PriroNex.Control {
 
                                     if (ndeltakill >= data.Need) {
                                         ndeltakill -= data.Need;
-                                        int nidx = GetRandomPlayer(playerlist, mytotalattribs[i], nrandomseed + i + neventsecs + 123).ID;
-                                        int nidx1 = GetRandomPlayer(otherplayerlist, mytotalattribs[nteamindexother], nrandomseed + i + neventsecs + 2433).ID;
-                                        if (match.PlayerKill.ContainsKey(nidx)) {
-                                            match.PlayerKill[nidx] += data.Need;
+                                        int nplayerid = GetRandomPlayer(playerlist, mytotalattribs[i], nrandomseed + i + neventsecs + 123).ID;
+                                        int ntarplayerid = GetRandomPlayer(otherplayerlist, mytotalattribs[nteamindexother], nrandomseed + i + neventsecs + 2433).ID;
+                                        if (match.PlayerKill.ContainsKey(nplayerid)) {
+                                            match.PlayerKill[nplayerid] += data.Need;
                                         } else {
-                                            match.PlayerKill[nidx] = data.Need;
+                                            match.PlayerKill[nplayerid] = data.Need;
                                         }
 
                                         // PointKill only grows by the kill amounts that were
@@ -489,7 +489,7 @@ namespace PriroNex.Control {
                                         match.Momentums[i] += LocalDataManager.Instance.DataBank.MyMoraleData.KillPoint;
                                         if (step != MatchProgStepEnum.Skip) {
                                             neventsecs = GetNextTime(nrandomseed + i + neventsecs + 1334, neventsecs, nnexttick);
-                                            MatchProgInst inst1 = CreateMatchProgInst(match, step, MatchProgTypeEnum.Kill, data.ID, neventsecs, teaminst, nidx, nidx1);
+                                            MatchProgInst inst1 = CreateMatchProgInst(match, step, MatchProgTypeEnum.Kill, data.ID, neventsecs, teaminst, nplayerid, ntarplayerid);
                                             result.Add(inst1);
                                             match.ProgInstIDList.Add(inst1.ID);
                                         }
@@ -507,14 +507,14 @@ namespace PriroNex.Control {
                             match.Winner = match.TeamList[nteamindexother];
                             List<MatchEventData> momentumwinlist = LocalDataManager.Instance.DataBank.MatchEventDB.GetDataListByKey("Type", (int)MatchEventTypeEnum.EventType_MomentunWin);
                             if (momentumwinlist != null && momentumwinlist.Count > 0) {
-                                int nidx = GetRandomPlayer(otherplayerlist, mytotalattribs[nteamindexother], nrandomseed + i + neventsecs + 423).ID;
-                                int nidx1 = GetRandomPlayer(playerlist, mytotalattribs[i], nrandomseed + i + neventsecs + 4433).ID;
+                                int nplayerid = GetRandomPlayer(otherplayerlist, mytotalattribs[nteamindexother], nrandomseed + i + neventsecs + 423).ID;
+                                int ntarplayerid = GetRandomPlayer(playerlist, mytotalattribs[i], nrandomseed + i + neventsecs + 4433).ID;
 
                                 Random r = new Random(nrandomseed + i + neventsecs + 1245);
                                 int ni = r.Next(0, momentumwinlist.Count);
                                 MatchEventData data = momentumwinlist[ni];
 
-                                MatchProgInst inst1 = CreateMatchProgInst(match, step, MatchProgTypeEnum.MomentunWin, data.ID, neventsecs, match.TeamList[nteamindexother], nidx, nidx1);
+                                MatchProgInst inst1 = CreateMatchProgInst(match, step, MatchProgTypeEnum.MomentunWin, data.ID, neventsecs, match.TeamList[nteamindexother], nplayerid, ntarplayerid);
                                 result.Add(inst1);
                                 match.ProgInstIDList.Add(inst1.ID);
                             }
