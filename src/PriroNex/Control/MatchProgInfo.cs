@@ -590,15 +590,15 @@ namespace PriroNex.Control {
             if (playerlist.Count > 0) {
                 result = playerlist[0];
                 Random r = new Random(seed);
-                int nRandomtime = r.Next(0, totalattribs);
-                int nEmType = 0;
-                foreach (PlayerInst a1 in playerlist) {
-                    int nAttribnum = nEmType + a1.TotalAttribsWithPos;
-                    if (nRandomtime >= nEmType && nRandomtime < nAttribnum) {
-                        result = a1;
+                int nrandomvalue = r.Next(0, totalattribs);
+                int nattribstart = 0;
+                foreach (PlayerInst player in playerlist) {
+                    int nattribend = nattribstart + player.TotalAttribsWithPos;
+                    if (nrandomvalue >= nattribstart && nrandomvalue < nattribend) {
+                        result = player;
                         break;
                     }
-                    nEmType = nAttribnum; //赋值给nEmType
+                    nattribstart = nattribend; //赋值给nattribstart
                 }
             }
             return result;
