@@ -169,27 +169,27 @@ namespace PriroNex.Control
                         //球员属性=球员各属性值*属性价值率＊球队系数 通过位置来区分
                         //每个选手通过首发位置导入对应的值V1,V2,V3,V4乘以自身对应的属性，得到该选手在比赛中的实际属性值
                         float rateintel = rate;
-                        float reactintel = rate;
-                        float growthintel = rate;
-                        float teamworkintel = rate;
+                        float ratereact = rate;
+                        float rategrowth = rate;
+                        float rateteamwork = rate;
                         PositionAttribData patr = LocalDataManager.Instance.DataBank.PositionAttribDB.GetDataByKey(ainst.Position);
                         if (patr != null)
                         {
                             rateintel *= patr.AttIntel;
-                            reactintel *= patr.AttReaction;
-                            growthintel *= patr.AttGrowth;
-                            teamworkintel *= patr.AttTeamwork;
+                            ratereact *= patr.AttReaction;
+                            rategrowth *= patr.AttGrowth;
+                            rateteamwork *= patr.AttTeamwork;
                         }
                         
                         int attintel = (int)Math.Floor(ainst.AttIntel * rateintel);
-                        int attreact = (int)Math.Floor(ainst.AttReaction * reactintel);
-                        int attgrah = (int)Math.Floor(ainst.AttGrowth * growthintel);
-                        int atttw = (int)Math.Floor(ainst.AttTeamwork * teamworkintel);
+                        int attreact = (int)Math.Floor(ainst.AttReaction * ratereact);
+                        int attgrowth = (int)Math.Floor(ainst.AttGrowth * rategrowth);
+                        int attteamwork = (int)Math.Floor(ainst.AttTeamwork * rateteamwork);
                         ret[(int)PositionEnum.Top] += attintel;
                         ret[(int)PositionEnum.Jungle] += attreact;
-                        ret[(int)PositionEnum.Middle] += attgrah;
-                        ret[(int)PositionEnum.ADC] += atttw;
-                        ainst.TotalAttribsWithPos = attintel + attreact + attgrah + atttw;
+                        ret[(int)PositionEnum.Middle] += attgrowth;
+                        ret[(int)PositionEnum.ADC] += attteamwork;
+                        ainst.TotalAttribsWithPos = attintel + attreact + attgrowth + attteamwork;
                     }
                 }
                 if (pluslist!=null)
