@@ -302,13 +302,13 @@ namespace PriroNex.Control
             bool validpay = true;
             if (payfee)
             {
-                int totmlsalary = pinst.GetFireFee();
-                validpay = TribeInfo.Instance.UseMoney(pinst.TribeInstID, totmlsalary, MoneyEventEnum.FirePlayer, true);
+                int money = pinst.GetFireFee();
+                validpay = TribeInfo.Instance.UseMoney(pinst.TribeInstID, money, MoneyEventEnum.FirePlayer, true);
             }
             else
             {
-                int totmlsalary = pinst.GetShareTransferReward();
-                TribeInfo.Instance.AddMoney(pinst.TribeInstID, totmlsalary, MoneyEventEnum.FirePlayer, true);
+                int money = pinst.GetShareTransferReward();
+                TribeInfo.Instance.AddMoney(pinst.TribeInstID, money, MoneyEventEnum.FirePlayer, true);
             }
             {
                 if (validpay)

@@ -190,8 +190,8 @@ namespace PriroNex.Model
             int div = 7 - Star + 1;
             // Math.Ceiling rounds up before the int cast, so a fractional salary costs one more
             // unit.
-            int min = (int)Math.Ceiling((Math.Pow(Star + 1, 5.0) * 20 + GetBaseBP(false) * 20)/div);
-            return min;
+            int salary = (int)Math.Ceiling((Math.Pow(Star + 1, 5.0) * 20 + GetBaseBP(false) * 20)/div);
+            return salary;
         }
 
         public int GetFireFee()
