@@ -54,11 +54,11 @@ namespace PriroNex.Common
         /// <returns>返回true代表没有找到敏感字</returns>
         public bool Filter(ref string str)
         {
-            bool flag = true;
+            bool clean = true;
             if (string.IsNullOrEmpty(str))
             {
-                flag = false;
-                return flag;
+                clean = false;
+                return clean;
             }
             int len = str.Length;
             StringBuilder sb = new StringBuilder(len);
@@ -85,7 +85,7 @@ namespace PriroNex.Common
                             {
                                 i += keyWord.Length - 1;
                                 sb.Append('*', keyWord.Length);
-                                flag = false;//敏感词
+                                clean = false;//敏感词
                                 break;
                             }
                         }
@@ -101,7 +101,7 @@ namespace PriroNex.Common
                 CommonManager.DebugLog("Filter Error, " + e.ToString());
             }
             str = sb.ToString();
-            return flag;
+            return clean;
         }
 
     }
