@@ -363,9 +363,9 @@ namespace PriroNex.Common
         {
             if (IsOrNot)
             {
-                return (Byte)1;
+                return 1;
             }
-            return (Byte)0;
+            return 0;
         }
 
         /// <summary>
@@ -376,7 +376,7 @@ namespace PriroNex.Common
         public static bool GetBooleanByByte(Byte org_byte)
         {
             // Only 1 maps to true; any other byte, 2 included, reads as false.
-            if (org_byte == (Byte)1)
+            if (org_byte == 1)
             {
                 return true;
             }

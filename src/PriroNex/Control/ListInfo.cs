@@ -71,7 +71,7 @@ namespace PriroNex.Control
                 if (player.MyState == PlayerStateEnum.Normal && PlayerInfo.Instance.ChangePlayerState(teaminstid, playerinstid, PlayerStateEnum.Listing))
                 {
                     int price = player.GetBaseListingPrice();
-                    price = (int)Math.Ceiling((double)((1f + plus / 100f) * price));
+                    price = (int)Math.Ceiling((1f + plus / 100f) * price);
                     rs = new ListInst
                     {
                         ID = playerinstid,

@@ -353,7 +353,7 @@ namespace PriroNex.Control
                     }
                     TeamInfo.Instance.DelelInst(teaminst.ID);
                 }
-                if ((CommonManager.Instance.IsServer))
+                if (CommonManager.Instance.IsServer)
                 {
                     PersonalCacheStruct<GameUser> gameusercache = new PersonalCacheStruct<GameUser>();
                     GameUser gameinf = gameusercache.FindKey(tinst.UserID.ToString());
