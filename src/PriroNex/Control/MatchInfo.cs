@@ -335,7 +335,7 @@ namespace PriroNex.Control
                         if(gpdata != null)
                         {
                             littlecount = 1;
-                            if(gpdata.EventType >= 4)
+                            if(gpdata.EventType >= (int)AttribTypeEnum.All)
                             {
                                 for(int i = 0; i < 4; i++)
                                 {

@@ -390,7 +390,7 @@ namespace PriroNex.Control
                         int newround = lbase.CurRound + 1;
                         if (newround < lbase.Rounds)
                         {
-                            lbase.State = 0;
+                            lbase.State = (int)LeagueStateEnum.Start;
                             lbase.CurRound = newround;
                             lbase.TriggerNotify();
                         }
