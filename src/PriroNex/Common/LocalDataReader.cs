@@ -80,8 +80,8 @@ namespace PriroNex.Common
         }
 
         /// <summary>
-        /// The bundle layout of the engine stand-in: the asset count, then each asset's name and
-        /// bytes, each with its length before it (int32, little-endian).
+        /// The bundle layout that AssetBundle.LoadFromMemory reads: the asset count, then each
+        /// asset's name and bytes, each with its length before it (int32, little-endian).
         /// </summary>
         static void WriteBundle<T>(string name, List<T> rows)
         {
