@@ -255,8 +255,8 @@ namespace PriroNex.Common
                 // time, and time beyond the last row, leave 0.
                 if( time > back_sec && time < item.TimeSecond)
                 {
-                    int sec_diff = item.Diamond - back_diamond;
-                    diamond_num = (int)System.Math.Floor((float)sec_diff / (item.TimeSecond - back_sec) * (time - back_sec)) + back_diamond;
+                    int diamond_diff = item.Diamond - back_diamond;
+                    diamond_num = (int)System.Math.Floor((float)diamond_diff / (item.TimeSecond - back_sec) * (time - back_sec)) + back_diamond;
                     break;
                 }
                 back_sec = item.TimeSecond;
