@@ -255,8 +255,8 @@ namespace PriroNex.Common
                 // time, and time beyond the last row, leave 0.
                 if( time > back_sec && time < item.TimeSecond)
                 {
-                    int sec_diff = item.Diamond - back_diamond;
-                    diamond_num = (int)System.Math.Floor((float)sec_diff / (item.TimeSecond - back_sec) * (time - back_sec)) + back_diamond;
+                    int diamond_diff = item.Diamond - back_diamond;
+                    diamond_num = (int)System.Math.Floor((float)diamond_diff / (item.TimeSecond - back_sec) * (time - back_sec)) + back_diamond;
                     break;
                 }
                 back_sec = item.TimeSecond;
@@ -363,9 +363,9 @@ namespace PriroNex.Common
         {
             if (IsOrNot)
             {
-                return (Byte)1;
+                return 1;
             }
-            return (Byte)0;
+            return 0;
         }
 
         /// <summary>
@@ -376,7 +376,7 @@ namespace PriroNex.Common
         public static bool GetBooleanByByte(Byte org_byte)
         {
             // Only 1 maps to true; any other byte, 2 included, reads as false.
-            if (org_byte == (Byte)1)
+            if (org_byte == 1)
             {
                 return true;
             }
